@@ -1,0 +1,310 @@
+using System.Runtime.CompilerServices;
+using ikvm.@internal;
+using java.io;
+using java.lang;
+using java.util;
+using java.util.concurrent;
+using java.util.concurrent.atomic;
+using edu.quaromex.lorsatix.fingerprinter;
+using edu.quaromex.lorsatix.utility;
+using org.slf4j;
+using IKVM.Attributes;
+using IKVM.Runtime;
+
+namespace edu.quaromex.lorsatix.matcher
+{
+	public class BulkMatcher : Object
+	{
+		[Modifiers(Modifiers.Private | Modifiers.Final)]
+		private string matcherName;
+
+		[Modifiers(Modifiers.Private | Modifiers.Final)]
+		private int minScore;
+
+		[Modifiers(Modifiers.Private | Modifiers.Final)]
+		private int maxThread;
+
+		private bool update;
+
+		[Modifiers(Modifiers.Private | Modifiers.Final)]
+		[Signature("Ljava/util/List<Ljava/util/List<Ledu/quaromex/lorsatix/utility/Pair<Ledu/quaromex/lorsatix/utility/Token;Ledu/quaromex/lorsatix/utility/Token;>;>;>;")]
+		private List internalResults;
+
+		[Modifiers(Modifiers.Private | Modifiers.Final)]
+		[Signature("Ljava/util/SortedMap<Ljava/lang/Integer;Ljava/util/List<Ljava/lang/String;>;>;")]
+		private SortedMap results;
+
+		[Modifiers(Modifiers.Private | Modifiers.Final)]
+		[Signature("Ljava/util/concurrent/LinkedBlockingQueue<Ledu/quaromex/lorsatix/utility/Pair<Ljava/lang/Integer;Ljava/lang/Integer;>;>;")]
+		private LinkedBlockingQueue matchingQueue;
+
+		[Modifiers(Modifiers.Private | Modifiers.Final)]
+		private AtomicInteger finishedThreads;
+
+		[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+		private static Logger logger;
+
+		[Signature("Ljava/util/ArrayList<Ledu/quaromex/lorsatix/utility/Pair<Ljava/lang/String;Ljava/lang/Integer;>;>;")]
+		internal ArrayList newResults;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Signature("(Ljava/util/List<Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;>;)Ljava/util/ArrayList<Ledu/quaromex/lorsatix/matcher/BulkMatcherWorker;>;")]
+		[LineNumberTable(new byte[]
+		{
+			111,
+			134,
+			139,
+			147,
+			104,
+			166,
+			232,
+			56,
+			230,
+			75
+		})]
+		private ArrayList initComparisons(List fingerprints)
+		{
+			ArrayList comparisons = new ArrayList();
+			for (int i = 0; i < fingerprints.size(); i++)
+			{
+				// Worker i pairs element i with elements i to the end, giving the upper triangle
+				// with self-pairs: for 4 fingerprints that is 4+3+2+1 = 10 pairs.
+				BulkMatcherWorker worker = new BulkMatcherWorker(Integer.valueOf(i), this.matcherName, fingerprints);
+				if (this.update)
+				{
+					worker.updateOutput();
+				}
+				comparisons.add((object)worker);
+			}
+			return comparisons;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Signature("(Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;Ljava/util/List<Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;>;)Ljava/util/ArrayList<Ledu/quaromex/lorsatix/matcher/BulkMatcherWorker;>;")]
+		[LineNumberTable(new byte[]
+		{
+			92,
+			134,
+			137,
+			147,
+			104,
+			166,
+			168
+		})]
+		private ArrayList initComparisons(Fingerprint fing, List fingerprints)
+		{
+			ArrayList comparisons = new ArrayList();
+			// Overwrites slot 0 of the caller's list with fing, so the list must hold at least one
+			// element and its first entry is lost to the caller.
+			fingerprints.set(0, (object)fing);
+			// A worker starting at 0 pairs element 0 with every element, so fing is scored against
+			// the whole list, itself included.
+			BulkMatcherWorker worker = new BulkMatcherWorker(Integer.valueOf(0), this.matcherName, fingerprints);
+			if (this.update)
+			{
+				worker.updateOutput();
+			}
+			comparisons.add((object)worker);
+			return comparisons;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Signature("(Ljava/lang/String;Ljava/util/SortedMap<Ljava/lang/Integer;Ljava/util/List<Ljava/lang/String;>;>;I)V")]
+		[LineNumberTable(new byte[]
+		{
+			159,
+			183,
+			232,
+			45,
+			231,
+			107,
+			235,
+			43,
+			103,
+			103,
+			103,
+			103,
+			139,
+			104,
+			140,
+			103,
+			54,
+			198,
+			140,
+			191,
+			49
+		})]
+		public BulkMatcher(string matcherType, SortedMap results, int maxThread)
+		{
+			this.update = false;
+			this.newResults = new ArrayList();
+			this.matcherName = matcherType;
+			this.results = results;
+			this.minScore = 0;
+			this.maxThread = maxThread;
+			this.matchingQueue = new LinkedBlockingQueue();
+			// Capacity 100 is only an initial size; the list grows to 101 entries below.
+			ArrayList arrayList = new ArrayList(100);
+			this.internalResults = Collections.synchronizedList((List)arrayList);
+			// Runs 101 times, filling indexes 0 to 100, one bucket per score from 0 to 100
+			// inclusive.
+			for (int i = 0; i <= 100; i++)
+			{
+				this.internalResults.add(i, (object)Collections.synchronizedList((List)new ArrayList()));
+			}
+			this.finishedThreads = new AtomicInteger(0);
+			BulkMatcher.logger.info("BulkMatcher  constructor Matcher: " + this.matcherName + " min score: " + this.minScore + " maxThread: " + this.maxThread);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Signature("(Ljava/util/List<Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;>;)Ljava/util/List<Ledu/quaromex/lorsatix/utility/Pair<Ljava/lang/String;Ljava/lang/Integer;>;>;")]
+		[LineNumberTable(new byte[]
+		{
+			23,
+			134,
+			134,
+			142,
+			136,
+			136,
+			156,
+			120,
+			223,
+			3,
+			2,
+			98,
+			167
+		})]
+		public virtual List compareAllFingerprints(List fingerprint)
+		{
+			// A new cached pool is created per call and never shut down; it starts one thread per
+			// worker, so maxThread does not limit it.
+			ExecutorService executorService = Executors.newCachedThreadPool();
+			ArrayList arrayList = new ArrayList();
+			((List)arrayList).addAll((Collection)this.initComparisons(fingerprint));
+			List list;
+			try
+			{
+				// invokeAll blocks until every worker has finished, so the loop below never waits
+				// on an unfinished task.
+				list = executorService.invokeAll((Collection)arrayList);
+				Iterator iterator = list.iterator();
+				while (iterator.hasNext())
+				{
+					Future future = (Future)iterator.next();
+					// Results accumulate in newResults across calls, so a second comparison on the
+					// same instance returns the earlier pairs as well.
+					this.newResults.addAll((Collection)future.get());
+				}
+			}
+			catch (InterruptedException ex)
+			{
+				InterruptedException exceptionValue = ByteCodeHelper.MapException<InterruptedException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
+				java.lang.Exception e = exceptionValue;
+				Throwable.instancehelper_printStackTrace((java.lang.Exception)e);
+			}
+			catch (ExecutionException ex2)
+			{
+				ExecutionException exceptionValue2 = ByteCodeHelper.MapException<ExecutionException>(ex2, ByteCodeHelper.MapFlags.NoRemapping);
+				java.lang.Exception e = exceptionValue2;
+				Throwable.instancehelper_printStackTrace((java.lang.Exception)e);
+			}
+			return this.newResults;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Signature("(Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;Ljava/util/List<Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;>;)Ljava/util/List<Ledu/quaromex/lorsatix/utility/Pair<Ljava/lang/String;Ljava/lang/Integer;>;>;")]
+		[LineNumberTable(new byte[]
+		{
+			48,
+			134,
+			134,
+			143,
+			136,
+			136,
+			156,
+			120,
+			223,
+			3,
+			2,
+			98,
+			167
+		})]
+		public virtual List compareAllFingerprints(Fingerprint fing, List fingerprint)
+		{
+			ExecutorService executorService = Executors.newCachedThreadPool();
+			ArrayList arrayList = new ArrayList();
+			((List)arrayList).addAll((Collection)this.initComparisons(fing, fingerprint));
+			List list;
+			try
+			{
+				list = executorService.invokeAll((Collection)arrayList);
+				Iterator iterator = list.iterator();
+				while (iterator.hasNext())
+				{
+					Future future = (Future)iterator.next();
+					this.newResults.addAll((Collection)future.get());
+				}
+			}
+			catch (InterruptedException ex)
+			{
+				InterruptedException exceptionValue = ByteCodeHelper.MapException<InterruptedException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
+				java.lang.Exception e = exceptionValue;
+				Throwable.instancehelper_printStackTrace((java.lang.Exception)e);
+			}
+			catch (ExecutionException ex2)
+			{
+				ExecutionException exceptionValue2 = ByteCodeHelper.MapException<ExecutionException>(ex2, ByteCodeHelper.MapFlags.NoRemapping);
+				java.lang.Exception e = exceptionValue2;
+				Throwable.instancehelper_printStackTrace((java.lang.Exception)e);
+			}
+			return this.newResults;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Signature("(Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;Ljava/util/List<Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;>;)Ljava/util/ArrayList<Ledu/quaromex/lorsatix/utility/Pair<Ljava/lang/String;Ljava/lang/Integer;>;>;")]
+		[LineNumberTable(new byte[]
+		{
+			73,
+			159,
+			10,
+			113,
+			166,
+			155,
+			116,
+			153,
+			130
+		})]
+		public virtual ArrayList cmpFingToDirectory(Fingerprint fing, List fingerprint)
+		{
+			java.lang.System.@out.println("FingerprintSize: " + fingerprint.size());
+			// Runs on the calling thread with one matcher, unlike the pooled comparisons.
+			FingerprintMatcher fingerprintMatcher = (FingerprintMatcher)ObjectBuilder.buildObject(this.matcherName);
+			ArrayList arrayList = new ArrayList();
+			Iterator iterator = fingerprint.iterator();
+			while (iterator.hasNext())
+			{
+				Fingerprint fingerprint2 = (Fingerprint)iterator.next();
+				int score = fingerprintMatcher.getScore(fing.getFingerprint(), fingerprint2.getFingerprint());
+				// Only the directory file's name is kept, not a "a|b" pair key, so results are
+				// keyed by the compared file alone.
+				arrayList.add((object)new Pair(fingerprint2.getFileName(), Integer.valueOf(score)));
+			}
+			return arrayList;
+		}
+
+		/// <summary>
+		/// Must be called before a comparison to take effect, since the flag is copied into each
+		/// worker when it is built.
+		/// </summary>
+		public virtual void updateStdOut()
+		{
+			this.update = true;
+		}
+
+		[LineNumberTable(32)]
+		static BulkMatcher()
+		{
+			BulkMatcher.logger = LoggerFactory.getLogger(ClassLiteral<BulkMatcher>.Value);
+		}
+	}
+}
