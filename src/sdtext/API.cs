@@ -123,11 +123,15 @@ namespace sdtext
 			dict.saveDictionaryXML(dictionary);
 		}
 
-		public virtual void createFingerprint(string fingerprintFile, string dictionary, string outputFile)
+		public virtual void createFingerprint(string fingerprintFile, string dictionary, string outputFile, string outputConfig)
 		{
 			BitVectorFingerprinter bvf = new BitVectorFingerprinter(dictionary);
+			if (outputConfig != null)
+			{
+				bvf.outputFields(outputConfig);
+			}
 			var bSets = bvf.computeFingerprint(fingerprintFile);
-			bvf.generateXML(bSets, dictionary, outputFile);
+			bvf.generateXML(bSets, fingerprintFile, outputFile);
 		}
 
 		static API()

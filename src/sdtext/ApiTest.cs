@@ -1,12 +1,17 @@
 using argparser;
 using edu.quaromex.lorsatix.dictionary;
+using edu.quaromex.lorsatix.experiment;
 using edu.quaromex.lorsatix.fingerprinter;
+using edu.quaromex.lorsatix.matcher;
+using edu.quaromex.lorsatix.tokenizers;
+using edu.quaromex.lorsatix.utility;
 using IKVM.Runtime;
 using java.lang;
 using java.util;
 
 namespace sdtext
 {
+	using Dictionary = edu.quaromex.lorsatix.dictionary.Dictionary;
 	using Paths = java.nio.file.Paths;
 
 
@@ -16,18 +21,29 @@ namespace sdtext
 
 		public virtual string readDoc(string fileName)
 		{
-			// The path is only checked for validity; no lines are read into the list, so this
-			// returns an empty string.
-			Paths.@get(fileName, new string[0]);
-			ArrayList docAsList = new ArrayList();
+			// Lines are read with their line breaks, so words on adjacent lines stay apart.
+			List docAsList = java.nio.file.Files.readAllLines(Paths.@get(fileName, new string[0]));
+			for (int i = 0; i < docAsList.size(); i++)
+			{
+				docAsList.set(i, string.Concat((string)docAsList.get(i), "\n"));
+			}
 			return listToString(docAsList);
 		}
 
 		private Vector readFileList(string fileName)
 		{
-			// As with readDoc, the path is only checked, and the returned list is always empty.
-			Paths.@get(fileName, new string[0]);
-			return new Vector();
+			// One fingerprint path a line; blank lines are skipped.
+			Vector fileList = new Vector();
+			global::java.util.Iterator lines = java.nio.file.Files.readAllLines(Paths.@get(fileName, new string[0])).iterator();
+			while (lines.hasNext())
+			{
+				string line = java.lang.String.instancehelper_trim((string)lines.next());
+				if (line.Length > 0)
+				{
+					fileList.add(line);
+				}
+			}
+			return fileList;
 		}
 
 		/// <summary>
@@ -66,6 +82,50 @@ namespace sdtext
 			return strBld.toString();
 		}
 
+		private const string DEFAULT_CONFIG = "doc/configuration_files/tokenizers_config.xml";
+
+		private const string DEFAULT_MATCHER = "CosineSimilarityFingerprintMatcher";
+
+		/// <summary>
+		/// Prints each key's tokens, one a line.
+		/// </summary>
+		private void printTokenMap(global::java.util.Map tokenMap)
+		{
+			global::java.util.Iterator entries = tokenMap.entrySet().iterator();
+			while (entries.hasNext())
+			{
+				global::java.util.Iterator tokens = ((List)((global::java.util.Map.Entry)entries.next()).getValue()).iterator();
+				while (tokens.hasNext())
+				{
+					java.lang.System.@out.println(tokens.next());
+				}
+			}
+		}
+
+		private void writeOrPrintScores(CompareFingerprint scores)
+		{
+			if (output.value != null)
+			{
+				scores.writeScores(output.value);
+			}
+			else
+			{
+				scores.printScores();
+			}
+		}
+
+		private void writeOrPrint(string text, string fileName)
+		{
+			if (fileName == null)
+			{
+				java.lang.System.@out.print(text);
+				return;
+			}
+			java.io.BufferedWriter writer = new java.io.BufferedWriter(new java.io.OutputStreamWriter(new java.io.FileOutputStream(fileName), "UTF-8"));
+			writer.write(text);
+			writer.close();
+		}
+
 		public ApiTest(string[] args) : base(args)
 		{
 			api = new API();
@@ -80,11 +140,9 @@ namespace sdtext
 			switch (programName)
 			{
 				case "FINGERPRINTSTOTEXT":
-					// printError is not followed by a return here, so the steps below still run
-					// with whatever values are present.
 					if (input.value == null || fingerprint.value == null)
 					{
-						CLIOptions.printError(global::sdtext.enums.CommandLineHelp.atr);
+						CLIOptions.printError(global::enums.CommandLineHelp.FINGERPRINTSTOTEXT);
 					}
 					if (matcher.value == null)
 					{
@@ -95,12 +153,12 @@ namespace sdtext
 					minScore.value = (double) ((!(minScore.value > 0.0f)) ? 0.0f : minScore.value);
 					string documentContent = readDoc(input.value);
 					Vector fprVec = readFileList(fingerprint.value);
-					api.cmpFingerprintsToText(ByteCodeHelper.d2i(minScore.value), matcher.value, documentContent, fprVec);
+					java.lang.System.@out.println(api.cmpFingerprintsToText(ByteCodeHelper.d2i(minScore.value), matcher.value, documentContent, fprVec));
 					break;
 				case "COMPAREFINGTODIRECTORY":
 					if (fingerprint.value == null || directory.value == null)
 					{
-						CLIOptions.printError(global::sdtext.enums.CommandLineHelp.ats);
+						CLIOptions.printError(global::enums.CommandLineHelp.COMPAREFINGTODIR);
 					}
 					if (matcher.value == null)
 					{
@@ -110,25 +168,27 @@ namespace sdtext
 					api.cmpFingerprintToDirectory(Integer.valueOf(ByteCodeHelper.d2i(minScore.value)), matcher.value, fingerprint.value, directory.value);
 					break;
 				case "CREATEDICTTRIM":
-					// This checks the fingerprint holder itself, not its value, and the holder is
-					// always set in the Arguments constructor.
-					if (directory.value == null || fingerprint == null)
+					if (directory.value == null || dictionary.value == null)
 					{
-						CLIOptions.printError(global::sdtext.enums.CommandLineHelp.atg);
+						CLIOptions.printError(global::enums.CommandLineHelp.CREATEDICTTRIM);
 					}
-					// Values not greater than zero become 0.0, so an unset maxIDF is passed as
-					// 0.0, not the 1.0 given in its help text.
+					// Values not greater than zero are taken as unset: minIDF becomes 0.0 and maxIDF
+					// 1.0, as the help gives them.
 					minIDF.value = (double) ((!(minIDF.value > 0.0f)) ? 0.0f : minIDF.value);
-					maxIDF.value = (double) ((!(maxIDF.value > 0.0f)) ? 0.0f : maxIDF.value);
+					maxIDF.value = (double) ((!(maxIDF.value > 0.0f)) ? 1.0f : maxIDF.value);
 					api.createDictAndTrim(java.lang.Double.valueOf(minIDF.value), java.lang.Double.valueOf(maxIDF.value), config.value, directory.value, dictionary.value);
 					break;
 				case "BITVECTORFINGERPRINTER":
-					api.createFingerprint(fingerprint.value, dictionary.value, output.value);
+					if (input.value == null || dictionary.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.BITVECTORFINGERPRINTER);
+					}
+					api.createFingerprint(input.value, dictionary.value, output.value, config.value);
 					break;
 				case "TESTDICTIONARY":
 					if (dictionary.value == null || directory.value == null)
 					{
-						CLIOptions.printError(global::sdtext.enums.CommandLineHelp.atu);
+						CLIOptions.printError(global::enums.CommandLineHelp.TESTDICTIONARY);
 					}
 					DictionaryTest baseDictTest = new DictionaryTest(dictionary.value);
 					DictionaryTest newDictTest = new DictionaryTest(directory.value);
@@ -154,11 +214,150 @@ namespace sdtext
 					// Needs at least two fingerprint paths; only the first two are compared.
 					if (fingerprintVec.size() < 2)
 					{
-						CLIOptions.printError(global::sdtext.enums.CommandLineHelp.atv);
+						CLIOptions.printError(global::enums.CommandLineHelp.TESTFINGERPRINT);
 					}
 					FingerprintTest firstFingerprint = new FingerprintTest(((StringHolder)fingerprintVec.get(0)).value);
 					FingerprintTest secondFingerprint = new FingerprintTest(((StringHolder)fingerprintVec.get(1)).value);
 					firstFingerprint.antlrBitSet(secondFingerprint.getFingerprint(), secondFingerprint.getDictionary());
+					break;
+				case "TOKENIZEFILE":
+					if (input.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.TOKENIZEFILE);
+					}
+					FileTokenizer fileTokenizer = new FileTokenizer();
+					fileTokenizer.addTokenizers(config.value == null ? DEFAULT_CONFIG : config.value);
+					fileTokenizer.tokenizeFile(input.value);
+					printTokenMap(fileTokenizer.getTokenVectorMap());
+					break;
+				case "CREATEDICTIONARY":
+					if (directory.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.CREATEDICTIONARY);
+					}
+					Dictionary newDictionary = new Dictionary();
+					newDictionary.makeDictionary(config.value == null ? DEFAULT_CONFIG : config.value, directory.value, dictionary.value);
+					if (dictionary.value == null)
+					{
+						newDictionary.stdOutDictionaryXML();
+					}
+					break;
+				case "SHOWDICTIONARYSTATISTICS":
+				case "SHOWDICTIONARYTOKENS":
+					if (dictionary.value == null)
+					{
+						CLIOptions.printError(programName == "SHOWDICTIONARYTOKENS" ? global::enums.CommandLineHelp.SHOWDICTIONARYTOKENS : global::enums.CommandLineHelp.SHOWDICTIONARYSTATISTICS);
+					}
+					if (programName == "SHOWDICTIONARYTOKENS")
+					{
+						new Dictionary(dictionary.value).showTokens();
+					}
+					else
+					{
+						new Dictionary(dictionary.value).showStatistics();
+					}
+					break;
+				case "TRIMDICTIONARY":
+					if (dictionary.value == null || minIDF.value > maxIDF.value)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.TRIMDICTIONARY);
+					}
+					Dictionary trimDictionary = new Dictionary(dictionary.value);
+					trimDictionary.trimByIDF(minIDF.value, maxIDF.value);
+					trimDictionary.saveDictionaryXML(output.value == null ? dictionary.value : output.value);
+					break;
+				case "SCOREFINGERPRINTS":
+					if (targetFingerprint.value == null || sourceFingerprint.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.SCOREFINGERPRINTS);
+					}
+					new ScoreFingerprints(matcher.value == null ? DEFAULT_MATCHER : matcher.value, targetFingerprint.value, sourceFingerprint.value).printMatch();
+					break;
+				case "EXTRACTFINGERPRINTDICTIONARY":
+					if (fingerprint.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.EXTRACTFINGERPRINTDICTIONARY);
+					}
+					if (output.value == null)
+					{
+						ExtractFingerprintDictionary.extractDictionaryXML(fingerprint.value);
+					}
+					else
+					{
+						ExtractFingerprintDictionary.extractDictionaryXML(fingerprint.value, output.value);
+					}
+					break;
+				case "COMPAREFINGERPRINT":
+					if (directory.value == null || fingerprint.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.COMPAREFINGERPRINT);
+					}
+					CompareFingerprint compareFingerprint = new CompareFingerprint(matcher.value == null ? DEFAULT_MATCHER : matcher.value, fingerprint.value, directory.value, ByteCodeHelper.d2i(minScore.value), dictionary.value);
+					compareFingerprint.compareFingerprintDirectory();
+					writeOrPrintScores(compareFingerprint);
+					break;
+				case "COMPAREDIRECTORY":
+					if (directory.value == null || dictionary.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.COMPAREDIRECTORY);
+					}
+					string fingerprinterName = fingerprint.value == null ? "BitVectorFingerprinter" : fingerprint.value;
+					CompareFingerprint compareDirectory = new CompareFingerprint(matcher.value == null ? DEFAULT_MATCHER : matcher.value, "nSquared", directory.value, ByteCodeHelper.d2i(minScore.value), dictionary.value);
+					List directoryFingerprints = new BulkFingerprinter(compareDirectory.dictionary, fingerprinterName).computeAllFingerprints(fingerprinterName, compareDirectory.dictionary, compareDirectory.fileLister);
+					new BulkMatcher(matcher.value == null ? DEFAULT_MATCHER : matcher.value, compareDirectory.scores, compareDirectory.maxThread).compareAllFingerprints(directoryFingerprints);
+					writeOrPrintScores(compareDirectory);
+					break;
+				case "EXPERIMENT":
+					if (config.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.EXPERIMENT);
+					}
+					Experiment experiment = new Experiment(config.value);
+					experiment.runExperiment();
+					if (output.value != null)
+					{
+						experiment.setOutputFile(output.value);
+					}
+					experiment.printResults();
+					if (sourceFingerprint.value != null)
+					{
+						experiment.graphResults(sourceFingerprint.value);
+					}
+					break;
+				case "SDHASHFINGERPRINTER":
+					if (input.value == null || dictionary.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.SDHASHFINGERPRINTER);
+					}
+					global::java.util.Iterator digests = new SdhashFingerprinter(dictionary.value).computeFingerprint(input.value).iterator();
+					while (digests.hasNext())
+					{
+						java.lang.System.@out.println(((Fingerprint)digests.next()).getSdhash());
+					}
+					break;
+				case "EXPERIMENTN2":
+					if (directory.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.EXPERIMENTN2);
+					}
+					ArrayList n2Fingerprints = new ArrayList();
+					foreach (java.io.File fingerprintFile in new java.io.File(directory.value).listFiles())
+					{
+						n2Fingerprints.addAll(new Fingerprinter(fingerprintFile.getPath(), (string)null).getBase64Fingerprints());
+					}
+					BulkMatcher n2Matcher = new BulkMatcher(matcher.value == null ? DEFAULT_MATCHER : matcher.value, Collections.synchronizedSortedMap(new TreeMap()), Runtime.getRuntime().availableProcessors());
+					if (booleanValue.value)
+					{
+						n2Matcher.updateStdOut();
+					}
+					StringBuilder n2Scores = new StringBuilder();
+					global::java.util.Iterator n2Pairs = n2Matcher.compareAllFingerprints(n2Fingerprints).iterator();
+					while (n2Pairs.hasNext())
+					{
+						Pair n2Pair = (Pair)n2Pairs.next();
+						n2Scores.append(String.format("%s|%s%n", n2Pair.getA(), n2Pair.getB()));
+					}
+					writeOrPrint(n2Scores.toString(), output.value);
 					break;
 				default:
 					CLIOptions.printHelp();

@@ -55,8 +55,7 @@ namespace edu.quaromex.lorsatix.experiment
 			{
 				edu.quaromex.lorsatix.tokenizers.TokenizerParameters tokenParam = (edu.quaromex.lorsatix.tokenizers.TokenizerParameters)tokenParams.next();
 				
-				elementCount.add(java.lang.Integer.valueOf(tokenParam.manglers().size()));
-				elementCount.add(java.lang.Integer.valueOf(tokenParam.splitters().size()));
+				elementCount.add(java.lang.Integer.valueOf(tokenParam.manglers().size() * tokenParam.splitters().size()));
 			}
 
 			int totalTokenParams = 0;
@@ -67,13 +66,14 @@ namespace edu.quaromex.lorsatix.experiment
 				totalTokenParams += elementSize;
 			}
 
-			// The trial count is the product of every axis, so one empty list makes it zero. For
+			// The trial count is the product of every axis, the tokenizer axis being each chain's
+			// manglers times its splitters summed over the chains, so one empty list makes it zero. For
 			// example, 2 dictionaries x 3 samples x 1 fingerprinter x 1 IDF range x 2 matchers x 3
-			// trials x 2 tokenizer chains = 72.
+			// trials x (2 x 1 + 3 x 1 mangler-splitter pairs in two chains) = 180.
 			return getDictionaryParameters().size() * getSampleParameters().size()
 						* getFingerprinter().size() * getIDF().size()
 						* getMatcherVector().size() * getNumTrials()
-						* tokenizerParametersList.size();
+						* totalTokenParams;
 		}
 
 		public virtual java.io.File getDataSetPath()

@@ -14,7 +14,6 @@ using Dictionary = edu.quaromex.lorsatix.dictionary.Dictionary;
 
 using edu.quaromex.lorsatix.utility;
 using java.util;
-using edu.quaromex.lorsatix.gen;
 using edu.quaromex.lorsatix.fingerprinter;
 using edu.quaromex.lorsatix.dictionary;
 

@@ -3,7 +3,6 @@ using edu.quaromex.lorsatix.dictionary;
 using java.io;
 using edu.quaromex.lorsatix.utility;
 using org.slf4j;
-using edu.quaromex.lorsatix.gen;
 using java.util;
 using java.lang;
 using java.math;

@@ -63,7 +63,9 @@ namespace edu.quaromex.lorsatix.fingerprinter
 			{
 				string text = array2[i];
 				// Each comma-separated piece must be an integer, or parseInt throws; positions
-				// absent from the dictionary are skipped.
+				// absent from the dictionary are skipped, and so is the one empty piece of an
+				// empty set.
+				if (text.Length == 0) continue;
 				java.lang.Integer key = java.lang.Integer.valueOf(java.lang.Integer.parseInt(text));
 				if (dictionaryAndPosition.containsKey(key))
 				{

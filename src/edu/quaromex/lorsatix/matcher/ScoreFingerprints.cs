@@ -42,12 +42,12 @@ namespace edu.quaromex.lorsatix.matcher
 			catch (global::org.jdom.JDOMException ex)
 			{
 				global::java.lang.Exception ex2 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::org.jdom.JDOMException>(ex, global::IKVM.Runtime.ByteCodeHelper.MapFlags.NoRemapping);
-				global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException((global::java.lang.Throwable)ex2);
+				global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(ex2);
 			}
 			catch (global::java.io.IOException ex5)
 			{
 				global::java.lang.Exception ex6 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.io.IOException>(ex5, global::IKVM.Runtime.ByteCodeHelper.MapFlags.NoRemapping);
-				global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException((global::java.lang.Throwable)ex6);
+				global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(ex6);
 			}
 			// Reached only after a parse or IO failure has been handed to ExceptionHandler; the
 			// caller then stores null for that fingerprint.
@@ -71,7 +71,7 @@ namespace edu.quaromex.lorsatix.matcher
 			{
 				// A mismatch is reported through ExceptionHandler, but the first value is kept and
 				// loading continues.
-				global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException((global::java.lang.Throwable)(object)new global::java.lang.Exception((object)new global::java.lang.StringBuilder().append("ScoreFingerprints: Fingerprints use different fingerprinters (").append(this.fingerprinter).append(" and ")
+				global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(new global::java.lang.Exception(new global::java.lang.StringBuilder().append("ScoreFingerprints: Fingerprints use different fingerprinters (").append(this.fingerprinter).append(" and ")
 					.append(fingerprinter)
 					.append("). This causes incorrect results comparing the two fingerprints.")
 					.toString()));

@@ -86,9 +86,9 @@ namespace edu.quaromex.lorsatix.tokenizers
 
         public override List tokenize(List tokens)
         {
-            // Tokens from each call are appended to the shared list and that list is never cleared
-            // here, so repeated calls accumulate tokens from earlier inputs. Empty-named tokens
-            // are dropped before any mangler runs.
+            // Each call starts a list of its own, so no call carries the tokens of an earlier one.
+            // Empty-named tokens are dropped before any mangler runs.
+            tokenVector = Collections.synchronizedList(new Vector());
             lock (tokenVector)
             {
                 Iterator tokenIterator = tokens.iterator();
@@ -101,7 +101,7 @@ namespace edu.quaromex.lorsatix.tokenizers
                     }
                 }
             }
-	        // When mangling is disabled, the filtered and accumulated tokens are returned
+	        // When mangling is disabled, the filtered tokens are returned
 	        // unchanged.
 	        if (nullProcess) {
 		        return tokenVector;
@@ -134,7 +134,7 @@ namespace edu.quaromex.lorsatix.tokenizers
 			            splitToken(newTokenVector);
 			            break;
 		            }
-		            case "ChangeToPunc": {
+		            case "changeToPunc": {
 			            changeToPunc(newTokenVector);
 			            break;
 		            }

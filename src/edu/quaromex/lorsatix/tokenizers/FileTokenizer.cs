@@ -25,7 +25,7 @@ namespace edu.quaromex.lorsatix.tokenizers
         /// <summary>
         /// since 2009:130
         /// </summary>
-        private List tokenizers_;
+        private List tokenizers_ = new Vector();
         /// <summary>
         /// since 2009:131
         /// </summary>
@@ -237,7 +237,7 @@ namespace edu.quaromex.lorsatix.tokenizers
             return readFile(filename);
         }
 
-        private void addTokenizers(string xmlFile)
+        public virtual void addTokenizers(string xmlFile)
         {
             try
             {
@@ -293,6 +293,10 @@ namespace edu.quaromex.lorsatix.tokenizers
         public virtual void addTokenizers(List tokenizerNames)
         {
             tokenizers_ = tokenizerNames;
+        }
+
+        protected FileTokenizer(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+        {
         }
     }
 }

@@ -53,9 +53,10 @@ namespace edu.quaromex.lorsatix.tokenizers
                             line = sr.readLine();
                             if (line != null)
                             {
-                                // readLine strips line terminators and none is written back, so
-                                // the last word of one line joins the first word of the next.
+                                // readLine strips the line terminator, so one is written back to
+                                // keep the last word of a line apart from the next line's first.
                                 sw.write(line);
+                                sw.write("\n");
                             }
                         } while (line != null);
                         sw.flush();

@@ -1,0 +1,111 @@
+// Stand-in for java.io.File on System.IO.
+using java.lang;
+using IO = System.IO;
+
+namespace java.io
+{
+	public partial class File : Object, Comparable
+	{
+		public static readonly string separator = IO.Path.DirectorySeparatorChar.ToString();
+		private readonly string path;
+		public File(string path) { if (path == null) throw new NullPointerException(); this.path = path.Length > 1 ? path.TrimEnd('/') : path; }
+		public File(string parent, string child) : this(parent == null ? child : IO.Path.Combine(parent, child)) { }
+		public File(File parent, string child) : this(parent == null ? child : IO.Path.Combine(parent.path, child)) { }
+		public string getPath() { return path; }
+		public string getName() { return IO.Path.GetFileName(path); }
+		public string getParent() { string p = IO.Path.GetDirectoryName(path); return string.IsNullOrEmpty(p) ? null : p; }
+		public File getParentFile() { string p = getParent(); return p == null ? null : new File(p); }
+		public string getAbsolutePath() { return IO.Path.GetFullPath(path); }
+		public File getAbsoluteFile() { return new File(getAbsolutePath()); }
+		public string getCanonicalPath() { return IO.Path.GetFullPath(path); }
+		public bool exists() { return IO.File.Exists(path) || IO.Directory.Exists(path); }
+		public bool isDirectory() { return IO.Directory.Exists(path); }
+		public bool isFile() { return IO.File.Exists(path); }
+		public bool canRead() { return exists(); }
+		public bool isHidden() { return getName().StartsWith("."); }
+		public long length() { return IO.File.Exists(path) ? new IO.FileInfo(path).Length : 0L; }
+		public long lastModified() { return exists() ? new global::System.DateTimeOffset(IO.File.GetLastWriteTimeUtc(path)).ToUnixTimeMilliseconds() : 0L; }
+		public bool mkdir() { if (exists()) return false; try { IO.Directory.CreateDirectory(path); return true; } catch (global::System.Exception) { return false; } }
+		public bool mkdirs() { return mkdir(); }
+		public bool delete()
+		{
+			try
+			{
+				if (IO.Directory.Exists(path)) { IO.Directory.Delete(path); return true; }
+				if (IO.File.Exists(path)) { IO.File.Delete(path); return true; }
+			}
+			catch (global::System.Exception) { }
+			return false;
+		}
+		public void deleteOnExit() { }
+		public bool createNewFile()
+		{
+			if (exists()) return false;
+			try { IO.File.Create(path).Dispose(); return true; }
+			catch (global::System.Exception e) { throw new IOException(e.Message); }
+		}
+		public string[] list() { return isDirectory() ? global::System.Array.ConvertAll(IO.Directory.GetFileSystemEntries(path), IO.Path.GetFileName) : null; }
+		public File[] listFiles()
+		{
+			if (!isDirectory()) return null;
+			string[] entries = IO.Directory.GetFileSystemEntries(path);
+			global::System.Array.Sort(entries, global::System.StringComparer.Ordinal);
+			return global::System.Array.ConvertAll(entries, e => new File(e));
+		}
+		public java.nio.file.Path toPath() { return java.nio.file.Paths.@get(path); }
+		public static File createTempFile(string prefix, string suffix)
+		{
+			string p = IO.Path.Combine(IO.Path.GetTempPath(), prefix + global::System.Guid.NewGuid().ToString("N").Substring(0, 12) + (suffix ?? ".tmp"));
+			IO.File.Create(p).Dispose();
+			return new File(p);
+		}
+		public int compareTo(object o) { return string.CompareOrdinal(path, ((File)o).path); }
+		public override bool equals(object o) { return o is File f && f.path == path; }
+		public override int hashCode() { return String.instancehelper_hashCode(path) ^ 1234321; }
+		public override string toString() { return path; }
+	}
+
+	public interface Serializable { public interface __Interface { } }
+	public interface Closeable : AutoCloseable { }
+	public interface Flushable { void flush(); }
+
+	public partial class IOException : java.lang.Exception
+	{
+		public IOException() { }
+		public IOException(string message) : base(message) { }
+		public IOException(string message, global::System.Exception cause) : base(message, cause) { }
+		public IOException(global::System.Exception cause) : base(cause) { }
+	}
+	public partial class FileNotFoundException : IOException
+	{
+		public FileNotFoundException() { }
+		public FileNotFoundException(string message) : base(message) { }
+	}
+	public partial class UnsupportedEncodingException : IOException
+	{
+		public UnsupportedEncodingException(string message) : base(message) { }
+	}
+	public partial class EOFException : IOException { }
+	public partial class NotSerializableException : IOException
+	{
+		public NotSerializableException(string message) : base(message) { }
+	}
+
+	/// <summary>Maps .NET I/O failures to the Java exceptions the callers catch.</summary>
+	internal static class Io
+	{
+		internal static T run<T>(global::System.Func<T> f, string path)
+		{
+			try { return f(); }
+			catch (IO.FileNotFoundException) { throw new FileNotFoundException(path + " (No such file or directory)"); }
+			catch (IO.DirectoryNotFoundException) { throw new FileNotFoundException(path + " (No such file or directory)"); }
+			catch (global::System.UnauthorizedAccessException) { throw new FileNotFoundException(path + " (Permission denied or is a directory)"); }
+			catch (IO.IOException e) { throw new IOException(e.Message); }
+		}
+		internal static global::System.Text.Encoding encoding(string charset)
+		{
+			try { return charset == null ? new global::System.Text.UTF8Encoding(false) : global::System.Text.Encoding.GetEncoding(charset.Replace("UTF8", "UTF-8")); }
+			catch (global::System.ArgumentException) { throw new UnsupportedEncodingException(charset); }
+		}
+	}
+}

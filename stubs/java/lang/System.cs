@@ -1,0 +1,133 @@
+// Stand-in for java.lang.System, Runtime, Process and ProcessBuilder (run through System.Diagnostics.Process).
+namespace java.lang
+{
+	public static partial class System
+	{
+		/// <summary>System.out and System.err write through Console.Out/Error as they are at call time.</summary>
+		public static readonly java.io.PrintStream @out = new java.io.PrintStream(() => global::System.Console.Out);
+		public static readonly java.io.PrintStream err = new java.io.PrintStream(() => global::System.Console.Error);
+		public static long currentTimeMillis() { return global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
+		public static long nanoTime() { return global::System.Diagnostics.Stopwatch.GetTimestamp() * 1000000000L / global::System.Diagnostics.Stopwatch.Frequency; }
+		public static string getProperty(string key)
+		{
+			switch (key)
+			{
+				case "user.dir": return global::System.IO.Directory.GetCurrentDirectory();
+				case "user.home": return global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.UserProfile);
+				case "java.io.tmpdir": return global::System.IO.Path.GetTempPath();
+				case "file.separator": return global::System.IO.Path.DirectorySeparatorChar.ToString();
+				case "line.separator": return global::System.Environment.NewLine;
+				case "os.name": return global::System.OperatingSystem.IsWindows() ? "Windows" : "Linux";
+				case "user.name": return global::System.Environment.UserName;
+				default: return null;
+			}
+		}
+		public static string getenv(string name) { return global::System.Environment.GetEnvironmentVariable(name); }
+		public static void exit(int status) { Runtime.getRuntime().exit(status); }
+		public static void gc() { }
+		public static void arraycopy(object src, int srcPos, object dest, int destPos, int length) { global::System.Array.Copy((global::System.Array)src, srcPos, (global::System.Array)dest, destPos, length); }
+	}
+
+	public partial class Runtime : Object
+	{
+		private static readonly Runtime runtime = new Runtime();
+		public static Runtime getRuntime() { return runtime; }
+		public int availableProcessors() { return global::System.Environment.ProcessorCount; }
+		public long totalMemory() { return global::System.GC.GetTotalMemory(false); }
+		public long freeMemory() { return 0; }
+		public long maxMemory() { return global::System.GC.GetGCMemoryInfo().TotalAvailableMemoryBytes; }
+		public void exit(int status)
+		{
+			global::System.Console.Out.Flush();
+			global::System.Console.Error.Flush();
+			global::System.Environment.Exit(status);
+		}
+		public Process exec(string[] cmd) { return new ProcessBuilder(cmd).start(); }
+		public Process exec(string cmd) { return exec(String.instancehelper_split(cmd, "\\s+")); }
+		public Process exec(string[] cmd, string[] env) { ProcessBuilder pb = new ProcessBuilder(cmd); pb.setEnv(env); return pb.start(); }
+	}
+
+	public partial class ProcessBuilder : Object
+	{
+		private readonly java.util.List command;
+		private java.io.File dir;
+		private bool redirect;
+		private string[] env;
+		public ProcessBuilder(params string[] command) { this.command = java.util.Arrays.asList(command); }
+		public ProcessBuilder(java.util.List command) { this.command = command; }
+		internal void setEnv(string[] env) { this.env = env; }
+		public java.util.List getCommand() { return command; }
+		public ProcessBuilder directory(java.io.File dir) { this.dir = dir; return this; }
+		public ProcessBuilder redirectErrorStream(bool redirect) { this.redirect = redirect; return this; }
+		public java.util.Map environment() { return new java.util.HashMap(); }
+		public Process start()
+		{
+			var psi = new global::System.Diagnostics.ProcessStartInfo((string)command.get(0))
+			{
+				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+			};
+			for (int i = 1; i < command.size(); i++) psi.ArgumentList.Add((string)command.get(i));
+			if (dir != null) psi.WorkingDirectory = dir.getPath();
+			if (env != null)
+				foreach (string e in env) { int eq = e.IndexOf('='); if (eq > 0) psi.Environment[e.Substring(0, eq)] = e.Substring(eq + 1); }
+			try { return new Process(global::System.Diagnostics.Process.Start(psi), redirect); }
+			catch (global::System.ComponentModel.Win32Exception e)
+			{
+				throw new java.io.IOException("Cannot run program \"" + command.get(0) + "\": " + e.Message);
+			}
+		}
+	}
+
+	public partial class Process : Object
+	{
+		private readonly global::System.Diagnostics.Process process;
+		private readonly java.io.InputStream output, error;
+		internal Process(global::System.Diagnostics.Process process, bool mergeError)
+		{
+			this.process = process;
+			if (mergeError)
+			{
+				// Both streams are read fully, so neither pipe can block the child.
+				var both = new global::System.IO.MemoryStream();
+				var errText = process.StandardError.ReadToEndAsync();
+				process.StandardOutput.BaseStream.CopyTo(both);
+				byte[] e = global::System.Text.Encoding.UTF8.GetBytes(errText.Result);
+				both.Write(e, 0, e.Length);
+				both.Position = 0;
+				output = new java.io.InputStream(both);
+				error = new java.io.InputStream(new global::System.IO.MemoryStream());
+			}
+			else
+			{
+				output = new java.io.InputStream(process.StandardOutput.BaseStream);
+				var err = new global::System.IO.MemoryStream();
+				var copy = process.StandardError.BaseStream.CopyToAsync(err);
+				error = new java.io.InputStream(new LazyStream(() => { copy.Wait(); err.Position = 0; return err; }));
+			}
+		}
+		public java.io.InputStream getInputStream() { return output; }
+		public java.io.InputStream getErrorStream() { return error; }
+		public java.io.OutputStream getOutputStream() { return new java.io.OutputStream(process.StandardInput.BaseStream); }
+		public int waitFor() { process.WaitForExit(); return process.ExitCode; }
+		public int exitValue() { return process.ExitCode; }
+		public void destroy() { try { process.Kill(); } catch (global::System.InvalidOperationException) { } }
+
+		private sealed class LazyStream : global::System.IO.Stream
+		{
+			private readonly global::System.Func<global::System.IO.Stream> open;
+			private global::System.IO.Stream inner;
+			internal LazyStream(global::System.Func<global::System.IO.Stream> open) { this.open = open; }
+			private global::System.IO.Stream S => inner ??= open();
+			public override int Read(byte[] buffer, int offset, int count) { return S.Read(buffer, offset, count); }
+			public override bool CanRead => true;
+			public override bool CanSeek => false;
+			public override bool CanWrite => false;
+			public override long Length => S.Length;
+			public override long Position { get => S.Position; set => S.Position = value; }
+			public override void Flush() { }
+			public override long Seek(long offset, global::System.IO.SeekOrigin origin) { throw new global::System.NotSupportedException(); }
+			public override void SetLength(long value) { throw new global::System.NotSupportedException(); }
+			public override void Write(byte[] buffer, int offset, int count) { throw new global::System.NotSupportedException(); }
+		}
+	}
+}

@@ -1,0 +1,22 @@
+// Stand-in for java.text.NumberFormat and DecimalFormat (patterns such as "#0.####", HALF_EVEN rounding).
+namespace java.text
+{
+	public abstract partial class NumberFormat : java.lang.Object
+	{
+		public abstract string format(double d);
+		public virtual string format(long l) { return format((double)l); }
+	}
+
+	public partial class DecimalFormat : NumberFormat
+	{
+		private readonly string pattern;
+		public DecimalFormat(string pattern) { this.pattern = pattern; }
+		public override string format(double d)
+		{
+			int point = pattern.IndexOf('.');
+			int decimals = point < 0 ? 0 : pattern.Length - point - 1;
+			decimal m = global::System.Math.Round((decimal)d, decimals, global::System.MidpointRounding.ToEven);
+			return m.ToString(pattern, global::System.Globalization.CultureInfo.InvariantCulture);
+		}
+	}
+}

@@ -1,0 +1,46 @@
+// Stand-in for org.slf4j: hands each record on to the java.util.logging stand-in, with the {}
+// placeholders filled in order.
+namespace org.slf4j
+{
+	public interface Logger
+	{
+		void trace(string msg, params object[] args);
+		void debug(string msg, params object[] args);
+		void info(string msg, params object[] args);
+		void warn(string msg, params object[] args);
+		void warning(string msg, params object[] args);
+		void error(string msg, params object[] args);
+	}
+
+	public static partial class LoggerFactory
+	{
+		public static Logger getLogger(java.lang.Class c) { return new JulLogger(java.util.logging.Logger.getLogger(c.getName())); }
+		public static Logger getLogger(global::System.Type type) { return getLogger(new java.lang.Class(type)); }
+		public static Logger getLogger(string name) { return new JulLogger(java.util.logging.Logger.getLogger(name)); }
+
+		private sealed class JulLogger : java.lang.Object, Logger
+		{
+			private readonly java.util.logging.Logger jul;
+			internal JulLogger(java.util.logging.Logger jul) { this.jul = jul; }
+			private void log(java.util.logging.Level level, string msg, object[] args)
+			{
+				if (!jul.isLoggable(level)) return;
+				var sb = new global::System.Text.StringBuilder();
+				int arg = 0;
+				for (int i = 0; i < msg.Length; i++)
+				{
+					if (msg[i] == '{' && i + 1 < msg.Length && msg[i + 1] == '}' && arg < args.Length) { sb.Append(java.lang.String.valueOf(args[arg++])); i++; }
+					else sb.Append(msg[i]);
+				}
+				if (arg < args.Length && args[arg] is global::System.Exception e) sb.Append('\n').Append(java.lang.Throwable.instancehelper_toString(e));
+				jul.log(level, sb.ToString());
+			}
+			public void trace(string msg, params object[] args) { log(java.util.logging.Level.FINEST, msg, args); }
+			public void debug(string msg, params object[] args) { log(java.util.logging.Level.FINE, msg, args); }
+			public void info(string msg, params object[] args) { log(java.util.logging.Level.INFO, msg, args); }
+			public void warn(string msg, params object[] args) { log(java.util.logging.Level.WARNING, msg, args); }
+			public void warning(string msg, params object[] args) { log(java.util.logging.Level.WARNING, msg, args); }
+			public void error(string msg, params object[] args) { log(java.util.logging.Level.SEVERE, msg, args); }
+		}
+	}
+}
