@@ -176,7 +176,7 @@ namespace sdtext
 					// 1.0, as the help gives them.
 					minIDF.value = (double) ((!(minIDF.value > 0.0f)) ? 0.0f : minIDF.value);
 					maxIDF.value = (double) ((!(maxIDF.value > 0.0f)) ? 1.0f : maxIDF.value);
-					api.createDictAndTrim(java.lang.Double.valueOf(minIDF.value), java.lang.Double.valueOf(maxIDF.value), config.value, directory.value, dictionary.value);
+					api.createDictAndTrim(java.lang.Double.valueOf(minIDF.value), java.lang.Double.valueOf(maxIDF.value), config.value == null ? DEFAULT_CONFIG : config.value, directory.value, dictionary.value);
 					break;
 				case "BITVECTORFINGERPRINTER":
 					if (input.value == null || dictionary.value == null)
@@ -258,10 +258,11 @@ namespace sdtext
 					}
 					break;
 				case "TRIMDICTIONARY":
-					if (dictionary.value == null || minIDF.value > maxIDF.value)
+					if (dictionary.value == null)
 					{
 						CLIOptions.printError(global::enums.CommandLineHelp.TRIMDICTIONARY);
 					}
+					maxIDF.value = (double) ((!(maxIDF.value > 0.0f)) ? 1.0f : maxIDF.value);
 					Dictionary trimDictionary = new Dictionary(dictionary.value);
 					trimDictionary.trimByIDF(minIDF.value, maxIDF.value);
 					trimDictionary.saveDictionaryXML(output.value == null ? dictionary.value : output.value);

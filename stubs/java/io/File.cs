@@ -104,7 +104,12 @@ namespace java.io
 		}
 		internal static global::System.Text.Encoding encoding(string charset)
 		{
-			try { return charset == null ? new global::System.Text.UTF8Encoding(false) : global::System.Text.Encoding.GetEncoding(charset.Replace("UTF8", "UTF-8")); }
+			try
+			{
+				global::System.Text.Encoding e = charset == null ? null : global::System.Text.Encoding.GetEncoding(charset.Replace("UTF8", "UTF-8"));
+				// Java writes UTF-8 without a byte order mark.
+				return e == null || e is global::System.Text.UTF8Encoding ? new global::System.Text.UTF8Encoding(false) : e;
+			}
 			catch (global::System.ArgumentException) { throw new UnsupportedEncodingException(charset); }
 		}
 	}

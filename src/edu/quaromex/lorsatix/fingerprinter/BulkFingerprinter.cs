@@ -167,9 +167,8 @@ namespace edu.quaromex.lorsatix.fingerprinter
 
                 }
             }
-            // Counts putResults calls against maxThread, so each worker must report exactly once,
-            // even with an empty list, or this loop never ends. The counter is read without the
-            // lock.
+            // Counts putResults calls against maxThread: each worker reports once, when the poison
+            // reaches it. The counter is read without the lock.
             while (finishedThreadCount < maxThread)
             {
                 try

@@ -67,23 +67,20 @@ namespace edu.quaromex.lorsatix.fingerprinter
 				File file = this.fileProducer.takeFile();
 				if (file != this.poisonPill)
 				{
-					ArrayList arrayList = new ArrayList();
 					try
 					{
-						// The copy is kept so that a failed file still hands back a result, an
-						// empty list, instead of nothing.
-						arrayList.addAll(this.fingerprinter.computeFingerprint(file.getPath()));
+						// A failed file adds nothing to the results.
+						this.results.addAll(this.fingerprinter.computeFingerprint(file.getPath()));
 					}
 					catch (IOException ex)
 					{
 						ExceptionHandler.handleException(ex);
 					}
-					// Each file produces exactly one putResults call, even when fingerprinting
-					// threw an IOException.
-					this.parent.putResults(arrayList);
 				}
 				else
 				{
+					// Each worker reports its results once, when the poison reaches it.
+					this.parent.putResults(this.results);
 					// The pill goes back on the queue before exiting so every other worker sharing
 					// this lister also sees it and stops.
 					this.fileProducer.putPoison(this.poisonPill);

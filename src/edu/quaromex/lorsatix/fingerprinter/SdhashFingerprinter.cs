@@ -72,6 +72,8 @@ namespace edu.quaromex.lorsatix.fingerprinter
                 // no fingerprint is recorded for them.
                 if (((java.util.List) entry.getValue()).size() > 0)
                 {
+                    // Each piece's digest covers that piece's tokens alone.
+                    stringBuilder1.setLength(0);
                     java.util.Iterator iterator2 = ((java.util.List) entry.getValue()).iterator();
                     while (iterator2.hasNext())
                     {

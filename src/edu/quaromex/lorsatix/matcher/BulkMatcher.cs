@@ -94,12 +94,13 @@ namespace edu.quaromex.lorsatix.matcher
 		private ArrayList initComparisons(Fingerprint fing, List fingerprints)
 		{
 			ArrayList comparisons = new ArrayList();
-			// Overwrites slot 0 of the caller's list with fing, so the list must hold at least one
-			// element and its first entry is lost to the caller.
-			fingerprints.set(0, (object)fing);
+			// fing is put before the caller's list, which is left as it is.
+			ArrayList withReference = new ArrayList();
+			withReference.add((object)fing);
+			withReference.addAll((Collection)fingerprints);
 			// A worker starting at 0 pairs element 0 with every element, so fing is scored against
 			// the whole list, itself included.
-			BulkMatcherWorker worker = new BulkMatcherWorker(Integer.valueOf(0), this.matcherName, fingerprints);
+			BulkMatcherWorker worker = new BulkMatcherWorker(Integer.valueOf(0), this.matcherName, withReference);
 			if (this.update)
 			{
 				worker.updateOutput();
@@ -194,6 +195,7 @@ namespace edu.quaromex.lorsatix.matcher
 					// Results accumulate in newResults across calls, so a second comparison on the
 					// same instance returns the earlier pairs as well.
 					this.newResults.addAll((Collection)future.get());
+					this.putScores((List)future.get());
 				}
 			}
 			catch (InterruptedException ex)
@@ -243,6 +245,7 @@ namespace edu.quaromex.lorsatix.matcher
 				{
 					Future future = (Future)iterator.next();
 					this.newResults.addAll((Collection)future.get());
+					this.putScores((List)future.get());
 				}
 			}
 			catch (InterruptedException ex)
@@ -274,6 +277,26 @@ namespace edu.quaromex.lorsatix.matcher
 			153,
 			130
 		})]
+		/// <summary>
+		/// Puts each compared name in the results map, under its score.
+		/// </summary>
+		private void putScores(List pairs)
+		{
+			Iterator iterator = pairs.iterator();
+			while (iterator.hasNext())
+			{
+				Pair pair = (Pair)iterator.next();
+				lock (this.results)
+				{
+					if (!this.results.containsKey(pair.getB()))
+					{
+						this.results.put(pair.getB(), Collections.synchronizedList(new ArrayList()));
+					}
+					((List)this.results.get(pair.getB())).add(pair.getA());
+				}
+			}
+		}
+
 		public virtual ArrayList cmpFingToDirectory(Fingerprint fing, List fingerprint)
 		{
 			java.lang.System.@out.println("FingerprintSize: " + fingerprint.size());

@@ -104,8 +104,11 @@ namespace edu.quaromex.lorsatix.matcher
 				{
 					score = this.matcher.getScore(fingerprint.getFingerprint(), fingerprint2.getFingerprint());
 				}
-				// Printed for every pair regardless of the update flag.
-				java.lang.System.@out.println(new StringBuilder().append("[] ").append(fingerprint.getFileName()).append("|").append(fingerprint2.getFileName()).append("|").append(score).toString());
+				// Printed only when updateOutput asked for it.
+				if (this.update)
+				{
+					java.lang.System.@out.println(new StringBuilder().append("[] ").append(fingerprint.getFileName()).append("|").append(fingerprint2.getFileName()).append("|").append(score).toString());
+				}
 				// Keys are "first|second" file names; since pairs are only formed forward, "a|b"
 				// appears but not "b|a".
 				arrayList.add((object)new Pair(new StringBuilder().append(fingerprint.getFileName()).append("|").append(fingerprint2.getFileName()).toString(), Integer.valueOf(score)));
