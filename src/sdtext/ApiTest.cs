@@ -230,6 +230,24 @@ namespace sdtext
 					fileTokenizer.tokenizeFile(input.value);
 					printTokenMap(fileTokenizer.getTokenVectorMap());
 					break;
+				case "ARABICFILETOKENIZER":
+					if (input.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.ARABICFILETOKENIZER);
+					}
+					ArabicFileTokenizer arabicTokenizer = new ArabicFileTokenizer();
+					arabicTokenizer.tokenize(input.value);
+					printTokenMap(arabicTokenizer.getTokenVectorMap());
+					break;
+				case "CHINESEFILETOKENIZER":
+					if (input.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.CHINESEFILETOKENIZER);
+					}
+					ChineseFileTokenizer chineseTokenizer = new ChineseFileTokenizer();
+					chineseTokenizer.tokenize(input.value);
+					printTokenMap(chineseTokenizer.getTokenVectorMap());
+					break;
 				case "CREATEDICTIONARY":
 					if (directory.value == null)
 					{

@@ -12,5 +12,7 @@ namespace org.jdom
         }
 
         public virtual Element getRootElement() => root;
+
+        public override string ToString() => "[Document:  No DOCTYPE declaration, Root is [Element: <" + root.x.Name.LocalName + "/>]]";
     }
 }

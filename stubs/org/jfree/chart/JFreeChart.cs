@@ -50,7 +50,7 @@ namespace org.jfree.chart
 			p.Title(title, titleFont.size);
 			p.XLabel(plot.domainAxis.label);
 			p.YLabel(plot.rangeAxis.label);
-			if (legend)
+			if (legend && data.series.Count > 0)
 			{
 				p.ShowLegend(ScottPlot.Edge.Bottom);
 			}
