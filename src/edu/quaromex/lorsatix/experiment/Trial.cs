@@ -150,8 +150,8 @@ namespace edu.quaromex.lorsatix.experiment
 					java.util.List nofp = fingerprinter.computeFingerprint(fullPath);
 					((edu.quaromex.lorsatix.fingerprinter.Fingerprint)nofp.get(0)).setFileName(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)nofp.get(0)).getFileName() + "/" + mangler);
 
-					// Not reached for an empty result: fp.get(0) above throws first, and the file is
-					// skipped by the handler at the end of this loop.
+					// An empty altered result is only printed; fp.get(0) has already been called
+					// above, so an empty list ends in the IndexOutOfBoundsException handler below.
 					if (fp.size() <= 0)
 					{
 						java.lang.System.@out.println("File: " + fullPath);
@@ -189,9 +189,9 @@ namespace edu.quaromex.lorsatix.experiment
 						logger.info("array out of bounds index with mangler");
 					}
 				}
-				catch (System.Exception ex) when (ex is java.io.IOException || ex is java.lang.IndexOutOfBoundsException)
+				catch (java.io.IOException ex)
 				{
-					java.lang.Throwable.instancehelper_printStackTrace(ex);
+					ex.printStackTrace();
 				}
 			}
 			// The dictionary and the fingerprint list are written as fingDirectory/<name>.ser;
