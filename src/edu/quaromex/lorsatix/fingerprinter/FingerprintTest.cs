@@ -63,9 +63,7 @@ namespace edu.quaromex.lorsatix.fingerprinter
 			{
 				string text = array2[i];
 				// Each comma-separated piece must be an integer, or parseInt throws; positions
-				// absent from the dictionary are skipped, and so is the one empty piece of an
-				// empty set.
-				if (text.Length == 0) continue;
+				// absent from the dictionary are skipped.
 				java.lang.Integer key = java.lang.Integer.valueOf(java.lang.Integer.parseInt(text));
 				if (dictionaryAndPosition.containsKey(key))
 				{
