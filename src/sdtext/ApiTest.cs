@@ -137,6 +137,10 @@ namespace sdtext
 			// set after that.
 			runProgram();
 			string programName = programName_;
+			if (matcher.value == null)
+			{
+				matcher.value = DEFAULT_MATCHER;
+			}
 			switch (programName)
 			{
 				case "FINGERPRINTSTOTEXT":
@@ -261,19 +265,18 @@ namespace sdtext
 					}
 					break;
 				case "SHOWDICTIONARYSTATISTICS":
+					if (dictionary.value == null)
+					{
+						CLIOptions.printError(global::enums.CommandLineHelp.SHOWDICTIONARYSTATISTICS);
+					}
+					new Dictionary(dictionary.value).showStatistics();
+					break;
 				case "SHOWDICTIONARYTOKENS":
 					if (dictionary.value == null)
 					{
-						CLIOptions.printError(programName == "SHOWDICTIONARYTOKENS" ? global::enums.CommandLineHelp.SHOWDICTIONARYTOKENS : global::enums.CommandLineHelp.SHOWDICTIONARYSTATISTICS);
+						CLIOptions.printError(global::enums.CommandLineHelp.SHOWDICTIONARYTOKENS);
 					}
-					if (programName == "SHOWDICTIONARYTOKENS")
-					{
-						new Dictionary(dictionary.value).showTokens();
-					}
-					else
-					{
-						new Dictionary(dictionary.value).showStatistics();
-					}
+					new Dictionary(dictionary.value).showTokens();
 					break;
 				case "TRIMDICTIONARY":
 					if (dictionary.value == null)
@@ -290,7 +293,7 @@ namespace sdtext
 					{
 						CLIOptions.printError(global::enums.CommandLineHelp.SCOREFINGERPRINTS);
 					}
-					new ScoreFingerprints(matcher.value == null ? DEFAULT_MATCHER : matcher.value, targetFingerprint.value, sourceFingerprint.value).printMatch();
+					new ScoreFingerprints(matcher.value, targetFingerprint.value, sourceFingerprint.value).printMatch();
 					break;
 				case "EXTRACTFINGERPRINTDICTIONARY":
 					if (fingerprint.value == null)
@@ -311,7 +314,7 @@ namespace sdtext
 					{
 						CLIOptions.printError(global::enums.CommandLineHelp.COMPAREFINGERPRINT);
 					}
-					CompareFingerprint compareFingerprint = new CompareFingerprint(matcher.value == null ? DEFAULT_MATCHER : matcher.value, fingerprint.value, directory.value, ByteCodeHelper.d2i(minScore.value), dictionary.value);
+					CompareFingerprint compareFingerprint = new CompareFingerprint(matcher.value, fingerprint.value, directory.value, ByteCodeHelper.d2i(minScore.value), dictionary.value);
 					compareFingerprint.compareFingerprintDirectory();
 					writeOrPrintScores(compareFingerprint);
 					break;
@@ -321,9 +324,9 @@ namespace sdtext
 						CLIOptions.printError(global::enums.CommandLineHelp.COMPAREDIRECTORY);
 					}
 					string fingerprinterName = fingerprint.value == null ? "BitVectorFingerprinter" : fingerprint.value;
-					CompareFingerprint compareDirectory = new CompareFingerprint(matcher.value == null ? DEFAULT_MATCHER : matcher.value, "nSquared", directory.value, ByteCodeHelper.d2i(minScore.value), dictionary.value);
+					CompareFingerprint compareDirectory = new CompareFingerprint(matcher.value, "nSquared", directory.value, ByteCodeHelper.d2i(minScore.value), dictionary.value);
 					List directoryFingerprints = new BulkFingerprinter(compareDirectory.dictionary, fingerprinterName).computeAllFingerprints(fingerprinterName, compareDirectory.dictionary, compareDirectory.fileLister);
-					new BulkMatcher(matcher.value == null ? DEFAULT_MATCHER : matcher.value, compareDirectory.scores, compareDirectory.maxThread).compareAllFingerprints(directoryFingerprints);
+					new BulkMatcher(matcher.value, compareDirectory.scores, compareDirectory.maxThread).compareAllFingerprints(directoryFingerprints);
 					writeOrPrintScores(compareDirectory);
 					break;
 				case "EXPERIMENT":
@@ -364,7 +367,7 @@ namespace sdtext
 					{
 						n2Fingerprints.addAll(new Fingerprinter(fingerprintFile.getPath(), (string)null).getBase64Fingerprints());
 					}
-					BulkMatcher n2Matcher = new BulkMatcher(matcher.value == null ? DEFAULT_MATCHER : matcher.value, Collections.synchronizedSortedMap(new TreeMap()), Runtime.getRuntime().availableProcessors());
+					BulkMatcher n2Matcher = new BulkMatcher(matcher.value, Collections.synchronizedSortedMap(new TreeMap()), Runtime.getRuntime().availableProcessors());
 					if (booleanValue.value)
 					{
 						n2Matcher.updateStdOut();

@@ -1,6 +1,5 @@
 // Stand-in for java.lang.String's methods on global::System.String, and java.lang.StringBuilder/StringBuffer.
 using global::System.Globalization;
-using global::System.Linq;
 
 namespace java.lang
 {
@@ -17,7 +16,6 @@ namespace java.lang
 				case float f: return Float.toString(f);
 				case char c: return c.ToString();
 				case char[] cs: return new string(cs);
-				case global::System.Collections.IDictionary m: return "{" + string.Join(", ", m.Keys.Cast<object>().Select(k => valueOf(k) + "=" + valueOf(m[k]))) + "}";
 				default: return global::System.Convert.ToString(o, CultureInfo.InvariantCulture);
 			}
 		}

@@ -95,18 +95,6 @@ namespace java.util
 	}
 	public partial class ConcurrentModificationException : RuntimeException { }
 
-	/// <summary>Adapts a java.util.Iterator to .NET enumeration.</summary>
-	internal sealed class IteratorEnumerator : global::System.Collections.IEnumerator
-	{
-		private readonly Iterable source;
-		private Iterator it;
-		private object current;
-		internal IteratorEnumerator(Iterable source) { this.source = source; it = source.iterator(); }
-		public object Current => current;
-		public bool MoveNext() { if (!it.hasNext()) return false; current = it.next(); return true; }
-		public void Reset() { it = source.iterator(); }
-	}
-
 	public abstract partial class AbstractCollection : Object, Collection
 	{
 		public abstract int size();
@@ -148,7 +136,7 @@ namespace java.util
 			if (a.Length > all.Length) a[all.Length] = null;
 			return a;
 		}
-		public global::System.Collections.IEnumerator GetEnumerator() { return new IteratorEnumerator(this); }
+		public global::System.Collections.IEnumerator GetEnumerator() { return new ikvm.lang.IterableEnumerator(this); }
 		public override string toString()
 		{
 			var sb = new global::System.Text.StringBuilder("[");

@@ -34,7 +34,6 @@ namespace java.util
 		public override void clear() { map.Clear(); }
 		public override bool containsValue(object value) { return map.Values.Any(v => Objects.equals(v, value)); }
 		public override Collection values() { return new ArrayList(map.Values.ToList()); }
-		public override Set keySet() { return base.keySet(); }
 		public override Set entrySet() { return new EntryView(this, map.Select(kv => (Map.Entry)new SimpleEntry(unwrap(kv.Key), kv.Value, this)).ToList()); }
 		public virtual object clone() { return new HashMap(this); }
 	}
