@@ -118,6 +118,9 @@ namespace sdtext.Tests
 			Assert.Equal("BitVectorFingerprinter", (string)fp.Attribute("fingerprinter"));
 			Assert.Equal(Corpus.Doc("bread"), (string)fp.Element("dataSource").Attribute("filename"));
 			Assert.NotEmpty(fp.Element("base64Fingerprint").Value);
+			string printed = Path.Combine(NewDir("bv"), "p.xml");
+			File.WriteAllText(printed, Run("BitVectorFingerprinter", "-i", Corpus.Doc("bread"), "-d", Corpus.Dict));
+			Assert.Contains("score = 100", Run("ScoreFingerprints", "-t", output, "-g", printed));
 		}
 
 		[Fact]
@@ -136,6 +139,9 @@ namespace sdtext.Tests
 			XElement dict = XDocument.Load(output).Root;
 			Assert.Equal("dictionary", dict.Name.LocalName);
 			Assert.Equal(XDocument.Load(Corpus.Dict).Root.Elements("token").Count(), dict.Elements("token").Count());
+			XElement printed = XDocument.Parse(Run("ExtractFingerprintDictionary", "-f", Corpus.Fp("rivers"))).Root;
+			Assert.Equal("dictionary", printed.Name.LocalName);
+			Assert.Equal(dict.Elements("token").Count(), printed.Elements("token").Count());
 		}
 
 		[Fact]

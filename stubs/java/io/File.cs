@@ -37,7 +37,16 @@ namespace java.io
 			catch (global::System.Exception) { }
 			return false;
 		}
-		public void deleteOnExit() { }
+		private static readonly global::System.Collections.Generic.List<File> exitDeletes = new global::System.Collections.Generic.List<File>();
+		public void deleteOnExit()
+		{
+			// Registered files are deleted when the process ends, the last registered first.
+			lock (exitDeletes)
+			{
+				if (exitDeletes.Count == 0) global::System.AppDomain.CurrentDomain.ProcessExit += (s, e) => { lock (exitDeletes) for (int i = exitDeletes.Count - 1; i >= 0; i--) exitDeletes[i].delete(); };
+				exitDeletes.Add(getAbsoluteFile());
+			}
+		}
 		public bool createNewFile()
 		{
 			if (exists()) return false;

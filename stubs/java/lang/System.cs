@@ -44,7 +44,6 @@ namespace java.lang
 		}
 		public Process exec(string[] cmd) { return new ProcessBuilder(cmd).start(); }
 		public Process exec(string cmd) { return exec(String.instancehelper_split(cmd, "\\s+")); }
-		public Process exec(string[] cmd, string[] env) { ProcessBuilder pb = new ProcessBuilder(cmd); pb.setEnv(env); return pb.start(); }
 	}
 
 	public partial class ProcessBuilder : Object
@@ -52,14 +51,22 @@ namespace java.lang
 		private readonly java.util.List command;
 		private java.io.File dir;
 		private bool redirect;
-		private string[] env;
+		private java.util.Map env;
 		public ProcessBuilder(params string[] command) { this.command = java.util.Arrays.asList(command); }
 		public ProcessBuilder(java.util.List command) { this.command = command; }
-		internal void setEnv(string[] env) { this.env = env; }
 		public java.util.List getCommand() { return command; }
 		public ProcessBuilder directory(java.io.File dir) { this.dir = dir; return this; }
 		public ProcessBuilder redirectErrorStream(bool redirect) { this.redirect = redirect; return this; }
-		public java.util.Map environment() { return new java.util.HashMap(); }
+		public java.util.Map environment()
+		{
+			// One map per builder, filled from this process's environment; start() hands it to the child.
+			if (env == null)
+			{
+				env = new java.util.HashMap();
+				foreach (global::System.Collections.DictionaryEntry e in global::System.Environment.GetEnvironmentVariables()) env.put((string)e.Key, (string)e.Value);
+			}
+			return env;
+		}
 		public Process start()
 		{
 			var psi = new global::System.Diagnostics.ProcessStartInfo((string)command.get(0))
@@ -69,7 +76,10 @@ namespace java.lang
 			for (int i = 1; i < command.size(); i++) psi.ArgumentList.Add((string)command.get(i));
 			if (dir != null) psi.WorkingDirectory = dir.getPath();
 			if (env != null)
-				foreach (string e in env) { int eq = e.IndexOf('='); if (eq > 0) psi.Environment[e.Substring(0, eq)] = e.Substring(eq + 1); }
+			{
+				psi.Environment.Clear();
+				for (java.util.Iterator it = env.entrySet().iterator(); it.hasNext();) { var e = (java.util.Map.Entry)it.next(); psi.Environment[(string)e.getKey()] = (string)e.getValue(); }
+			}
 			try { return new Process(global::System.Diagnostics.Process.Start(psi), redirect); }
 			catch (global::System.ComponentModel.Win32Exception e)
 			{

@@ -485,8 +485,8 @@ namespace edu.quaromex.lorsatix.experiment
 					splitters.add("null");
 				}
 
-				// Each tokenizers element yields one TokenizerParameters, which is one chain in
-				// the trial count.
+				// Each tokenizers element yields one TokenizerParameters, which adds its manglers
+				// times its splitters to the trial count.
 				tokenizerParametersList.add(new edu.quaromex.lorsatix.tokenizers.TokenizerParameters(combination, manglers, splitters));
 			}
 			

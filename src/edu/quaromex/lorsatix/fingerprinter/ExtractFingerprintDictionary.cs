@@ -91,10 +91,7 @@ namespace edu.quaromex.lorsatix.fingerprinter
 				Format prettyFormat = Format.getPrettyFormat();
 				prettyFormat.setEncoding("UTF-8");
 				XMLOutputter xMLOutputter = new XMLOutputter(prettyFormat);
-				// This prints the Document's toString summary first, then the pretty-printed XML
-				// of the whole file, not only the dictionary element.
-				java.lang.System.@out.println(document);
-				xMLOutputter.output(document, java.lang.System.@out);
+				xMLOutputter.output(new Document((Element)document.getRootElement().getChild("dictionary").clone()), java.lang.System.@out);
 				ExtractFingerprintDictionary.logger.log(Level.INFO, "Writing Dictionary to Console");
 			}
 			catch (JDOMException ex)

@@ -470,10 +470,14 @@ namespace edu.quaromex.lorsatix.fingerprinter {
                 }
 
                 var outputDocument = new Document(fingerprintElement);
-                var fileOutputStream = new FileOutputStream(outputFile);
                 var prettyFormat = Format.getPrettyFormat();
                 prettyFormat.setEncoding("UTF-8");
                 var xmlOutputter = new XMLOutputter(prettyFormat);
+                if (outputFile == null) {
+                    xmlOutputter.output(outputDocument, java.lang.System.@out);
+                    return stringBuilder.toString();
+                }
+                var fileOutputStream = new FileOutputStream(outputFile);
                 xmlOutputter.output(outputDocument, fileOutputStream);
                 fileOutputStream.close();
             }

@@ -263,20 +263,6 @@ namespace edu.quaromex.lorsatix.matcher
 			return this.newResults;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		[Signature("(Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;Ljava/util/List<Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;>;)Ljava/util/ArrayList<Ledu/quaromex/lorsatix/utility/Pair<Ljava/lang/String;Ljava/lang/Integer;>;>;")]
-		[LineNumberTable(new byte[]
-		{
-			73,
-			159,
-			10,
-			113,
-			166,
-			155,
-			116,
-			153,
-			130
-		})]
 		/// <summary>
 		/// Puts each compared name in the results map, under its score.
 		/// </summary>
@@ -297,6 +283,20 @@ namespace edu.quaromex.lorsatix.matcher
 			}
 		}
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[Signature("(Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;Ljava/util/List<Ledu/quaromex/lorsatix/fingerprinter/Fingerprint;>;)Ljava/util/ArrayList<Ledu/quaromex/lorsatix/utility/Pair<Ljava/lang/String;Ljava/lang/Integer;>;>;")]
+		[LineNumberTable(new byte[]
+		{
+			73,
+			159,
+			10,
+			113,
+			166,
+			155,
+			116,
+			153,
+			130
+		})]
 		public virtual ArrayList cmpFingToDirectory(Fingerprint fing, List fingerprint)
 		{
 			java.lang.System.@out.println("FingerprintSize: " + fingerprint.size());
