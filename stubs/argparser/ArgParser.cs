@@ -55,8 +55,6 @@ namespace argparser
             options.Add(o);
         }
 
-        public virtual void matchAllArgs(string[] args) { matchAllArgs(args, 0, EXIT_ON_ERROR | EXIT_ON_UNMATCHED); }
-
         // Returns the arguments no option took (empty if none). On a bad or missing value: with EXIT_ON_ERROR
         // the message and the help go to System.err and the run ends with exit(1), else ArgParseException.
         public virtual string[] matchAllArgs(string[] args, int idx, int exitFlags)
@@ -107,8 +105,6 @@ namespace argparser
         }
 
         private static string typeName(Option o) => o.conv == 'f' ? "a float" : "a string";
-
-        public virtual string getErrorMessage() => errorMessage;
 
         public virtual string getHelpMessage()
         {

@@ -6,8 +6,6 @@ namespace IKVM.Runtime
 		public enum MapFlags { None = 0, NoRemapping = 1, Unused = 2 }
 		/// <summary>Java's double to int: NaN is 0, values beyond the range saturate.</summary>
 		public static int d2i(double d) { return double.IsNaN(d) ? 0 : d >= int.MaxValue ? int.MaxValue : d <= int.MinValue ? int.MinValue : (int)d; }
-		public static long d2l(double d) { return double.IsNaN(d) ? 0 : d >= long.MaxValue ? long.MaxValue : d <= long.MinValue ? long.MinValue : (long)d; }
-		public static int f2i(float f) { return d2i(f); }
 		public static T MapException<T>(global::System.Exception e, MapFlags flags) where T : global::System.Exception { return e as T; }
 	}
 }

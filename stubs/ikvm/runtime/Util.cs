@@ -27,7 +27,5 @@ namespace ikvm.extensions
 	public static class ExtensionMethods
 	{
 		public static void printStackTrace(this global::System.Exception e) { java.lang.Throwable.instancehelper_printStackTrace(e); }
-		public static string getMessage(this global::System.Exception e) { return java.lang.Throwable.instancehelper_getMessage(e); }
-		public static java.lang.Class getClass(this object o) { return java.lang.Object.instancehelper_getClass(o); }
 	}
 }

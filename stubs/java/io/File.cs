@@ -6,27 +6,16 @@ namespace java.io
 {
 	public partial class File : Object, Comparable
 	{
-		public static readonly string separator = IO.Path.DirectorySeparatorChar.ToString();
 		private readonly string path;
 		public File(string path) { if (path == null) throw new NullPointerException(); this.path = path.Length > 1 ? path.TrimEnd('/') : path; }
 		public File(string parent, string child) : this(parent == null ? child : IO.Path.Combine(parent, child)) { }
-		public File(File parent, string child) : this(parent == null ? child : IO.Path.Combine(parent.path, child)) { }
 		public string getPath() { return path; }
 		public string getName() { return IO.Path.GetFileName(path); }
-		public string getParent() { string p = IO.Path.GetDirectoryName(path); return string.IsNullOrEmpty(p) ? null : p; }
-		public File getParentFile() { string p = getParent(); return p == null ? null : new File(p); }
 		public string getAbsolutePath() { return IO.Path.GetFullPath(path); }
 		public File getAbsoluteFile() { return new File(getAbsolutePath()); }
 		public string getCanonicalPath() { return IO.Path.GetFullPath(path); }
 		public bool exists() { return IO.File.Exists(path) || IO.Directory.Exists(path); }
 		public bool isDirectory() { return IO.Directory.Exists(path); }
-		public bool isFile() { return IO.File.Exists(path); }
-		public bool canRead() { return exists(); }
-		public bool isHidden() { return getName().StartsWith("."); }
-		public long length() { return IO.File.Exists(path) ? new IO.FileInfo(path).Length : 0L; }
-		public long lastModified() { return exists() ? new global::System.DateTimeOffset(IO.File.GetLastWriteTimeUtc(path)).ToUnixTimeMilliseconds() : 0L; }
-		public bool mkdir() { if (exists()) return false; try { IO.Directory.CreateDirectory(path); return true; } catch (global::System.Exception) { return false; } }
-		public bool mkdirs() { return mkdir(); }
 		public bool delete()
 		{
 			try
@@ -53,7 +42,6 @@ namespace java.io
 			try { IO.File.Create(path).Dispose(); return true; }
 			catch (global::System.Exception e) { throw new IOException(e.Message); }
 		}
-		public string[] list() { return isDirectory() ? global::System.Array.ConvertAll(IO.Directory.GetFileSystemEntries(path), IO.Path.GetFileName) : null; }
 		public File[] listFiles()
 		{
 			if (!isDirectory()) return null;
@@ -61,7 +49,6 @@ namespace java.io
 			global::System.Array.Sort(entries, global::System.StringComparer.Ordinal);
 			return global::System.Array.ConvertAll(entries, e => new File(e));
 		}
-		public java.nio.file.Path toPath() { return java.nio.file.Paths.@get(path); }
 		public static File createTempFile(string prefix, string suffix)
 		{
 			string p = IO.Path.Combine(IO.Path.GetTempPath(), prefix + global::System.Guid.NewGuid().ToString("N").Substring(0, 12) + (suffix ?? ".tmp"));
@@ -76,28 +63,20 @@ namespace java.io
 
 	public interface Serializable { public interface __Interface { } }
 	public interface Closeable : AutoCloseable { }
-	public interface Flushable { void flush(); }
+	public interface Flushable { }
 
 	public partial class IOException : java.lang.Exception
 	{
-		public IOException() { }
 		public IOException(string message) : base(message) { }
 		public IOException(string message, global::System.Exception cause) : base(message, cause) { }
-		public IOException(global::System.Exception cause) : base(cause) { }
 	}
 	public partial class FileNotFoundException : IOException
 	{
-		public FileNotFoundException() { }
 		public FileNotFoundException(string message) : base(message) { }
 	}
 	public partial class UnsupportedEncodingException : IOException
 	{
 		public UnsupportedEncodingException(string message) : base(message) { }
-	}
-	public partial class EOFException : IOException { }
-	public partial class NotSerializableException : IOException
-	{
-		public NotSerializableException(string message) : base(message) { }
 	}
 
 	/// <summary>Maps .NET I/O failures to the Java exceptions the callers catch.</summary>

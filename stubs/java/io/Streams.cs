@@ -7,14 +7,9 @@ namespace java.io
 	public partial class InputStream : Object, Closeable
 	{
 		private readonly IO.Stream inner;
-		protected InputStream() { }
 		public InputStream(IO.Stream inner) { this.inner = inner; }
 		internal virtual IO.Stream stream() { return inner; }
 		public virtual int read() { return stream().ReadByte(); }
-		public virtual int read(byte[] b) { return read(b, 0, b.Length); }
-		public virtual int read(byte[] b, int off, int len) { if (len == 0) return 0; int n = stream().Read(b, off, len); return n == 0 ? -1 : n; }
-		public virtual int available() { IO.Stream s = stream(); return s.CanSeek ? (int)(s.Length - s.Position) : 0; }
-		public virtual byte[] readAllBytes() { var m = new IO.MemoryStream(); stream().CopyTo(m); return m.ToArray(); }
 		public virtual void close() { stream()?.Dispose(); }
 	}
 
@@ -35,7 +30,6 @@ namespace java.io
 		protected OutputStream() { }
 		public OutputStream(IO.Stream inner) { this.inner = inner; }
 		internal virtual IO.Stream stream() { return inner; }
-		public virtual void write(int b) { stream().WriteByte((byte)b); }
 		public virtual void write(byte[] b) { write(b, 0, b.Length); }
 		public virtual void write(byte[] b, int off, int len) { stream().Write(b, off, len); }
 		public virtual void flush() { stream().Flush(); }
@@ -54,11 +48,8 @@ namespace java.io
 	{
 		private readonly IO.MemoryStream buffer;
 		public ByteArrayOutputStream() : this(new IO.MemoryStream()) { }
-		public ByteArrayOutputStream(int size) : this(new IO.MemoryStream(size)) { }
 		private ByteArrayOutputStream(IO.MemoryStream m) : base(m) { buffer = m; }
 		public virtual byte[] toByteArray() { return buffer.ToArray(); }
-		public virtual int size() { return (int)buffer.Length; }
-		public virtual void reset() { buffer.SetLength(0); }
 		public override string toString() { return global::System.Text.Encoding.UTF8.GetString(buffer.ToArray()); }
 		public override void close() { }
 	}
@@ -67,30 +58,14 @@ namespace java.io
 	{
 		internal abstract IO.TextReader reader();
 		public virtual int read() { return reader().Read(); }
-		public virtual int read(char[] buf, int off, int len) { int n = reader().Read(buf, off, len); return n == 0 && len > 0 ? -1 : n; }
-		public virtual int read(char[] buf) { return read(buf, 0, buf.Length); }
 		public virtual void close() { reader().Dispose(); }
 	}
 
 	public partial class InputStreamReader : Reader
 	{
 		private readonly IO.TextReader inner;
-		public InputStreamReader(InputStream input) : this(input, (string)null) { }
 		public InputStreamReader(InputStream input, string charset) { inner = new IO.StreamReader(input.stream(), Io.encoding(charset), false); }
 		public InputStreamReader(InputStream input, java.nio.charset.Charset charset) { inner = new IO.StreamReader(input.stream(), charset.encoding, false); }
-		internal override IO.TextReader reader() { return inner; }
-	}
-
-	public partial class FileReader : InputStreamReader
-	{
-		public FileReader(string name) : base(new FileInputStream(name)) { }
-		public FileReader(File file) : base(new FileInputStream(file)) { }
-	}
-
-	public partial class StringReader : Reader
-	{
-		private readonly IO.TextReader inner;
-		public StringReader(string s) { inner = new IO.StringReader(s); }
 		internal override IO.TextReader reader() { return inner; }
 	}
 
@@ -98,21 +73,15 @@ namespace java.io
 	{
 		private readonly Reader inner;
 		public BufferedReader(Reader inner) { this.inner = inner; }
-		public BufferedReader(Reader inner, int size) { this.inner = inner; }
 		internal override IO.TextReader reader() { return inner.reader(); }
 		/// <summary>A line ends at \n, \r or \r\n, as Java's readLine.</summary>
 		public virtual string readLine() { return reader().ReadLine(); }
-		public virtual bool ready() { return reader().Peek() >= 0; }
 	}
 
 	public abstract partial class Writer : Object, Closeable, Flushable
 	{
 		internal abstract IO.TextWriter writer();
 		public virtual void write(string s) { writer().Write(s); }
-		public virtual void write(int c) { writer().Write((char)c); }
-		public virtual void write(char[] c, int off, int len) { writer().Write(c, off, len); }
-		public virtual void write(string s, int off, int len) { writer().Write(s.Substring(off, len)); }
-		public virtual Writer append(string s) { writer().Write(s); return this; }
 		public virtual void flush() { writer().Flush(); }
 		public virtual void close() { writer().Dispose(); }
 	}
@@ -128,24 +97,14 @@ namespace java.io
 
 	public partial class FileWriter : OutputStreamWriter
 	{
-		public FileWriter(string name) : base(new FileOutputStream(name)) { }
 		public FileWriter(string name, bool append) : base(new FileOutputStream(name, append)) { }
 		public FileWriter(File file) : base(new FileOutputStream(file)) { }
-		public FileWriter(File file, bool append) : base(new FileOutputStream(file, append)) { }
-	}
-
-	public partial class StringWriter : Writer
-	{
-		private readonly IO.StringWriter inner = new IO.StringWriter();
-		internal override IO.TextWriter writer() { return inner; }
-		public override string toString() { return inner.ToString(); }
 	}
 
 	public partial class BufferedWriter : Writer
 	{
 		private readonly Writer inner;
 		public BufferedWriter(Writer inner) { this.inner = inner; }
-		public BufferedWriter(Writer inner, int size) { this.inner = inner; }
 		internal override IO.TextWriter writer() { return inner.writer(); }
 		public virtual void newLine() { writer().Write(global::System.Environment.NewLine); }
 	}
@@ -155,29 +114,12 @@ namespace java.io
 	{
 		private readonly global::System.Func<IO.TextWriter> target;
 		public PrintStream(global::System.Func<IO.TextWriter> target) { this.target = target; }
-		public PrintStream(OutputStream output) { IO.TextWriter w = new IO.StreamWriter(output.stream()) { AutoFlush = true }; target = () => w; }
-		public PrintStream(string fileName) : this(new FileOutputStream(fileName)) { }
-		public PrintStream(File file) : this(new FileOutputStream(file)) { }
-		internal IO.TextWriter textWriter() { return target(); }
 		public virtual void print(object o) { target().Write(String.valueOf(o)); }
 		public virtual void print(string s) { target().Write(s ?? "null"); }
-		public virtual void print(int i) { target().Write(String.valueOf(i)); }
-		public virtual void print(long l) { target().Write(String.valueOf(l)); }
-		public virtual void print(double d) { target().Write(String.valueOf(d)); }
-		public virtual void print(bool b) { target().Write(String.valueOf(b)); }
-		public virtual void print(char c) { target().Write(c); }
 		public virtual void println() { target().Write('\n'); }
 		public virtual void println(object o) { print(o); println(); }
 		public virtual void println(string s) { print(s); println(); }
-		public virtual void println(int i) { print(i); println(); }
-		public virtual void println(long l) { print(l); println(); }
-		public virtual void println(double d) { print(d); println(); }
-		public virtual void println(bool b) { print(b); println(); }
-		public virtual void println(char c) { print(c); println(); }
 		public virtual PrintStream format(string fmt, params object[] args) { target().Write(String.format(fmt, args)); return this; }
-		public virtual PrintStream printf(string fmt, params object[] args) { return format(fmt, args); }
-		public virtual PrintStream format(java.util.Locale l, string fmt, params object[] args) { return format(fmt, args); }
-		public override void write(int b) { target().Write((char)b); }
 		public override void write(byte[] b, int off, int len) { target().Write(global::System.Text.Encoding.UTF8.GetString(b, off, len)); }
 		public override void flush() { target().Flush(); }
 		public override void close() { target().Flush(); }
@@ -187,16 +129,9 @@ namespace java.io
 	{
 		private readonly IO.TextWriter inner;
 		public PrintWriter(Writer w) { inner = w.writer(); }
-		public PrintWriter(OutputStream output) { inner = new IO.StreamWriter(output.stream()); }
-		public PrintWriter(string fileName) : this(new FileWriter(fileName)) { }
-		public PrintWriter(File file) : this(new FileWriter(file)) { }
 		internal override IO.TextWriter writer() { return inner; }
-		public virtual void print(object o) { inner.Write(String.valueOf(o)); }
 		public virtual void print(string s) { inner.Write(s ?? "null"); }
 		public virtual void println() { inner.Write('\n'); }
-		public virtual void println(object o) { print(o); println(); }
 		public virtual void println(string s) { print(s); println(); }
-		public virtual PrintWriter printf(string fmt, params object[] args) { inner.Write(String.format(fmt, args)); return this; }
-		public virtual PrintWriter format(string fmt, params object[] args) { return printf(fmt, args); }
 	}
 }

@@ -7,8 +7,6 @@ namespace java.lang
 		private readonly string nameValue;
 		private readonly int ordinalValue;
 		protected Enum(string name, int ordinal) { nameValue = name; ordinalValue = ordinal; }
-		public string name() { return nameValue; }
-		public int ordinal() { return ordinalValue; }
 		public override string toString() { return nameValue; }
 		public int compareTo(object o) { return ordinalValue - ((Enum)o).ordinalValue; }
 		public static Enum valueOf(Class c, string name)

@@ -18,8 +18,6 @@ namespace java.lang
 
 	public sealed partial class Integer : Number
 	{
-		public const int MAX_VALUE = int.MaxValue;
-		public const int MIN_VALUE = int.MinValue;
 		private readonly int value;
 		public Integer(int value) { this.value = value; }
 		internal override object unbox() { return value; }
@@ -37,7 +35,6 @@ namespace java.lang
 		public override double doubleValue() { return value; }
 		public override int compareTo(object o) { return value.CompareTo(((Integer)o).value); }
 		public override int hashCode() { return value; }
-		public static implicit operator int(Integer i) { return i.value; }
 	}
 
 	public sealed partial class Long : Number
@@ -66,12 +63,10 @@ namespace java.lang
 		internal override object unbox() { return value; }
 		public static Float valueOf(float f) { return new Float(f); }
 		public static Float valueOf(string s) { return new Float((float)Double.parseDouble(s)); }
-		public static float parseFloat(string s) { return (float)Double.parseDouble(s); }
 		public static string toString(float f) { return Double.format(f, f.ToString("R", CultureInfo.InvariantCulture)); }
 		public override float floatValue() { return value; }
 		public override double doubleValue() { return value; }
 		public override int compareTo(object o) { return value.CompareTo(((Float)o).value); }
-		public static implicit operator float(Float f) { return f.value; }
 	}
 
 	public sealed partial class Double : Number
@@ -89,8 +84,6 @@ namespace java.lang
 				throw new NumberFormatException("For input string: \"" + s + "\"");
 			return d;
 		}
-		public static bool isNaN(double d) { return double.IsNaN(d); }
-		public static int compare(double a, double b) { return a.CompareTo(b); }
 		/// <summary>Java's Double.toString: "1.0", "0.25", "1.0E-5", "1.2345678E7".</summary>
 		public static string toString(double d) { return format(d, d.ToString("R", CultureInfo.InvariantCulture)); }
 		internal static string format(double d, string r)
@@ -140,17 +133,5 @@ namespace java.lang
 	{
 		public static double sqrt(double d) { return global::System.Math.Sqrt(d); }
 		public static double pow(double a, double b) { return global::System.Math.Pow(a, b); }
-		public static double log(double d) { return global::System.Math.Log(d); }
-		public static double log10(double d) { return global::System.Math.Log10(d); }
-		public static double abs(double d) { return global::System.Math.Abs(d); }
-		public static int abs(int i) { return global::System.Math.Abs(i); }
-		public static double floor(double d) { return global::System.Math.Floor(d); }
-		public static double ceil(double d) { return global::System.Math.Ceiling(d); }
-		public static long round(double d) { return (long)global::System.Math.Floor(d + 0.5); }
-		public static int max(int a, int b) { return global::System.Math.Max(a, b); }
-		public static int min(int a, int b) { return global::System.Math.Min(a, b); }
-		public static double max(double a, double b) { return global::System.Math.Max(a, b); }
-		public static double min(double a, double b) { return global::System.Math.Min(a, b); }
-		public static double random() { return global::System.Random.Shared.NextDouble(); }
 	}
 }

@@ -13,7 +13,6 @@ namespace java.lang
 		public Class getClass() { return new Class(GetType()); }
 		public static Class instancehelper_getClass(object o) { return new Class(o.GetType()); }
 		public static bool instancehelper_equals(object o, object other) { return o.Equals(other); }
-		public static int instancehelper_hashCode(object o) { return o.GetHashCode(); }
 		public static string instancehelper_toString(object o) { return String.valueOf(o); }
 	}
 
@@ -55,16 +54,6 @@ namespace java.lang
 		{
 			global::System.IO.Stream s = type.Assembly.GetManifestResourceStream(name.TrimStart('/'));
 			return s == null ? null : new java.io.InputStream(s);
-		}
-		public object newInstance() { return global::System.Activator.CreateInstance(type); }
-		public static Class forName(string name)
-		{
-			foreach (var a in global::System.AppDomain.CurrentDomain.GetAssemblies())
-			{
-				global::System.Type t = a.GetType(name.Replace('$', '+'));
-				if (t != null) return new Class(t);
-			}
-			throw new ClassNotFoundException(name);
 		}
 	}
 }

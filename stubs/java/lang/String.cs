@@ -23,18 +23,14 @@ namespace java.lang
 		public static string valueOf(long l) { return l.ToString(CultureInfo.InvariantCulture); }
 		public static string valueOf(double d) { return Double.toString(d); }
 		public static string valueOf(bool b) { return b ? "true" : "false"; }
-		public static string valueOf(char c) { return c.ToString(); }
-		public static string valueOf(char[] c) { return new string(c); }
 
 		public static string format(string fmt, params object[] args) { return Formatter.format(fmt, args); }
-		public static string format(java.util.Locale l, string fmt, params object[] args) { return Formatter.format(fmt, args); }
 
 		public static int instancehelper_length(string s) { return s.Length; }
 		public static string instancehelper_trim(string s) { return s.Trim(' ', '\t', '\n', '\r', '\f', '\v', '\0'); }
 		public static bool instancehelper_equals(string s, object o) { return o is string t && s == t; }
 		public static bool instancehelper_equalsIgnoreCase(string s, string t) { return t != null && string.Equals(s, t, global::System.StringComparison.OrdinalIgnoreCase); }
 		public static int instancehelper_compareTo(string s, string t) { return string.CompareOrdinal(s, t); }
-		public static int instancehelper_compareTo(string s, object t) { return string.CompareOrdinal(s, (string)t); }
 		public static bool instancehelper_contains(string s, object t) { return s.Contains(t.ToString()); }
 		public static string instancehelper_toLowerCase(string s) { return s.ToLowerInvariant(); }
 		public static string instancehelper_toLowerCase(string s, java.util.Locale l) { return s.ToLowerInvariant(); }
@@ -44,18 +40,7 @@ namespace java.lang
 		public static string[] instancehelper_split(string s, string regex, int limit) { return java.util.regex.Pattern.compile(regex).split(s); }
 		public static byte[] instancehelper_getBytes(string s) { return global::System.Text.Encoding.UTF8.GetBytes(s); }
 		public static byte[] instancehelper_getBytes(string s, string charset) { return global::System.Text.Encoding.GetEncoding(charset).GetBytes(s); }
-		public static byte[] instancehelper_getBytes(string s, java.nio.charset.Charset charset) { return charset.encoding.GetBytes(s); }
 		public static int instancehelper_hashCode(string s) { int h = 0; foreach (char c in s) h = 31 * h + c; return h; }
-		public static char instancehelper_charAt(string s, int i) { return s[i]; }
-		public static string instancehelper_substring(string s, int b) { return s.Substring(b); }
-		public static string instancehelper_substring(string s, int b, int e) { return s.Substring(b, e - b); }
-		public static int instancehelper_indexOf(string s, string t) { return s.IndexOf(t, global::System.StringComparison.Ordinal); }
-		public static bool instancehelper_startsWith(string s, string t) { return s.StartsWith(t, global::System.StringComparison.Ordinal); }
-		public static bool instancehelper_endsWith(string s, string t) { return s.EndsWith(t, global::System.StringComparison.Ordinal); }
-		public static bool instancehelper_isEmpty(string s) { return s.Length == 0; }
-		public static char[] instancehelper_toCharArray(string s) { return s.ToCharArray(); }
-		public static bool instancehelper_matches(string s, string regex) { return java.util.regex.Pattern.matches(regex, s); }
-		public static string instancehelper_replace(string s, string a, string b) { return s.Replace(a, b); }
 	}
 
 	/// <summary>java.util.Formatter's conversions that the callers use: %s %d %f %n with flags, width and precision.</summary>
@@ -120,7 +105,6 @@ namespace java.lang
 		private readonly global::System.Text.StringBuilder sb;
 		public StringBuilder() { sb = new global::System.Text.StringBuilder(); }
 		public StringBuilder(string s) { sb = new global::System.Text.StringBuilder(s); }
-		public StringBuilder(int capacity) { sb = new global::System.Text.StringBuilder(capacity); }
 		public StringBuilder append(object o) { sb.Append(String.valueOf(o)); return this; }
 		public StringBuilder append(string s) { sb.Append(s ?? "null"); return this; }
 		public StringBuilder append(char c) { sb.Append(c); return this; }
@@ -128,30 +112,22 @@ namespace java.lang
 		public StringBuilder append(long l) { sb.Append(String.valueOf(l)); return this; }
 		public StringBuilder append(double d) { sb.Append(String.valueOf(d)); return this; }
 		public StringBuilder append(bool b) { sb.Append(String.valueOf(b)); return this; }
-		public StringBuilder insert(int offset, string s) { sb.Insert(offset, s); return this; }
 		public int length() { return sb.Length; }
-		public char charAt(int i) { return sb[i]; }
 		public void setLength(int n) { sb.Length = n; }
 		public StringBuilder deleteCharAt(int i) { sb.Remove(i, 1); return this; }
 		public StringBuilder delete(int start, int end) { sb.Remove(start, global::System.Math.Min(end, sb.Length) - start); return this; }
 		public void setCharAt(int i, char c) { sb[i] = c; }
 		public int lastIndexOf(string s) { return sb.ToString().LastIndexOf(s, global::System.StringComparison.Ordinal); }
-		public int indexOf(string s) { return sb.ToString().IndexOf(s, global::System.StringComparison.Ordinal); }
-		public string substring(int start) { return sb.ToString(start, sb.Length - start); }
 		public string substring(int start, int end) { return sb.ToString(start, end - start); }
-		public StringBuilder reverse() { char[] a = sb.ToString().ToCharArray(); global::System.Array.Reverse(a); sb.Clear().Append(a); return this; }
 		public override string toString() { return sb.ToString(); }
 	}
 
 	public partial class StringBuffer : StringBuilder
 	{
 		public StringBuffer() { }
-		public StringBuffer(string s) : base(s) { }
 		public new StringBuffer append(object o) { base.append(o); return this; }
 		public new StringBuffer append(string s) { base.append(s); return this; }
-		public new StringBuffer append(char c) { base.append(c); return this; }
 		public new StringBuffer append(int i) { base.append(i); return this; }
-		public new StringBuffer append(double d) { base.append(d); return this; }
 	}
 
 	public sealed partial class Character : Object, Comparable
@@ -167,10 +143,6 @@ namespace java.lang
 		public static int charCount(int codePoint) { return codePoint >= 0x10000 ? 2 : 1; }
 		public static bool isWhitespace(char c) { return char.IsWhiteSpace(c) && c != '\u00a0' && c != '\u2007' && c != '\u202f'; }
 		public static bool isWhitespace(int c) { return c < 0x10000 && isWhitespace((char)c); }
-		public static bool isDigit(char c) { return char.IsDigit(c); }
-		public static bool isLetter(char c) { return char.IsLetter(c); }
-		public static bool isLetterOrDigit(char c) { return char.IsLetterOrDigit(c); }
-		public static char toLowerCase(char c) { return char.ToLowerInvariant(c); }
 	}
 
 	/// <summary>IKVM's view of a String or other char sequence.</summary>

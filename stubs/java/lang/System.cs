@@ -7,7 +7,6 @@ namespace java.lang
 		public static readonly java.io.PrintStream @out = new java.io.PrintStream(() => global::System.Console.Out);
 		public static readonly java.io.PrintStream err = new java.io.PrintStream(() => global::System.Console.Error);
 		public static long currentTimeMillis() { return global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
-		public static long nanoTime() { return global::System.Diagnostics.Stopwatch.GetTimestamp() * 1000000000L / global::System.Diagnostics.Stopwatch.Frequency; }
 		public static string getProperty(string key)
 		{
 			switch (key)
@@ -22,10 +21,7 @@ namespace java.lang
 				default: return null;
 			}
 		}
-		public static string getenv(string name) { return global::System.Environment.GetEnvironmentVariable(name); }
 		public static void exit(int status) { Runtime.getRuntime().exit(status); }
-		public static void gc() { }
-		public static void arraycopy(object src, int srcPos, object dest, int destPos, int length) { global::System.Array.Copy((global::System.Array)src, srcPos, (global::System.Array)dest, destPos, length); }
 	}
 
 	public partial class Runtime : Object
@@ -33,9 +29,6 @@ namespace java.lang
 		private static readonly Runtime runtime = new Runtime();
 		public static Runtime getRuntime() { return runtime; }
 		public int availableProcessors() { return global::System.Environment.ProcessorCount; }
-		public long totalMemory() { return global::System.GC.GetTotalMemory(false); }
-		public long freeMemory() { return 0; }
-		public long maxMemory() { return global::System.GC.GetGCMemoryInfo().TotalAvailableMemoryBytes; }
 		public void exit(int status)
 		{
 			global::System.Console.Out.Flush();
@@ -43,7 +36,6 @@ namespace java.lang
 			global::System.Environment.Exit(status);
 		}
 		public Process exec(string[] cmd) { return new ProcessBuilder(cmd).start(); }
-		public Process exec(string cmd) { return exec(String.instancehelper_split(cmd, "\\s+")); }
 	}
 
 	public partial class ProcessBuilder : Object
@@ -53,9 +45,6 @@ namespace java.lang
 		private bool redirect;
 		private java.util.Map env;
 		public ProcessBuilder(params string[] command) { this.command = java.util.Arrays.asList(command); }
-		public ProcessBuilder(java.util.List command) { this.command = command; }
-		public java.util.List getCommand() { return command; }
-		public ProcessBuilder directory(java.io.File dir) { this.dir = dir; return this; }
 		public ProcessBuilder redirectErrorStream(bool redirect) { this.redirect = redirect; return this; }
 		public java.util.Map environment()
 		{
@@ -118,9 +107,6 @@ namespace java.lang
 		public java.io.InputStream getInputStream() { return output; }
 		public java.io.InputStream getErrorStream() { return error; }
 		public java.io.OutputStream getOutputStream() { return new java.io.OutputStream(process.StandardInput.BaseStream); }
-		public int waitFor() { process.WaitForExit(); return process.ExitCode; }
-		public int exitValue() { return process.ExitCode; }
-		public void destroy() { try { process.Kill(); } catch (global::System.InvalidOperationException) { } }
 
 		private sealed class LazyStream : global::System.IO.Stream
 		{

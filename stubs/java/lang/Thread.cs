@@ -17,8 +17,6 @@ namespace java.lang
 				foreach (State s in all) if (s.nameValue == name) return s;
 				throw new IllegalArgumentException("No enum constant java.lang.Thread.State." + name);
 			}
-			public static State[] values() { return (State[])all.Clone(); }
-			public string name() { return nameValue; }
 			public override string toString() { return nameValue; }
 		}
 
@@ -31,8 +29,6 @@ namespace java.lang
 		private bool daemon;
 
 		public Thread() : this(null, null) { }
-		public Thread(string name) : this(null, name) { }
-		public Thread(Runnable target) : this(target, null) { }
 		public Thread(Runnable target, string name)
 		{
 			this.target = target;
@@ -70,14 +66,6 @@ namespace java.lang
 			thread.Start();
 		}
 
-		public virtual void join()
-		{
-			if (thread == null || thread == global::System.Threading.Thread.CurrentThread) return;
-			waiting(() => thread.Join());
-		}
-
-		public virtual void interrupt() { thread?.Interrupt(); }
-		public virtual bool isAlive() { return state != State.NEW && state != State.TERMINATED; }
 		public virtual State getState() { return state; }
 		public virtual string getName() { return threadName; }
 		public virtual void setName(string name) { threadName = name; }

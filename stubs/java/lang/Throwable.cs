@@ -9,7 +9,6 @@ namespace java.lang
 		public Throwable(global::System.Exception cause) : base(cause?.ToString(), cause) { }
 		public virtual string getMessage() { return Message; }
 		public virtual void printStackTrace() { instancehelper_printStackTrace(this); }
-		public virtual StackTraceElement[] getStackTrace() { return instancehelper_getStackTrace(this); }
 
 		public static string instancehelper_getMessage(global::System.Exception e) { return e is Throwable t ? t.getMessage() : e.Message; }
 		public static global::System.Exception instancehelper_getCause(global::System.Exception e) { return e.InnerException; }
@@ -53,7 +52,6 @@ namespace java.lang
 		}
 		public string getFileName() { return fileName; }
 		public string getMethodName() { return methodName; }
-		public string getClassName() { return className; }
 		public int getLineNumber() { return line; }
 		public override string toString() { return className + "." + methodName + "(" + (fileName ?? "Unknown Source") + (line > 0 ? ":" + line : "") + ")"; }
 	}
@@ -65,22 +63,15 @@ namespace java.lang
 		public Exception(string message, global::System.Exception cause) : base(message, cause) { }
 		public Exception(global::System.Exception cause) : base(cause) { }
 	}
-	public partial class Error : Throwable
-	{
-		public Error() { }
-		public Error(string message) : base(message) { }
-	}
 	public partial class RuntimeException : Exception
 	{
 		public RuntimeException() { }
 		public RuntimeException(string message) : base(message) { }
-		public RuntimeException(string message, global::System.Exception cause) : base(message, cause) { }
 		public RuntimeException(global::System.Exception cause) : base(cause) { }
 	}
 	public partial class InterruptedException : Exception
 	{
 		public InterruptedException() { }
-		public InterruptedException(string message) : base(message) { }
 	}
 	public partial class NullPointerException : RuntimeException
 	{
@@ -89,7 +80,6 @@ namespace java.lang
 	}
 	public partial class IllegalArgumentException : RuntimeException
 	{
-		public IllegalArgumentException() { }
 		public IllegalArgumentException(string message) : base(message) { }
 	}
 	public partial class IllegalStateException : RuntimeException
@@ -103,28 +93,11 @@ namespace java.lang
 	}
 	public partial class IndexOutOfBoundsException : RuntimeException
 	{
-		public IndexOutOfBoundsException() { }
 		public IndexOutOfBoundsException(string message) : base(message) { }
 	}
 	public partial class UnsupportedOperationException : RuntimeException
 	{
 		public UnsupportedOperationException() { }
 		public UnsupportedOperationException(string message) : base(message) { }
-	}
-	public partial class ClassNotFoundException : Exception
-	{
-		public ClassNotFoundException(string message) : base(message) { }
-	}
-	public partial class InstantiationException : Exception
-	{
-		public InstantiationException(string message) : base(message) { }
-	}
-	public partial class IllegalAccessException : Exception
-	{
-		public IllegalAccessException(string message) : base(message) { }
-	}
-	public partial class CloneNotSupportedException : Exception
-	{
-		public CloneNotSupportedException() { }
 	}
 }

@@ -11,7 +11,6 @@ namespace java.math
 			for (int i = 0; i < b.Length - 1; i++) b[i] = (byte)rnd.nextInt(256);
 			value = new global::System.Numerics.BigInteger(b);
 		}
-		public BigInteger(string s) { value = global::System.Numerics.BigInteger.Parse(s, global::System.Globalization.CultureInfo.InvariantCulture); }
 		internal override object unbox() { return value; }
 		public override double doubleValue() { return (double)value; }
 		public override long longValue() { return (long)value; }

@@ -6,7 +6,6 @@ namespace java.net
 		private readonly string host;
 		private InetAddress(string host) { this.host = host; }
 		public static InetAddress getLocalHost() { return new InetAddress(global::System.Net.Dns.GetHostName()); }
-		public string getHostName() { return host; }
 		public string getCanonicalHostName() { return host; }
 		public override string toString() { return host; }
 	}

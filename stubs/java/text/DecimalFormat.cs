@@ -4,7 +4,6 @@ namespace java.text
 	public abstract partial class NumberFormat : java.lang.Object
 	{
 		public abstract string format(double d);
-		public virtual string format(long l) { return format((double)l); }
 	}
 
 	public partial class DecimalFormat : NumberFormat

@@ -12,10 +12,8 @@ namespace java.util
 		public virtual object remove(int i) { throw new UnsupportedOperationException(); }
 		public override bool add(object o) { add(size(), o); return true; }
 		public virtual int indexOf(object o) { for (int i = 0; i < size(); i++) if (Objects.equals(get(i), o)) return i; return -1; }
-		public virtual int lastIndexOf(object o) { for (int i = size() - 1; i >= 0; i--) if (Objects.equals(get(i), o)) return i; return -1; }
 		public override bool contains(object o) { return indexOf(o) >= 0; }
 		public override bool remove(object o) { int i = indexOf(o); if (i < 0) return false; remove(i); return true; }
-		public virtual bool addAll(int index, Collection c) { foreach (object o in c.toArray()) add(index++, o); return c.size() > 0; }
 		public virtual List subList(int from, int to)
 		{
 			if (from < 0 || to > size() || from > to) throw new IndexOutOfBoundsException("fromIndex: " + from + ", toIndex: " + to);
@@ -23,7 +21,6 @@ namespace java.util
 		}
 		public override void clear() { for (int i = size() - 1; i >= 0; i--) remove(i); }
 		public override Iterator iterator() { return new ListItr(this); }
-		public virtual ListIterator listIterator() { return new ListItr(this); }
 		public override bool equals(object o)
 		{
 			if (!(o is List l) || l.size() != size()) return false;
@@ -94,9 +91,6 @@ namespace java.util
 		public override bool addAll(Collection c) { object[] a = c.toArray(); lock (items) items.AddRange(a); return a.Length > 0; }
 		public override int indexOf(object o) { lock (items) { for (int i = 0; i < items.Count; i++) if (Objects.equals(items[i], o)) return i; return -1; } }
 		internal override void removeRange(int from, int to) { lock (items) items.RemoveRange(from, to - from); }
-		public virtual void ensureCapacity(int n) { }
-		public virtual void trimToSize() { }
-		public virtual object clone() { return new ArrayList(this); }
 	}
 
 	public partial class Vector : ArrayList
@@ -104,30 +98,5 @@ namespace java.util
 		public Vector() { }
 		public Vector(int capacity) : base(capacity) { }
 		public Vector(Collection c) : base(c) { }
-		public virtual object elementAt(int i) { return get(i); }
-		public virtual void addElement(object o) { add(o); }
-		public virtual object firstElement() { if (isEmpty()) throw new NoSuchElementException(); return get(0); }
-		public virtual object lastElement() { if (isEmpty()) throw new NoSuchElementException(); return get(size() - 1); }
-		public virtual void removeAllElements() { clear(); }
-		public virtual bool removeElement(object o) { return remove(o); }
-		public virtual void setElementAt(object o, int i) { set(i, o); }
-		public virtual void insertElementAt(object o, int i) { add(i, o); }
-	}
-
-	public partial class LinkedList : ArrayList, Queue
-	{
-		public LinkedList() { }
-		public LinkedList(Collection c) : base(c) { }
-		public virtual bool offer(object o) { return add(o); }
-		public virtual object poll() { return isEmpty() ? null : remove(0); }
-		public virtual object peek() { return isEmpty() ? null : get(0); }
-		public virtual object remove() { if (isEmpty()) throw new NoSuchElementException(); return remove(0); }
-		public virtual object element() { if (isEmpty()) throw new NoSuchElementException(); return get(0); }
-		public virtual void addFirst(object o) { add(0, o); }
-		public virtual void addLast(object o) { add(o); }
-		public virtual object getFirst() { return element(); }
-		public virtual object getLast() { if (isEmpty()) throw new NoSuchElementException(); return get(size() - 1); }
-		public virtual object removeFirst() { return remove(); }
-		public virtual object removeLast() { if (isEmpty()) throw new NoSuchElementException(); return remove(size() - 1); }
 	}
 }

@@ -6,13 +6,11 @@ namespace java.util
 {
 	public interface Iterator { bool hasNext(); object next(); void remove(); }
 	public interface ListIterator : Iterator { }
-	public interface Enumeration { bool hasMoreElements(); object nextElement(); }
 	public interface Comparator { int compare(object a, object b); bool equals(object o); }
 	public interface RandomAccess { }
 
 	public interface Collection : Iterable, global::System.Collections.IEnumerable
 	{
-		string toString();
 		int size();
 		bool isEmpty();
 		bool contains(object o);
@@ -20,11 +18,9 @@ namespace java.util
 		bool remove(object o);
 		bool addAll(Collection c);
 		bool removeAll(Collection c);
-		bool retainAll(Collection c);
 		bool containsAll(Collection c);
 		void clear();
 		object[] toArray();
-		object[] toArray(object[] a);
 	}
 	public interface List : Collection
 	{
@@ -33,24 +29,20 @@ namespace java.util
 		void add(int i, object o);
 		object remove(int i);
 		int indexOf(object o);
-		int lastIndexOf(object o);
 		List subList(int from, int to);
-		bool addAll(int i, Collection c);
 	}
 	public interface Set : Collection { }
-	public interface SortedSet : Set { object first(); object last(); }
-	public interface Queue : Collection { bool offer(object o); object poll(); object peek(); object remove(); object element(); }
+	public interface SortedSet : Set { }
+	public interface Queue : Collection { }
 
 	public interface Map
 	{
-		string toString();
 		int size();
 		bool isEmpty();
 		object get(object key);
 		object put(object key, object value);
 		object remove(object key);
 		bool containsKey(object key);
-		bool containsValue(object value);
 		void putAll(Map m);
 		void clear();
 		Set keySet();
@@ -61,19 +53,12 @@ namespace java.util
 	}
 	public interface SortedMap : Map
 	{
-		object firstKey();
-		object lastKey();
-		Comparator comparator();
-		SortedMap headMap(object toKey);
-		SortedMap tailMap(object fromKey);
 	}
 
 	public static partial class Objects
 	{
 		public static bool equals(object a, object b) { return a == b || (a != null && a.Equals(b)); }
 		public static int hashCode(object o) { return o == null ? 0 : o.GetHashCode(); }
-		public static object requireNonNull(object o) { if (o == null) throw new NullPointerException(); return o; }
-		public static string toString(object o) { return String.valueOf(o); }
 		/// <summary>Java's natural ordering: strings by UTF-16 code unit, Comparables by compareTo.</summary>
 		internal static int compareNatural(object a, object b)
 		{
@@ -91,9 +76,7 @@ namespace java.util
 	public partial class NoSuchElementException : RuntimeException
 	{
 		public NoSuchElementException() { }
-		public NoSuchElementException(string message) : base(message) { }
 	}
-	public partial class ConcurrentModificationException : RuntimeException { }
 
 	public abstract partial class AbstractCollection : Object, Collection
 	{
@@ -112,12 +95,6 @@ namespace java.util
 		{
 			bool changed = false;
 			for (Iterator it = iterator(); it.hasNext();) if (c.contains(it.next())) { it.remove(); changed = true; }
-			return changed;
-		}
-		public virtual bool retainAll(Collection c)
-		{
-			bool changed = false;
-			for (Iterator it = iterator(); it.hasNext();) if (!c.contains(it.next())) { it.remove(); changed = true; }
 			return changed;
 		}
 		public virtual bool containsAll(Collection c) { foreach (object o in c) if (!contains(o)) return false; return true; }
@@ -165,7 +142,6 @@ namespace java.util
 		public virtual object put(object key, object value) { throw new UnsupportedOperationException(); }
 		public virtual object remove(object key) { throw new UnsupportedOperationException(); }
 		public virtual bool containsKey(object key) { foreach (Map.Entry e in entrySet()) if (Objects.equals(e.getKey(), key)) return true; return false; }
-		public virtual bool containsValue(object value) { foreach (Map.Entry e in entrySet()) if (Objects.equals(e.getValue(), value)) return true; return false; }
 		public virtual void putAll(Map m) { foreach (Map.Entry e in m.entrySet()) put(e.getKey(), e.getValue()); }
 		public virtual void clear() { foreach (object k in keySet().toArray()) remove(k); }
 		public virtual Set keySet() { return new KeyView(this); }

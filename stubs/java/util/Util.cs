@@ -10,8 +10,6 @@ namespace java.util
 		public static SortedMap synchronizedSortedMap(SortedMap map) { return new SynchronizedSortedMap(map); }
 		public static Map synchronizedMap(Map map) { return new SynchronizedSortedMap(map); }
 		public static List singletonList(object o) { ArrayList l = new ArrayList(); l.add(o); return l; }
-		public static List emptyList() { return new ArrayList(); }
-		public static List unmodifiableList(List l) { return l; }
 		public static bool addAll(Collection c, params object[] items) { bool changed = false; foreach (object o in items) changed |= c.add(o); return changed; }
 		public static void sort(List list) { sort(list, null); }
 		public static void sort(List list, Comparator c)
@@ -20,11 +18,6 @@ namespace java.util
 			Arrays.sort(a, c);
 			for (int i = 0; i < a.Length; i++) list.set(i, a[i]);
 		}
-		public static void reverse(List list)
-		{
-			object[] a = list.toArray();
-			for (int i = 0; i < a.Length; i++) list.set(i, a[a.Length - 1 - i]);
-		}
 		public static void shuffle(List list) { shuffle(list, new Random()); }
 		public static void shuffle(List list, Random rnd)
 		{
@@ -32,8 +25,6 @@ namespace java.util
 			for (int i = a.Length; i > 1; i--) { int j = rnd.nextInt(i); object t = a[i - 1]; a[i - 1] = a[j]; a[j] = t; }
 			for (int i = 0; i < a.Length; i++) list.set(i, a[i]);
 		}
-		public static object max(Collection c) { object best = null; foreach (object o in c) if (best == null || Objects.compareNatural(o, best) > 0) best = o; return best; }
-		public static object min(Collection c) { object best = null; foreach (object o in c) if (best == null || Objects.compareNatural(o, best) < 0) best = o; return best; }
 
 		/// <summary>Each call locks on the wrapper itself, so a caller that locks it while iterating excludes the others.</summary>
 		private sealed class SynchronizedList : AbstractList
@@ -69,11 +60,6 @@ namespace java.util
 			public override Collection values() { lock (this) return map.values(); }
 			public override Set entrySet() { lock (this) return map.entrySet(); }
 			public override Set keySet() { lock (this) return map.keySet(); }
-			public Comparator comparator() { return ((SortedMap)map).comparator(); }
-			public object firstKey() { lock (this) return ((SortedMap)map).firstKey(); }
-			public object lastKey() { lock (this) return ((SortedMap)map).lastKey(); }
-			public SortedMap headMap(object k) { lock (this) return ((SortedMap)map).headMap(k); }
-			public SortedMap tailMap(object k) { lock (this) return ((SortedMap)map).tailMap(k); }
 			public override string toString() { lock (this) return map.ToString(); }
 		}
 	}
@@ -85,9 +71,6 @@ namespace java.util
 			if (a == null) return "null";
 			return "[" + string.Join(", ", global::System.Array.ConvertAll(a, String.valueOf)) + "]";
 		}
-		public static string toString(int[] a) { return a == null ? "null" : "[" + string.Join(", ", a) + "]"; }
-		public static string toString(double[] a) { return a == null ? "null" : "[" + string.Join(", ", global::System.Array.ConvertAll(a, Double.toString)) + "]"; }
-		public static string toString(byte[] a) { return a == null ? "null" : "[" + string.Join(", ", global::System.Array.ConvertAll(a, b => (sbyte)b)) + "]"; }
 		public static List asList(params object[] a) { return new ArrayList(new G.List<object>(a)); }
 		/// <summary>A stable sort, as Java's object sort is.</summary>
 		public static void sort(object[] a, Comparator c)
@@ -96,13 +79,6 @@ namespace java.util
 			object[] sorted = global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.OrderBy(a, x => x, cmp));
 			global::System.Array.Copy(sorted, a, a.Length);
 		}
-		public static void sort(object[] a) { sort(a, null); }
-		public static void sort(int[] a) { global::System.Array.Sort(a); }
-		public static void sort(double[] a) { global::System.Array.Sort(a); }
-		public static void fill(int[] a, int v) { global::System.Array.Fill(a, v); }
-		public static void fill(double[] a, double v) { global::System.Array.Fill(a, v); }
-		public static void fill(object[] a, object v) { global::System.Array.Fill(a, v); }
-		public static bool equals(byte[] a, byte[] b) { return a == b || (a != null && b != null && global::System.Linq.Enumerable.SequenceEqual(a, b)); }
 	}
 
 	/// <summary>The linear congruential generator that java.util.Random documents, so a seed repeats its sequence.</summary>
@@ -123,7 +99,6 @@ namespace java.util
 				return (int)((ulong)seed >> (48 - bits));
 			}
 		}
-		public virtual int nextInt() { return next(32); }
 		public virtual int nextInt(int bound)
 		{
 			if (bound <= 0) throw new IllegalArgumentException("bound must be positive");
@@ -132,30 +107,12 @@ namespace java.util
 			do { bits = next(31); val = bits % bound; } while (bits - val + (bound - 1) < 0);
 			return val;
 		}
-		public virtual long nextLong() { return ((long)next(32) << 32) + next(32); }
-		public virtual bool nextBoolean() { return next(1) != 0; }
-		public virtual float nextFloat() { return next(24) / (float)(1 << 24); }
 		public virtual double nextDouble() { return (((long)next(26) << 27) + next(27)) * (1.0 / (1L << 53)); }
-		public virtual double nextGaussian()
-		{
-			lock (this)
-			{
-				if (haveNextNextGaussian) { haveNextNextGaussian = false; return nextNextGaussian; }
-				double v1, v2, s;
-				do { v1 = 2 * nextDouble() - 1; v2 = 2 * nextDouble() - 1; s = v1 * v1 + v2 * v2; } while (s >= 1 || s == 0);
-				double multiplier = global::System.Math.Sqrt(-2 * global::System.Math.Log(s) / s);
-				nextNextGaussian = v2 * multiplier;
-				haveNextNextGaussian = true;
-				return v1 * multiplier;
-			}
-		}
 	}
 
 	public partial class Properties : HashMap
 	{
 		public virtual string getProperty(string key) { return (string)get(key); }
-		public virtual string getProperty(string key, string def) { return (string)get(key) ?? def; }
-		public virtual object setProperty(string key, string value) { return put(key, value); }
 		/// <summary>Reads key=value (or key: value) lines; # and ! start comments.</summary>
 		public virtual void load(java.io.InputStream input)
 		{
@@ -177,7 +134,6 @@ namespace java.util
 		private readonly long millis;
 		public Date() : this(global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()) { }
 		public Date(long millis) { this.millis = millis; }
-		public long getTime() { return millis; }
 		public int compareTo(object o) { return millis.CompareTo(((Date)o).millis); }
 		public override bool equals(object o) { return o is Date d && d.millis == millis; }
 		public override int hashCode() { return (int)(millis ^ (millis >> 32)); }
@@ -192,10 +148,9 @@ namespace java.util
 
 	public sealed partial class Locale : Object
 	{
-		public static readonly Locale ENGLISH = new Locale("en"), US = new Locale("en_US"), ROOT = new Locale("");
+		public static readonly Locale ENGLISH = new Locale("en");
 		private readonly string tag;
 		private Locale(string tag) { this.tag = tag; }
-		public static Locale getDefault() { return US; }
 		public override string toString() { return tag; }
 	}
 }

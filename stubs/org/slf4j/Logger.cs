@@ -4,11 +4,7 @@ namespace org.slf4j
 {
 	public interface Logger
 	{
-		void trace(string msg, params object[] args);
-		void debug(string msg, params object[] args);
 		void info(string msg, params object[] args);
-		void warn(string msg, params object[] args);
-		void warning(string msg, params object[] args);
 		void error(string msg, params object[] args);
 	}
 
@@ -16,7 +12,6 @@ namespace org.slf4j
 	{
 		public static Logger getLogger(java.lang.Class c) { return new JulLogger(java.util.logging.Logger.getLogger(c.getName())); }
 		public static Logger getLogger(global::System.Type type) { return getLogger(new java.lang.Class(type)); }
-		public static Logger getLogger(string name) { return new JulLogger(java.util.logging.Logger.getLogger(name)); }
 
 		private sealed class JulLogger : java.lang.Object, Logger
 		{
@@ -35,11 +30,7 @@ namespace org.slf4j
 				if (arg < args.Length && args[arg] is global::System.Exception e) sb.Append('\n').Append(java.lang.Throwable.instancehelper_toString(e));
 				jul.log(level, sb.ToString());
 			}
-			public void trace(string msg, params object[] args) { log(java.util.logging.Level.FINEST, msg, args); }
-			public void debug(string msg, params object[] args) { log(java.util.logging.Level.FINE, msg, args); }
 			public void info(string msg, params object[] args) { log(java.util.logging.Level.INFO, msg, args); }
-			public void warn(string msg, params object[] args) { log(java.util.logging.Level.WARNING, msg, args); }
-			public void warning(string msg, params object[] args) { log(java.util.logging.Level.WARNING, msg, args); }
 			public void error(string msg, params object[] args) { log(java.util.logging.Level.SEVERE, msg, args); }
 		}
 	}

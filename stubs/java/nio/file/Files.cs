@@ -4,13 +4,12 @@ using IO = System.IO;
 
 namespace java.nio.file
 {
-	public interface Path { string toString(); java.io.File toFile(); Path getFileName(); Path getParent(); Path resolve(string other); }
+	public interface Path { string toString(); java.io.File toFile(); }
 	public interface OpenOption { }
 	public enum LinkOption { NOFOLLOW_LINKS }
 	public sealed partial class StandardOpenOption : Object, OpenOption
 	{
-		public static readonly StandardOpenOption APPEND = new StandardOpenOption(), CREATE = new StandardOpenOption(),
-			TRUNCATE_EXISTING = new StandardOpenOption(), WRITE = new StandardOpenOption(), CREATE_NEW = new StandardOpenOption();
+		public static readonly StandardOpenOption APPEND = new StandardOpenOption();
 	}
 
 	internal sealed partial class FsPath : Object, Path
@@ -18,9 +17,6 @@ namespace java.nio.file
 		private readonly string path;
 		internal FsPath(string path) { this.path = path; }
 		public java.io.File toFile() { return new java.io.File(path); }
-		public Path getFileName() { return new FsPath(IO.Path.GetFileName(path)); }
-		public Path getParent() { string p = IO.Path.GetDirectoryName(path); return string.IsNullOrEmpty(p) ? null : new FsPath(p); }
-		public Path resolve(string other) { return new FsPath(IO.Path.Combine(path, other)); }
 		public override bool equals(object o) { return o is FsPath p && p.path == path; }
 		public override int hashCode() { return path.GetHashCode(); }
 		public override string toString() { return path; }
@@ -53,7 +49,6 @@ namespace java.nio.file
 	{
 		public static bool exists(Path p, params LinkOption[] options) { return p.toFile().exists(); }
 		public static bool isDirectory(Path p, params LinkOption[] options) { return p.toFile().isDirectory(); }
-		public static bool isRegularFile(Path p, params LinkOption[] options) { return p.toFile().isFile(); }
 		public static Path createDirectory(Path p, params attribute.FileAttribute[] attrs)
 		{
 			if (p.toFile().exists()) throw new FileAlreadyExistsException(p.ToString());
@@ -61,7 +56,6 @@ namespace java.nio.file
 			catch (IO.IOException e) { throw new java.io.IOException(e.Message); }
 			return p;
 		}
-		public static Path createDirectories(Path p, params attribute.FileAttribute[] attrs) { IO.Directory.CreateDirectory(p.ToString()); return p; }
 		public static java.util.List readAllLines(Path p) { return readAllLines(p, charset.StandardCharsets.UTF_8); }
 		public static java.util.List readAllLines(Path p, charset.Charset cs)
 		{
@@ -78,7 +72,6 @@ namespace java.nio.file
 			if (append && !p.toFile().exists()) throw new NoSuchFileException(p.ToString());
 			return new java.io.BufferedWriter(new java.io.OutputStreamWriter(new java.io.FileOutputStream(p.toFile(), append), cs));
 		}
-		public static byte[] readAllBytes(Path p) { return java.io.Io.run(() => IO.File.ReadAllBytes(p.ToString()), p.ToString()); }
 	}
 
 	public partial class InvalidPathException : IllegalArgumentException

@@ -4,12 +4,11 @@ using java.lang;
 namespace java.util.concurrent
 {
 	public interface Callable { object call(); }
-	public interface Future { object get(); bool isDone(); }
+	public interface Future { object get(); }
 	public interface BlockingQueue : Queue
 	{
 		void put(object o);
 		object take();
-		object poll(long timeout, TimeUnit unit);
 	}
 
 	public partial class ExecutionException : java.lang.Exception
@@ -42,20 +41,6 @@ namespace java.util.concurrent
 				return removeFirst();
 			}
 		}
-		public virtual object poll(long timeout, TimeUnit unit)
-		{
-			long end = global::System.Environment.TickCount64 + unit.toMillis(timeout);
-			lock (items)
-			{
-				while (items.Count == 0)
-				{
-					long left = end - global::System.Environment.TickCount64;
-					if (left <= 0) return null;
-					global::System.Threading.Monitor.Wait(items, (int)left);
-				}
-				return removeFirst();
-			}
-		}
 		public virtual bool offer(object o)
 		{
 			lock (items)
@@ -73,10 +58,6 @@ namespace java.util.concurrent
 		}
 		public virtual object poll() { lock (items) return items.Count == 0 ? null : removeFirst(); }
 		public virtual object peek() { lock (items) return items.Count == 0 ? null : items.First.Value; }
-		public virtual object remove() { object o = poll(); if (o == null) throw new NoSuchElementException(); return o; }
-		public virtual object element() { object o = peek(); if (o == null) throw new NoSuchElementException(); return o; }
-		public virtual int remainingCapacity() { lock (items) return capacity - items.Count; }
-		public virtual int drainTo(Collection c) { lock (items) { int n = 0; while (items.Count > 0) { c.add(removeFirst()); n++; } return n; } }
 		public override int size() { lock (items) return items.Count; }
 		public override void clear() { lock (items) { items.Clear(); global::System.Threading.Monitor.PulseAll(items); } }
 		public override bool remove(object o)
@@ -100,31 +81,26 @@ namespace java.util.concurrent
 
 	public sealed partial class TimeUnit : Object
 	{
-		public static readonly TimeUnit MILLISECONDS = new TimeUnit(1), SECONDS = new TimeUnit(1000), MINUTES = new TimeUnit(60000);
+		public static readonly TimeUnit SECONDS = new TimeUnit(1000);
 		private readonly long millis;
 		private TimeUnit(long millis) { this.millis = millis; }
 		public long toMillis(long d) { return d * millis; }
 		public void sleep(long d) { Thread.sleep(toMillis(d)); }
 	}
 
-	public interface Executor { void execute(Runnable r); }
+	public interface Executor { }
 	public interface ExecutorService : Executor
 	{
 		List invokeAll(Collection tasks);
-		Future submit(Callable task);
-		void shutdown();
-		bool awaitTermination(long timeout, TimeUnit unit);
 	}
 
 	public static partial class Executors
 	{
 		public static ExecutorService newCachedThreadPool() { return new TaskExecutor(); }
-		public static ExecutorService newFixedThreadPool(int n) { return new TaskExecutor(); }
 
 		private sealed class TaskExecutor : Object, ExecutorService
 		{
 			private readonly global::System.Collections.Generic.List<global::System.Threading.Tasks.Task> tasks = new global::System.Collections.Generic.List<global::System.Threading.Tasks.Task>();
-			public void execute(Runnable r) { lock (tasks) tasks.Add(global::System.Threading.Tasks.Task.Run(() => r.run())); }
 			public Future submit(Callable task)
 			{
 				var t = global::System.Threading.Tasks.Task.Factory.StartNew(() => task.call(), global::System.Threading.Tasks.TaskCreationOptions.LongRunning);
@@ -138,14 +114,6 @@ namespace java.util.concurrent
 				foreach (object f in futures) ((TaskFuture)f).await();
 				return futures;
 			}
-			public void shutdown() { }
-			public bool awaitTermination(long timeout, TimeUnit unit)
-			{
-				global::System.Threading.Tasks.Task[] all;
-				lock (tasks) all = tasks.ToArray();
-				try { return global::System.Threading.Tasks.Task.WaitAll(all, (int)global::System.Math.Min(int.MaxValue, unit.toMillis(timeout))); }
-				catch (global::System.AggregateException) { return true; }
-			}
 		}
 
 		private sealed class TaskFuture : Object, Future
@@ -153,7 +121,6 @@ namespace java.util.concurrent
 			private readonly global::System.Threading.Tasks.Task<object> task;
 			internal TaskFuture(global::System.Threading.Tasks.Task<object> task) { this.task = task; }
 			internal void await() { try { task.Wait(); } catch (global::System.AggregateException) { } }
-			public bool isDone() { return task.IsCompleted; }
 			public object get()
 			{
 				try { return task.Result; }
@@ -165,12 +132,8 @@ namespace java.util.concurrent
 	public partial class ForkJoinPool : Object
 	{
 		public ForkJoinPool() { }
-		public ForkJoinPool(int parallelism) { }
 		public void execute(ForkJoinTask task) { task.fork(); }
-		public object invoke(ForkJoinTask task) { task.fork(); return task.join(); }
 		public void shutdown() { }
-		public bool isShutdown() { return false; }
-		public bool awaitTermination(long timeout, TimeUnit unit) { return true; }
 	}
 
 	[global::System.Serializable]
@@ -212,16 +175,11 @@ namespace java.util.concurrent.atomic
 	public partial class AtomicInteger : java.lang.Number
 	{
 		private int value;
-		public AtomicInteger() { }
 		public AtomicInteger(int value) { this.value = value; }
 		internal override object unbox() { return get(); }
 		public int get() { return global::System.Threading.Volatile.Read(ref value); }
-		public void set(int v) { global::System.Threading.Volatile.Write(ref value, v); }
-		public int incrementAndGet() { return global::System.Threading.Interlocked.Increment(ref value); }
 		public int getAndIncrement() { return global::System.Threading.Interlocked.Increment(ref value) - 1; }
-		public int decrementAndGet() { return global::System.Threading.Interlocked.Decrement(ref value); }
 		public int getAndDecrement() { return global::System.Threading.Interlocked.Decrement(ref value) + 1; }
-		public int addAndGet(int d) { return global::System.Threading.Interlocked.Add(ref value, d); }
 		public override int intValue() { return get(); }
 		public override double doubleValue() { return get(); }
 		public override bool equals(object o) { return ReferenceEquals(this, o); }

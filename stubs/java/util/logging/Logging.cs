@@ -8,13 +8,11 @@ namespace java.util.logging
 	public partial class Level : Object
 	{
 		public static readonly Level OFF = new Level("OFF", int.MaxValue), SEVERE = new Level("SEVERE", 1000), WARNING = new Level("WARNING", 900),
-			INFO = new Level("INFO", 800), CONFIG = new Level("CONFIG", 700), FINE = new Level("FINE", 500), FINER = new Level("FINER", 400),
-			FINEST = new Level("FINEST", 300), ALL = new Level("ALL", int.MinValue);
+			INFO = new Level("INFO", 800), ALL = new Level("ALL", int.MinValue);
 		private readonly string name;
 		private readonly int value;
 		protected Level(string name, int value) { this.name = name; this.value = value; }
 		public int intValue() { return value; }
-		public string getName() { return name; }
 		public override string toString() { return name; }
 	}
 
@@ -27,19 +25,13 @@ namespace java.util.logging
 		private readonly global::System.Collections.Generic.List<Handler> handlers = new global::System.Collections.Generic.List<Handler>();
 		protected Logger(string name) { this.name = name; }
 		public static Logger getLogger(string name) { return name == "" ? root : loggers.GetOrAdd(name ?? "", n => new Logger(n)); }
-		public static Logger getGlobal() { return getLogger("global"); }
-		public string getName() { return name; }
 		public void setLevel(Level l) { level = l; }
-		public Level getLevel() { return level; }
 		public void addHandler(Handler h) { lock (handlers) handlers.Add(h); }
-		public void removeHandler(Handler h) { lock (handlers) handlers.Remove(h); }
 		public Handler[] getHandlers() { lock (handlers) return handlers.ToArray(); }
-		public void setUseParentHandlers(bool use) { }
 		private Level effective() { return level ?? root.level ?? Level.INFO; }
 		public bool isLoggable(Level l) { Level e = effective(); return l.intValue() >= e.intValue() && e != Level.OFF; }
 		public void log(Level l, string msg) { log(l, msg, (object[])null); }
 		public void log(Level l, string msg, object param) { log(l, msg, new[] { param }); }
-		public void log(Level l, string msg, global::System.Exception thrown) { log(l, msg + (thrown == null ? "" : "\n" + Throwable.instancehelper_toString(thrown)), (object[])null); }
 		public void log(Level l, string msg, object[] parameters)
 		{
 			if (!isLoggable(l)) return;
@@ -50,20 +42,13 @@ namespace java.util.logging
 		public void severe(string msg) { log(Level.SEVERE, msg); }
 		public void warning(string msg) { log(Level.WARNING, msg); }
 		public void info(string msg) { log(Level.INFO, msg); }
-		public void config(string msg) { log(Level.CONFIG, msg); }
-		public void fine(string msg) { log(Level.FINE, msg); }
-		public void finer(string msg) { log(Level.FINER, msg); }
-		public void finest(string msg) { log(Level.FINEST, msg); }
 	}
 
 	public abstract partial class Handler : Object
 	{
 		private Formatter formatter = new SimpleFormatter();
-		public virtual void setFormatter(Formatter f) { formatter = f; }
 		public Formatter getFormatter() { return formatter; }
 		internal abstract void publish(Level level, string loggerName, string message);
-		public virtual void flush() { }
-		public virtual void close() { }
 	}
 
 	public abstract partial class Formatter : Object
@@ -83,7 +68,6 @@ namespace java.util.logging
 	public partial class FileHandler : Handler
 	{
 		private readonly global::System.IO.StreamWriter writer;
-		public FileHandler(string pattern) : this(pattern, false) { }
 		public FileHandler(string pattern, bool append)
 		{
 			try { writer = new global::System.IO.StreamWriter(pattern, append) { AutoFlush = true }; }
@@ -93,18 +77,5 @@ namespace java.util.logging
 		{
 			lock (writer) writer.Write(getFormatter().format(level, loggerName, message));
 		}
-		public override void close() { lock (writer) writer.Dispose(); }
-	}
-
-	public partial class ConsoleHandler : Handler
-	{
-		internal override void publish(Level level, string loggerName, string message) { global::System.Console.Error.Write(getFormatter().format(level, loggerName, message)); }
-	}
-
-	public partial class LogManager : Object
-	{
-		private static readonly LogManager manager = new LogManager();
-		public static LogManager getLogManager() { return manager; }
-		public void reset() { Logger root = Logger.getLogger(""); foreach (Handler h in root.getHandlers()) { h.close(); root.removeHandler(h); } }
 	}
 }

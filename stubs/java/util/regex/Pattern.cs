@@ -38,12 +38,8 @@ namespace java.util.regex
 			return depth > 0;
 		}
 		public static Pattern compile(string regex) { return cache.GetOrAdd(regex, r => new Pattern(r, 0)); }
-		public static Pattern compile(string regex, int flags) { return new Pattern(regex, flags); }
-		public static bool matches(string regex, string input) { return compile(regex).matcher(input).matches(); }
-		public static string quote(string s) { return R.Regex.Escape(s); }
 		public Matcher matcher(string input) { return new Matcher(this, input); }
 		public Matcher matcher(CharSequence input) { return new Matcher(this, input.ToString()); }
-		public string pattern() { return source; }
 		/// <summary>Java's split: a leading empty piece only from a non-empty match, trailing empty pieces dropped.</summary>
 		public string[] split(string input)
 		{
@@ -71,34 +67,18 @@ namespace java.util.regex
 		private readonly Pattern pattern;
 		private readonly string input;
 		private R.Match match;
-		private int from;
 		internal Matcher(Pattern pattern, string input) { this.pattern = pattern; this.input = input; }
 		public bool matches()
 		{
 			match = new R.Regex("\\A(?:" + pattern.regex + ")\\z", pattern.regex.Options).Match(input);
 			return match.Success;
 		}
-		public bool find()
-		{
-			if (from > input.Length) return false;
-			match = pattern.regex.Match(input, from);
-			if (!match.Success) return false;
-			from = match.Length == 0 ? match.Index + 1 : match.Index + match.Length;
-			return true;
-		}
-		public bool lookingAt() { match = new R.Regex("\\A(?:" + pattern.regex + ")", pattern.regex.Options).Match(input); return match.Success; }
-		public string group() { return match.Value; }
-		public string group(int i) { R.Group g = match.Groups[i]; return g.Success ? g.Value : null; }
-		public int groupCount() { return pattern.regex.GetGroupNumbers().Length - 1; }
-		public int start() { return match.Index; }
-		public int end() { return match.Index + match.Length; }
 		public string replaceAll(string replacement)
 		{
 			// Java's $n group references are .NET's too; a literal $ is \$ in Java and $$ in .NET.
 			string r = replacement.Replace("$$", "\u0000").Replace("\\$", "$$").Replace("\\\\", "\\");
 			return pattern.regex.Replace(input, r.Replace("\u0000", "$$"));
 		}
-		public Matcher reset() { from = 0; match = null; return this; }
 	}
 
 	public partial class PatternSyntaxException : IllegalArgumentException

@@ -4,12 +4,6 @@ namespace java.util.zip
 	public partial class GZIPInputStream : java.io.InputStream
 	{
 		public GZIPInputStream(java.io.InputStream input) : base(new global::System.IO.Compression.GZipStream(input.stream(), global::System.IO.Compression.CompressionMode.Decompress)) { }
-		public GZIPInputStream(java.io.InputStream input, int size) : this(input) { }
-		public override int read(byte[] b, int off, int len)
-		{
-			try { return base.read(b, off, len); }
-			catch (global::System.IO.InvalidDataException e) { throw new ZipException("Not in GZIP format: " + e.Message); }
-		}
 		public override int read()
 		{
 			try { return base.read(); }
