@@ -63,7 +63,6 @@ namespace java.io
 
 	public interface Serializable { public interface __Interface { } }
 	public interface Closeable : AutoCloseable { }
-	public interface Flushable { }
 
 	public partial class IOException : java.lang.Exception
 	{

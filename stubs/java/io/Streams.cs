@@ -24,7 +24,7 @@ namespace java.io
 		public ByteArrayInputStream(byte[] b) : base(new IO.MemoryStream(b, false)) { }
 	}
 
-	public partial class OutputStream : Object, Closeable, Flushable
+	public partial class OutputStream : Object, Closeable
 	{
 		private readonly IO.Stream inner;
 		protected OutputStream() { }
@@ -78,7 +78,7 @@ namespace java.io
 		public virtual string readLine() { return reader().ReadLine(); }
 	}
 
-	public abstract partial class Writer : Object, Closeable, Flushable
+	public abstract partial class Writer : Object, Closeable
 	{
 		internal abstract IO.TextWriter writer();
 		public virtual void write(string s) { writer().Write(s); }

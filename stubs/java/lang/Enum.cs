@@ -1,4 +1,4 @@
-// Stand-in for java.lang.Enum: name, ordinal and valueOf by constant name.
+// Stand-in for java.lang.Enum: the constant's name as toString, declaration order, and valueOf by constant name.
 namespace java.lang
 {
 	[global::System.Serializable]

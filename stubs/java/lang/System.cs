@@ -41,7 +41,6 @@ namespace java.lang
 	public partial class ProcessBuilder : Object
 	{
 		private readonly java.util.List command;
-		private java.io.File dir;
 		private bool redirect;
 		private java.util.Map env;
 		public ProcessBuilder(params string[] command) { this.command = java.util.Arrays.asList(command); }
@@ -63,7 +62,6 @@ namespace java.lang
 				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
 			};
 			for (int i = 1; i < command.size(); i++) psi.ArgumentList.Add((string)command.get(i));
-			if (dir != null) psi.WorkingDirectory = dir.getPath();
 			if (env != null)
 			{
 				psi.Environment.Clear();

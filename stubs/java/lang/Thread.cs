@@ -1,5 +1,5 @@
 // Stand-in for java.lang.Thread on System.Threading.Thread. getState() is tracked: RUNNABLE while
-// running, WAITING while blocked in an untimed wait of the stand-in (queue take/put, join),
+// running, WAITING while blocked in an untimed wait of the stand-in (queue take/put),
 // TIMED_WAITING in sleep, TERMINATED after run.
 namespace java.lang
 {

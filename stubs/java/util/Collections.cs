@@ -32,8 +32,6 @@ namespace java.util
 		List subList(int from, int to);
 	}
 	public interface Set : Collection { }
-	public interface SortedSet : Set { }
-	public interface Queue : Collection { }
 
 	public interface Map
 	{

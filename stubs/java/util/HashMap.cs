@@ -91,7 +91,7 @@ namespace java.util
 		public LinkedHashSet() { }
 	}
 
-	public partial class TreeSet : HashSet, SortedSet
+	public partial class TreeSet : HashSet
 	{
 		public TreeSet() : base(new TreeMap()) { }
 	}

@@ -85,12 +85,10 @@ namespace java.util
 	public partial class Random : Object
 	{
 		private long seed;
-		private double nextNextGaussian;
-		private bool haveNextNextGaussian;
 		private static long uniquifier = 8682522807148012L;
 		public Random() : this(global::System.Threading.Interlocked.Add(ref uniquifier, 181783497276652981L) ^ global::System.Diagnostics.Stopwatch.GetTimestamp()) { }
 		public Random(long seed) { setSeed(seed); }
-		public virtual void setSeed(long s) { lock (this) { seed = (s ^ 0x5DEECE66DL) & ((1L << 48) - 1); haveNextNextGaussian = false; } }
+		public virtual void setSeed(long s) { lock (this) { seed = (s ^ 0x5DEECE66DL) & ((1L << 48) - 1); } }
 		protected virtual int next(int bits)
 		{
 			lock (this)

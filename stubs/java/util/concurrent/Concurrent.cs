@@ -5,7 +5,7 @@ namespace java.util.concurrent
 {
 	public interface Callable { object call(); }
 	public interface Future { object get(); }
-	public interface BlockingQueue : Queue
+	public interface BlockingQueue : Collection
 	{
 		void put(object o);
 		object take();
@@ -88,8 +88,7 @@ namespace java.util.concurrent
 		public void sleep(long d) { Thread.sleep(toMillis(d)); }
 	}
 
-	public interface Executor { }
-	public interface ExecutorService : Executor
+	public interface ExecutorService
 	{
 		List invokeAll(Collection tasks);
 	}
