@@ -1,8 +1,13 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
+using edu.quaromex.lorsatix.configurations;
 using edu.quaromex.lorsatix.experiment;
+using edu.quaromex.lorsatix.fingerprinter;
+using edu.quaromex.lorsatix.matcher;
 using edu.quaromex.lorsatix.tokenizers;
 using edu.quaromex.lorsatix.utility;
 using Xunit;
@@ -56,6 +61,23 @@ namespace sdtext.Tests
 			map.put(river, "entry");
 			Assert.Equal("entry", map.get(elsewhere));
 			Assert.Equal("river", river.toString());
+		}
+
+		[Fact]
+		public void TokenOffsetsPointAtEachTokensFirstCharacter()
+		{
+			string dir = NewDir("offsets");
+			string text = "  ab  cd\n\nef gh", plain = Path.Combine(dir, "t.txt"), gz = Path.Combine(dir, "t.txt.gz");
+			File.WriteAllText(plain, text);
+			using (GZipStream zip = new GZipStream(File.Create(gz), CompressionMode.Compress))
+				zip.Write(System.Text.Encoding.UTF8.GetBytes(text));
+			string[] spans(java.util.List tokens) => tokens.Cast<Token>().Select(t => t.name() + "@" + t.start_byte() + "-" + t.end_byte()).ToArray();
+			string[] words = { "ab@2-4", "cd@6-8", "ef@10-12", "gh@13-15" }, lines = { "ab  cd@0-8", "ef gh@10-15" };
+			Assert.Equal(words, spans(new FileTokenizer("tokens").tokenize(plain)));
+			Assert.Equal(words, spans(new GzippedFileTokenizer("tokens").tokenize(gz)));
+			Assert.Equal(words, spans(new ParseTokenizers(text).readString()));
+			Assert.Equal(lines, spans(new FileTokenizer("lines").tokenize(plain)));
+			Assert.Equal(lines, spans(new GzippedFileTokenizer("lines").tokenize(gz)));
 		}
 
 		[Fact]
@@ -153,6 +175,43 @@ namespace sdtext.Tests
 			Assert.Equal(100, Score(output, "rivers.txt", "rivers.txt"));
 			Assert.Equal(100, Score(output, "bread.txt", "bread.txt"));
 			Assert.InRange(Score(output, "rivers.txt", "bread.txt"), 0, 40);
+			edu.quaromex.lorsatix.dictionary.Dictionary dictionary = new edu.quaromex.lorsatix.dictionary.Dictionary(Corpus.Dict);
+			BulkFingerprinter bulk = new BulkFingerprinter(dictionary, "BitVectorFingerprinter");
+			java.util.List fingerprints(string folder)
+			{
+				FileLister files = new FileLister(folder);
+				files.loadQueue();
+				return bulk.computeAllFingerprints("BitVectorFingerprinter", dictionary, files);
+			}
+			Assert.Equal(2, fingerprints(dir).size());
+			string other = NewDir("other");
+			File.WriteAllText(Path.Combine(other, "telescopes.txt"), Corpus.Telescopes);
+			Assert.Equal(new[] { "telescopes.txt" }, fingerprints(other).Cast<Fingerprint>().Select(f => Path.GetFileName(f.getFileName())));
+		}
+
+		[Fact]
+		public void EachPieceOfASplitDocumentGetsAFingerprintOfItsOwnTokens()
+		{
+			string docs = NewDir("pieces"), dict = Path.Combine(NewDir("pieces-dict"), "dict.xml");
+			File.WriteAllText(Path.Combine(docs, "pieces.txt"), "alpha beta gamma delta\n");
+			Run("CreateDictionary", "-p", docs, "-d", dict);
+			BitVectorFingerprinter fingerprinter = new BitVectorFingerprinter(dict);
+			fingerprinter.setSplitter("fixed 2");
+			AntlrBitSet[] pieces = fingerprinter.computeFingerprint(Path.Combine(docs, "pieces.txt")).Cast<Fingerprint>().Select(f => new AntlrBitSet(f.getFingerprint())).ToArray();
+			Assert.Equal(new[] { 2, 2 }, pieces.Select(b => b.degree()));
+			pieces[1].andInPlace(pieces[0]);
+			Assert.Equal(0, pieces[1].degree());
+		}
+
+		[Fact]
+		public void CompareFingerprintSavesThePairsItScored()
+		{
+			string file = Path.Combine(NewDir("save"), "scores.txt");
+			CompareFingerprint compare = new CompareFingerprint("CosineSimilarityFingerprintMatcher", Corpus.Fp("rivers"), Corpus.Docs, 0, null);
+			Capture(() => { compare.compareFingerprintDirectory(); compare.saveScores(file); });
+			string[] saved = File.ReadAllLines(file);
+			Assert.Equal(Corpus.Names.Length + 1, saved.Length);
+			Assert.Contains(saved, l => l.EndsWith("/rivers.txt|100"));
 		}
 
 		[Fact]
@@ -191,6 +250,71 @@ namespace sdtext.Tests
 		}
 
 		[Fact]
+		public void ExperimentTrialWhoseManglerDeletesEveryTokenStillEnds()
+		{
+			string dir = NewDir("allgone");
+			string config = Path.Combine(dir, "experiment.xml");
+			File.WriteAllText(config, ExperimentConfig(Corpus.Docs, "<matcher name=\"CosineSimilarityFingerprintMatcher\" score=\"0\"/>", "0.0", "1.0").Replace("percent=\"50\"", "percent=\"100\""));
+			try
+			{
+				Directory.SetCurrentDirectory(dir);
+				Run("Experiment", "-c", config, "-o", "results.txt");
+			}
+			finally
+			{
+				Directory.SetCurrentDirectory(Root);
+			}
+			string[] tracked = File.ReadAllLines(Path.Combine(dir, "current.results"));
+			Assert.Equal(3, tracked.Count(l => l.Contains("| deleteToken-100 |") && l.EndsWith("files 0 | average 0")));
+			Assert.Equal(3, tracked.Count(l => l.Contains("| null |") && l.EndsWith("average 100")));
+		}
+
+		[Fact]
+		public void ExperimentMarginOfErrorIs196StandardErrors()
+		{
+			string config = Path.Combine(NewDir("margin"), "experiment.xml");
+			File.WriteAllText(config, ExperimentConfig(Corpus.Docs, "<matcher name=\"CosineSimilarityFingerprintMatcher\" score=\"0\"/>", "0.0", "1.0"));
+			Experiment experiment = null;
+			Capture(() => experiment = new Experiment(config));
+			java.util.ArrayList trials = new java.util.ArrayList();
+			foreach (int score in new[] { 2, 4 })
+			{
+				ExperimentResults result = (ExperimentResults)Activator.CreateInstance(typeof(ExperimentResults), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { null }, null);
+				result.setMatcherScore(score);
+				trials.add(result);
+			}
+			Assert.Equal(1.96 / Math.Sqrt(2), experiment.stdDeviation(trials, 3), 6);
+		}
+
+		[Fact]
+		public void FingerprintConfigurationReadsTheFingerprinterNameFromItsFile()
+		{
+			string file = Path.Combine(NewDir("conf"), "fingerprint.xml");
+			File.WriteAllText(file, "<configuration><fingerprinter>BitVectorFingerprinter</fingerprinter></configuration>");
+			FingerprintConfiguration configuration = new FingerprintConfiguration(file);
+			Assert.Equal("BitVectorFingerprinter", Capture(() => configuration.setConfigurations()).Trim());
+			Assert.Equal("BitVectorFingerprinter", configuration.fingerprintName);
+		}
+
+		[Fact]
+		public void ConsoleDiagnosticsReceiverWritesToStandardError()
+		{
+			TextWriter saved = Console.Error;
+			StringWriter captured = new StringWriter();
+			Console.SetError(captured);
+			try
+			{
+				lombok.core.DiagnosticsReceiver.CONSOLE.addWarning("unused");
+				lombok.core.DiagnosticsReceiver.__Fields.CONSOLE.addError("unknown");
+			}
+			finally
+			{
+				Console.SetError(saved);
+			}
+			Assert.Equal(new[] { "Warning: unused", "Error: unknown" }, Lines(captured.ToString()));
+		}
+
+		[Fact]
 		public void UnknownMatcherNameIsRefusedByName()
 		{
 			java.lang.RuntimeException e = Assert.Throws<java.lang.RuntimeException>(() => Run("CompareFingerprint", "-p", Corpus.Docs, "-f", Corpus.Fp("rivers"), "-m", "NoSuchMatcher"));
@@ -210,7 +334,17 @@ namespace sdtext.Tests
 		}
 
 		[Fact]
-		public void TestDictionaryPrintsTokenizersOnlyTheBaseDictionaryHas()
+		public void StripMarkupTokenizerKeepsTheTextAroundScripts()
+		{
+			string dir = NewDir("markup");
+			string file = Path.Combine(dir, "page.html"), config = Path.Combine(dir, "markup.xml");
+			File.WriteAllText(file, "<p>Intro<script>var x=1;</script>after <noscript>Enable scripts</noscript> end</p>\n");
+			File.WriteAllText(config, "<tokenizers><tokenizer name=\"FileTokenizer\" parameter=\"tokens\"/><tokenizer name=\"StripMarkupTokenizer\" parameter=\"false\"/></tokenizers>");
+			Assert.Equal(new[] { "Intro", "after", "Enable", "scripts", "end" }, Lines(Run("TokenizeFile", "-i", file, "-c", config)));
+		}
+
+		[Fact]
+		public void TestDictionaryPrintsTokenizersOnlyOneDictionaryHas()
 		{
 			string dir = NewDir("porter");
 			string config = Path.Combine(dir, "porter.xml"), dict = Path.Combine(dir, "porter-dict.xml");
@@ -220,6 +354,9 @@ namespace sdtext.Tests
 			Assert.Equal("PorterTokenizer", lines[0]);
 			Assert.DoesNotContain("StripPunctuationTokenizer", lines);
 			Assert.DoesNotContain("Dictionaries Match", lines);
+			lines = Lines(Run("TestDictionary", "-d", Corpus.Dict, "-p", dict));
+			Assert.Equal("PorterTokenizer", lines[0]);
+			Assert.DoesNotContain("StripPunctuationTokenizer", lines);
 		}
 	}
 }

@@ -196,15 +196,16 @@ namespace sdtext
 					}
 					DictionaryTest baseDictTest = new DictionaryTest(dictionary.value);
 					DictionaryTest newDictTest = new DictionaryTest(directory.value);
+					List baseTokenizers = new ArrayList(baseDictTest.getTokenizers());
 					// Tokenizers left in the base after removing the shared ones exist only there,
 					// and are printed.
 					if (baseDictTest.getTokenizers().removeAll(newDictTest.getTokenizers()))
 					{
 						tokenizeTester(baseDictTest.getTokenizers());
 					}
-					// The reverse difference runs only while base tokenizers remain, and its
-					// removal takes away only what is still in the base list.
-					if (baseDictTest.getTokenizers().size() > 0 && newDictTest.getTokenizers().removeAll(baseDictTest.getTokenizers()))
+					// The reverse difference removes the base's tokenizers as they were before the
+					// step above.
+					if (newDictTest.getTokenizers().removeAll(baseTokenizers))
 					{
 						tokenizeTester(newDictTest.getTokenizers());
 					}

@@ -117,8 +117,9 @@ namespace java.io
 		public virtual void print(object o) { target().Write(String.valueOf(o)); }
 		public virtual void print(string s) { target().Write(s ?? "null"); }
 		public virtual void println() { target().Write('\n'); }
-		public virtual void println(object o) { print(o); println(); }
-		public virtual void println(string s) { print(s); println(); }
+		// One write a line, so lines printed from several threads do not run into each other.
+		public virtual void println(object o) { target().Write(String.valueOf(o) + "\n"); }
+		public virtual void println(string s) { target().Write((s ?? "null") + "\n"); }
 		public virtual PrintStream format(string fmt, params object[] args) { target().Write(String.format(fmt, args)); return this; }
 		public override void write(byte[] b, int off, int len) { target().Write(global::System.Text.Encoding.UTF8.GetString(b, off, len)); }
 		public override void flush() { target().Flush(); }

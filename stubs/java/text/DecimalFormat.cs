@@ -12,6 +12,9 @@ namespace java.text
 		public DecimalFormat(string pattern) { this.pattern = pattern; }
 		public override string format(double d)
 		{
+			// As Java's default symbols print them: a 0/0 ratio such as the normalized IDF of a
+			// one-document dictionary is "NaN".
+			if (double.IsNaN(d)) return "NaN";
 			int point = pattern.IndexOf('.');
 			int decimals = point < 0 ? 0 : pattern.Length - point - 1;
 			decimal m = global::System.Math.Round((decimal)d, decimals, global::System.MidpointRounding.ToEven);

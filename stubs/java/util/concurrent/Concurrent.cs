@@ -91,21 +91,24 @@ namespace java.util.concurrent
 	public interface ExecutorService
 	{
 		List invokeAll(Collection tasks);
+		void shutdown();
 	}
 
 	public static partial class Executors
 	{
-		public static ExecutorService newCachedThreadPool() { return new TaskExecutor(); }
+		/// <summary>Runs at most nThreads tasks at a time; shutdown lets the pool end once its tasks are done.</summary>
+		public static ExecutorService newFixedThreadPool(int nThreads) { return new TaskExecutor(nThreads); }
 
 		private sealed class TaskExecutor : Object, ExecutorService
 		{
-			private readonly global::System.Collections.Generic.List<global::System.Threading.Tasks.Task> tasks = new global::System.Collections.Generic.List<global::System.Threading.Tasks.Task>();
+			private readonly global::System.Threading.Tasks.ConcurrentExclusiveSchedulerPair threads;
+			internal TaskExecutor(int nThreads) { threads = new global::System.Threading.Tasks.ConcurrentExclusiveSchedulerPair(global::System.Threading.Tasks.TaskScheduler.Default, nThreads); }
 			public Future submit(Callable task)
 			{
-				var t = global::System.Threading.Tasks.Task.Factory.StartNew(() => task.call(), global::System.Threading.Tasks.TaskCreationOptions.LongRunning);
-				lock (tasks) tasks.Add(t);
-				return new TaskFuture(t);
+				return new TaskFuture(global::System.Threading.Tasks.Task.Factory.StartNew(() => task.call(), global::System.Threading.CancellationToken.None,
+					global::System.Threading.Tasks.TaskCreationOptions.LongRunning, threads.ConcurrentScheduler));
 			}
+			public void shutdown() { threads.Complete(); }
 			public List invokeAll(Collection callables)
 			{
 				ArrayList futures = new ArrayList();

@@ -40,11 +40,15 @@ namespace edu.quaromex.lorsatix.bloomfilter
 
         public virtual Factory checkOut()
         {
-            // A new object is made only when none is idle and the cap is not reached. Otherwise
-            // take() blocks until another caller checks one in.
-            if (this.pool.isEmpty() && (this.numObjects.get() < this.maxObjects))
+            // A new object is made only when none is idle and the cap is not reached; the check
+            // and the count are made under one lock. Otherwise take() blocks until another caller
+            // checks one in.
+            lock (this)
             {
-                return this.create();
+                if (this.pool.isEmpty() && (this.numObjects.get() < this.maxObjects))
+                {
+                    return this.create();
+                }
             }
             try
             {

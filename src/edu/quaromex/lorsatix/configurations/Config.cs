@@ -16,7 +16,7 @@ namespace edu.quaromex.lorsatix.configurations
             builder.setFile(new File(configFile));
             try
             {
-                builder.getConfiguration(true);
+                this.config = builder.getConfiguration(true);
             }
             catch (ConfigurationException exception)
             {

@@ -455,15 +455,19 @@ namespace edu.quaromex.lorsatix.dictionary {
             }
             try {
                 global::org.jdom.Document doc = new global::org.jdom.Document(rootElement);
-                // The file is written as UTF-8 with pretty formatting. The stream is closed only
-                // on success.
+                // The file is written as UTF-8 with pretty formatting. The stream is closed
+                // whether or not the write succeeds.
                 global::java.io.FileOutputStream outFile = new global::java.io.FileOutputStream(dictionaryFileName);
-                global::org.jdom.output.Format format = global::org.jdom.output.Format.getPrettyFormat();
-                format.setEncoding("UTF-8");
-                global::org.jdom.output.XMLOutputter outputter = new global::org.jdom.output.XMLOutputter(format);
-                outputter.output(doc, outFile);
-                global::System.Console.Out.WriteLine("Writing dictionary to " + dictionaryFileName);
-                outFile.close();
+                try {
+                    global::org.jdom.output.Format format = global::org.jdom.output.Format.getPrettyFormat();
+                    format.setEncoding("UTF-8");
+                    global::org.jdom.output.XMLOutputter outputter = new global::org.jdom.output.XMLOutputter(format);
+                    outputter.output(doc, outFile);
+                    global::System.Console.Out.WriteLine("Writing dictionary to " + dictionaryFileName);
+                }
+                finally {
+                    outFile.close();
+                }
             }
             catch (global::java.io.IOException e) {
                 global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(e);
@@ -492,7 +496,7 @@ namespace edu.quaromex.lorsatix.dictionary {
             this.trimmed_min = ((double)(min));
             this.trimmed_max = ((double)(max));
             // This local variable shadows the field. Kept entries are renumbered from 0 in HashMap
-            // iteration order, and the field nextPosition is left as it was.
+            // iteration order, and the field nextPosition then follows the last of them.
             int nextPosition = 0;
             global::java.util.HashMap trimDictionary = new global::java.util.HashMap();
             global::java.util.Iterator mapEntryIter = this.dictionary.entrySet().iterator();
@@ -512,6 +516,9 @@ namespace edu.quaromex.lorsatix.dictionary {
             // The map is replaced, not filtered, so references obtained earlier from
             // getFullDictionary still point to the untrimmed map.
             this.dictionary = trimDictionary;
+            lock (this) {
+                this.nextPosition = nextPosition;
+            }
             logger.info("end");
         }
         

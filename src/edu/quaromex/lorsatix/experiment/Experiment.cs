@@ -369,11 +369,11 @@ namespace edu.quaromex.lorsatix.experiment
 				dVariance += java.lang.Math.pow(er.getAverageMatcherScore() - average, 2);
 			}
 
-			// Divides the population deviation by the square root of the count and by 1.96. With
-			// scores 2 and 4 around an average of 3, that gives sqrt(2/2) / (sqrt(2) * 1.96),
-			// about 0.36. An empty list would divide by zero, but averageTrials only calls this
-			// for groups that have at least one result.
-			return ((java.lang.Math.sqrt(dVariance / totalAverages.size())) / (java.lang.Math.sqrt(totalAverages.size()) * 1.96));
+			// Divides the population deviation by the square root of the count and multiplies by
+			// 1.96, the 95% margin of error. With scores 2 and 4 around an average of 3, that gives
+			// sqrt(2/2) / sqrt(2) * 1.96, about 1.39. An empty list would divide by zero, but
+			// averageTrials only calls this for groups that have at least one result.
+			return ((java.lang.Math.sqrt(dVariance / totalAverages.size())) / java.lang.Math.sqrt(totalAverages.size()) * 1.96);
 		}
 
 		public virtual void graphResults(string fileName)

@@ -151,7 +151,7 @@ namespace edu.quaromex.lorsatix.experiment
 					((edu.quaromex.lorsatix.fingerprinter.Fingerprint)nofp.get(0)).setFileName(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)nofp.get(0)).getFileName() + "/" + mangler);
 
 					// An empty altered result is only printed; fp.get(0) has already been called
-					// above, so an empty list ends in the IndexOutOfBoundsException handler below.
+					// above, so an empty list ends in the outer IndexOutOfBoundsException handler.
 					if (fp.size() <= 0)
 					{
 						java.lang.System.@out.println("File: " + fullPath);
@@ -192,6 +192,10 @@ namespace edu.quaromex.lorsatix.experiment
 				catch (java.io.IOException ex)
 				{
 					ex.printStackTrace();
+				}
+				catch (java.lang.IndexOutOfBoundsException)
+				{
+					logger.info("array out of bounds index with mangler");
 				}
 			}
 			// The dictionary and the fingerprint list are written as fingDirectory/<name>.ser;

@@ -21,11 +21,6 @@ namespace edu.quaromex.lorsatix.fingerprinter
         {
             List fplist = new ArrayList();
 
-            // One bit set is sized to the dictionary and shared across all mangled token lists.
-            // Bits from earlier lists are never cleared, so each later fingerprint also holds the
-            // tokens of the lists before it.
-            AntlrBitSet bitVector = new AntlrBitSet(dictionary.size());
-
             TokenizerList tokenizerList = dictionary.getTokenizers();
 
                 logger.info("[Begin BVPF tokenization]");
@@ -39,6 +34,8 @@ namespace edu.quaromex.lorsatix.fingerprinter
                     // there are manglers.
                     if (((List)tokenListPairByMangleName.getValue()).size() > 0)
                     {
+                        // Each token list gets a bit set of its own, sized to the dictionary.
+                        AntlrBitSet bitVector = new AntlrBitSet(dictionary.size());
                         //Creating an ordered copy of the original list for the same mangled token list as before
                         ArrayList tokenList = new ArrayList();
                         tokenList.addAll((Collection)tokenListPairByMangleName.getValue());
@@ -73,10 +70,6 @@ namespace edu.quaromex.lorsatix.fingerprinter
         {
             List fplist = new ArrayList();
 
-            // This bit set is sized by the string's length, not by the dictionary, while the bit
-            // positions come from the dictionary.
-            AntlrBitSet bitVector = new AntlrBitSet(str.Length);
-
                 logger.info("[Begin BVPF tokenization]");
                 // Uses the tokenizer passed in for tokenizing but the fingerprinter's own
                 // dictionary for positions, so the two must agree on token variants.
@@ -87,6 +80,10 @@ namespace edu.quaromex.lorsatix.fingerprinter
                     logger.info("[Current Mangler] {} [TokenList size] {} ", tokenListPairByMangleName.getKey(), java.lang.Integer.valueOf(((List)tokenListPairByMangleName.getValue()).size()));
                     if (((List)tokenListPairByMangleName.getValue()).size() > 0)
                     {
+                        // Each token list gets a bit set of its own. It is sized by the string's
+                        // length, not by the dictionary, while the bit positions come from the
+                        // dictionary.
+                        AntlrBitSet bitVector = new AntlrBitSet(str.Length);
                         Iterator tokens = ((List)tokenListPairByMangleName.getValue()).iterator();
                         while (tokens.hasNext())
                         {

@@ -103,6 +103,9 @@ namespace edu.quaromex.lorsatix.fingerprinter
         {
 
             logger.info("computeAllFingerprints Starting with {} threads", java.lang.Integer.valueOf(maxThread));
+            // Each call starts with no results and no finished workers.
+            fpList = new ArrayList();
+            finishedThreadCount = 0;
 
             ArrayList fingerprinterWorkers = new ArrayList(maxThread);
 

@@ -53,15 +53,20 @@ namespace edu.quaromex.lorsatix.fingerprinter
 				// parent cannot become the root of a second document.
 				Document document2 = new Document((Element)rootElement.getChild("dictionary").clone());
 				FileOutputStream fileOutputStream = new FileOutputStream(text);
-				Format prettyFormat = Format.getPrettyFormat();
-				prettyFormat.setEncoding("UTF-8");
-				XMLOutputter xMLOutputter = new XMLOutputter(prettyFormat);
-				xMLOutputter.output(document2, fileOutputStream);
-				java.lang.System.@out.println("Dictionary in " + file.getAbsolutePath() + " written to " + text);
-				java.lang.System.@out.println("ExtractFingerprintDictionary - extractDictionaryXML - Writing dictionary to " + text);
-				// The stream is closed only on success; if output throws, the handlers below run
-				// without closing it.
-				fileOutputStream.close();
+				// The stream is closed whether or not the output succeeds.
+				try
+				{
+					Format prettyFormat = Format.getPrettyFormat();
+					prettyFormat.setEncoding("UTF-8");
+					XMLOutputter xMLOutputter = new XMLOutputter(prettyFormat);
+					xMLOutputter.output(document2, fileOutputStream);
+					java.lang.System.@out.println("Dictionary in " + file.getAbsolutePath() + " written to " + text);
+					java.lang.System.@out.println("ExtractFingerprintDictionary - extractDictionaryXML - Writing dictionary to " + text);
+				}
+				finally
+				{
+					fileOutputStream.close();
+				}
 			}
 			catch (JDOMException ex)
 			{

@@ -417,6 +417,7 @@ namespace edu.quaromex.lorsatix.fingerprinter {
                 var compressionElement = new Element("compression");
                 if (compressionElement.getAttributes().size() > 0)
                     digestElement.addContent(compressionElement);
+                fingerprintElement.addContent(digestElement);
             }
 
             var iterator = fingerprintPairList.iterator();
@@ -478,8 +479,12 @@ namespace edu.quaromex.lorsatix.fingerprinter {
                     return stringBuilder.toString();
                 }
                 var fileOutputStream = new FileOutputStream(outputFile);
-                xmlOutputter.output(outputDocument, fileOutputStream);
-                fileOutputStream.close();
+                try {
+                    xmlOutputter.output(outputDocument, fileOutputStream);
+                }
+                finally {
+                    fileOutputStream.close();
+                }
             }
             catch (JDOMException ex) {
                 ExceptionHandler.handleException(ex);

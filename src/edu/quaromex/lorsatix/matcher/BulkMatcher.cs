@@ -177,9 +177,9 @@ namespace edu.quaromex.lorsatix.matcher
 		})]
 		public virtual List compareAllFingerprints(List fingerprint)
 		{
-			// A new cached pool is created per call and never shut down; it starts one thread per
-			// worker, so maxThread does not limit it.
-			ExecutorService executorService = Executors.newCachedThreadPool();
+			// A pool of maxThread threads is created per call and shut down once its workers are
+			// done.
+			ExecutorService executorService = Executors.newFixedThreadPool(this.maxThread);
 			ArrayList arrayList = new ArrayList();
 			((List)arrayList).addAll((Collection)this.initComparisons(fingerprint));
 			List list;
@@ -210,6 +210,7 @@ namespace edu.quaromex.lorsatix.matcher
 				java.lang.Exception e = exceptionValue2;
 				Throwable.instancehelper_printStackTrace((java.lang.Exception)e);
 			}
+			executorService.shutdown();
 			return this.newResults;
 		}
 
@@ -233,7 +234,7 @@ namespace edu.quaromex.lorsatix.matcher
 		})]
 		public virtual List compareAllFingerprints(Fingerprint fing, List fingerprint)
 		{
-			ExecutorService executorService = Executors.newCachedThreadPool();
+			ExecutorService executorService = Executors.newFixedThreadPool(this.maxThread);
 			ArrayList arrayList = new ArrayList();
 			((List)arrayList).addAll((Collection)this.initComparisons(fing, fingerprint));
 			List list;
@@ -260,6 +261,7 @@ namespace edu.quaromex.lorsatix.matcher
 				java.lang.Exception e = exceptionValue2;
 				Throwable.instancehelper_printStackTrace((java.lang.Exception)e);
 			}
+			executorService.shutdown();
 			return this.newResults;
 		}
 

@@ -37,7 +37,7 @@ namespace edu.quaromex.lorsatix.matcher
         internal int maxThreadField;
 
         [Signature("Ljava/util/ArrayList<Ledu/quaromex/lorsatix/utility/Pair<Ljava/lang/String;Ljava/lang/Integer;>;>;")]
-        protected internal ArrayList resultSet;
+        protected internal ArrayList resultSet = new ArrayList();
 
         protected internal Fingerprint fing;
 
@@ -187,7 +187,9 @@ namespace edu.quaromex.lorsatix.matcher
                 Pair pair = (Pair)enumerator.next();
                 java.lang.System.@out.println("file: " + (string)pair.getA() + " score: " + pair.getB());
             }
-            return bulkMatcher.compareAllFingerprints((Fingerprint)this.fingerprint.getBase64Fingerprints().get(0), arrayList);
+            // The pairs are kept in resultSet, which saveScores writes.
+            this.resultSet = new ArrayList((Collection)bulkMatcher.compareAllFingerprints((Fingerprint)this.fingerprint.getBase64Fingerprints().get(0), arrayList));
+            return this.resultSet;
         }
 
         [LineNumberTable(new byte[]
@@ -203,8 +205,8 @@ namespace edu.quaromex.lorsatix.matcher
                 PrintWriter printWriter = new PrintWriter(new BufferedWriter(new FileWriter(fileName, true)));
                 try
                 {
-                    // Writes resultSet, not the score map, so only pairs placed in resultSet are
-                    // saved.
+                    // Writes resultSet, not the score map: the pairs of the last
+                    // compareFingerprintDirectory call, none before it.
                     Iterator enumerator = this.resultSet.iterator();
                     while (enumerator.hasNext())
                     {
@@ -242,10 +244,15 @@ namespace edu.quaromex.lorsatix.matcher
             {
                 OutputStreamWriter outputStreamWriter = new OutputStreamWriter(new FileOutputStream(filename), "UTF-8");
                 BufferedWriter bufferedWriter = new BufferedWriter(outputStreamWriter);
-                bufferedWriter.write(this.getScores());
-                // The writer is not closed when write throws, so the file may be left partly
-                // written.
-                bufferedWriter.close();
+                // The writer is closed even when write throws.
+                try
+                {
+                    bufferedWriter.write(this.getScores());
+                }
+                finally
+                {
+                    bufferedWriter.close();
+                }
             }
             catch (IOException cause)
             {

@@ -103,12 +103,11 @@ namespace edu.quaromex.lorsatix.tokenizers
                                     {
                                         tokenList.add(
                                             new Token(currentToken.ToString().Trim(), beginIndex, endIndex));
-                                        // The next token starts after the separator that ends this
-                                        // one, because endIndex is advanced only after this
-                                        // assignment.
-                                        beginIndex = endIndex;
                                     }
                                     endIndex += Character.charCount(read);
+                                    // The next token starts after this separator, blank lines
+                                    // included.
+                                    beginIndex = endIndex;
                                     currentToken.delete(0, currentToken.length());
                                 }
                                 else
@@ -131,9 +130,9 @@ namespace edu.quaromex.lorsatix.tokenizers
                                     {
                                         tokenList.add(
                                             new Token(currentToken.ToString().Trim(), beginIndex, endIndex));
-                                        beginIndex = endIndex;
                                     }
                                     endIndex += Character.charCount(read);
+                                    beginIndex = endIndex;
                                     currentToken.delete(0, currentToken.length());
                                 }
                                 else

@@ -79,17 +79,12 @@ namespace edu.quaromex.lorsatix.tokenizers
 										if (String.instancehelper_length(String.instancehelper_trim(stringBuilder.toString())) > 0)
 										{
 											vector.add(new edu.quaromex.lorsatix.utility.Token(String.instancehelper_trim(stringBuilder.toString()), tokenStart, position));
-											// The start is set to the separator's position before
-											// the separator is counted, so the next token's start
-											// includes leading separators; for "ab cd" the tokens
-											// are (ab,0,2) and (cd,2,5).
-											tokenStart = position;
 										}
 
-										// A separator closing only blank text leaves the start
-										// unchanged, so a later token's start reaches back over
-										// every skipped separator.
+										// The next token starts after every separator, so for "ab
+										// cd" the tokens are (ab,0,2) and (cd,3,5).
 										position += Character.charCount(character);
+										tokenStart = position;
 										stringBuilder.delete(0, stringBuilder.length());
 									}
 									else
@@ -103,10 +98,10 @@ namespace edu.quaromex.lorsatix.tokenizers
 									if (String.instancehelper_length(String.instancehelper_trim(stringBuilder.toString())) > 0)
 									{
 										vector.add(new edu.quaromex.lorsatix.utility.Token(String.instancehelper_trim(stringBuilder.toString()), tokenStart, position));
-										tokenStart = position;
 									}
 
 									position += Character.charCount(character);
+									tokenStart = position;
 									stringBuilder.delete(0, stringBuilder.length());
 								}
 								else

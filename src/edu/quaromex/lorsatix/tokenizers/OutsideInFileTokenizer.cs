@@ -119,17 +119,17 @@ namespace edu.quaromex.lorsatix.tokenizers
 						}
 					}
 				}
-				catch (IOException)
+				catch (IOException ex)
 				{
+					edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(ex);
 				}
 			}
 			finally
 			{
 				if (file != null)
 				{
-					// The temporary file is removed only when the process exits, not when this
-					// method returns.
-					file.deleteOnExit();
+					// The temporary file is removed when this method returns.
+					file.delete();
 				}
 			}
 

@@ -49,13 +49,14 @@ namespace edu.quaromex.lorsatix.tokenizers
 				this.createTokens(c.charValue());
 				i++;
 			}
+			this.addLastToken();
 			this.tokenVectorMap.put("null", this.tokenVector);
 			return this.tokenVector;
 		}
 
 		/// <summary>
 		/// Whitespace closes the current token and other characters are appended to it. Example:
-		/// "ab cd " yields "ab" with offsets (0,2) and "cd" with offsets (2,5).
+		/// "ab cd " yields "ab" with offsets (0,2) and "cd" with offsets (3,5).
 		/// </summary>
 		public virtual void createTokens(int character_)
 		{
@@ -66,17 +67,28 @@ namespace edu.quaromex.lorsatix.tokenizers
 				if (!flag)
 				{
 					this.tokenVector.add(new Token(this.token_.toString().Trim(), this.byte_start_, this.byte_end_));
-					this.byte_start_ = this.byte_end_;
 				}
 				// Whitespace still advances the end offset, so later offsets stay aligned with
-				// their position in the input.
+				// their position in the input; the next token starts after it.
 				this.byte_end_ += Character.charCount(character_);
+				this.byte_start_ = this.byte_end_;
 				this.token_.delete(0, this.token_.length());
 			}
 			else
 			{
 				this.token_.append((char)character_);
 				this.byte_end_ += Character.charCount(character_);
+			}
+		}
+
+		/// <summary>
+		/// Adds the text after the last whitespace, which no separator has closed.
+		/// </summary>
+		private void addLastToken()
+		{
+			if (this.token_.toString().Trim().Length > 0)
+			{
+				this.tokenVector.add(new Token(this.token_.toString().Trim(), this.byte_start_, this.byte_end_));
 			}
 		}
 
@@ -123,6 +135,7 @@ namespace edu.quaromex.lorsatix.tokenizers
 							}
 							this.createTokens(num);
 						}
+						this.addLastToken();
 						this.tokenVectorMap.put("null", this.tokenVector);
 					}
 				}

@@ -57,15 +57,6 @@ namespace edu.quaromex.lorsatix.tokenizers
                         {
                             logger.log(Level.SEVERE, "Unbalanced brackets error", element);
                         }
-                        // An element with "script" and '<' switches the script state. This means
-                        // an opening and a closing script tag act as a pair.
-                        if (element.Contains("script"))
-                        {
-                            if (element.Contains("<"))
-                            {
-                                inJavaScript = ((inJavaScript != 0) ? 0 : 1);
-                            }
-                        }
                         if ((inJavaScript == 0))
                         {
                             // The text before the tag is kept. An element starting with '<' is a
@@ -82,6 +73,17 @@ namespace edu.quaromex.lorsatix.tokenizers
                         else if ((inJavaScript != 0) && keepScript)
                         {
                             tok.add(new Token(element, tok_str.start_byte(), tok_str.end_byte()));
+                        }
+                        // An element ending in a script tag switches the script state after its
+                        // text is handled, so the text before an opening tag is kept and the
+                        // script before the closing tag is not. An opening and a closing script
+                        // tag act as a pair.
+                        if (element.Contains("<script") || element.Contains("</script"))
+                        {
+                            if (element.Contains("<"))
+                            {
+                                inJavaScript = ((inJavaScript != 0) ? 0 : 1);
+                            }
                         }
                     }
                 }

@@ -73,6 +73,7 @@ namespace edu.quaromex.lorsatix.tokenizers
                     tempVec.clear();
                     tempVec.addAll((Collection)fileTokenizer.getTokenVectorMap().get("null"));
                     tokenVectorMap.put("null", tempVec);
+                    temp.delete();
                 }
             }
             catch (IOException ie)

@@ -66,13 +66,12 @@ namespace edu.quaromex.lorsatix.utility
         }
 
         /// <summary>
-        /// Always ends the process with status 0 after printing the message, even though this
-        /// reports an error.
+        /// Ends the process with status 1 after printing the message.
         /// </summary>
         public static void commandLineError(string status)
         {
             global::java.lang.System.err.println(status);
-            global::java.lang.Runtime.getRuntime().exit(0);
+            global::java.lang.Runtime.getRuntime().exit(1);
         }
 
         [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Static | global::IKVM.Attributes.Modifiers.Final)]

@@ -63,7 +63,14 @@ namespace edu.quaromex.lorsatix.utility
             try
             {
                 java.io.InputStream @in = ((java.lang.Class) typeof(Global)).getResourceAsStream("/sdtext.properties");
-                defaultProps.load(@in);
+                try
+                {
+                    defaultProps.load(@in);
+                }
+                finally
+                {
+                    @in.close();
+                }
             }
             catch (System.Exception e)
             {
