@@ -197,10 +197,17 @@ namespace sdtext.Tests
 			Run("CreateDictionary", "-p", docs, "-d", dict);
 			BitVectorFingerprinter fingerprinter = new BitVectorFingerprinter(dict);
 			fingerprinter.setSplitter("fixed 2");
-			AntlrBitSet[] pieces = fingerprinter.computeFingerprint(Path.Combine(docs, "pieces.txt")).Cast<Fingerprint>().Select(f => new AntlrBitSet(f.getFingerprint())).ToArray();
-			Assert.Equal(new[] { 2, 2 }, pieces.Select(b => b.degree()));
-			pieces[1].andInPlace(pieces[0]);
-			Assert.Equal(0, pieces[1].degree());
+			void disjointPieces(java.util.List fingerprints)
+			{
+				AntlrBitSet[] pieces = fingerprints.Cast<Fingerprint>().Select(f => new AntlrBitSet(f.getFingerprint())).ToArray();
+				Assert.Equal(new[] { 2, 2 }, pieces.Select(b => b.degree()));
+				pieces[1].andInPlace(pieces[0]);
+				Assert.Equal(0, pieces[1].degree());
+			}
+			disjointPieces(fingerprinter.computeFingerprint(Path.Combine(docs, "pieces.txt")));
+			TokenizerList tokenizers = fingerprinter.getDictionary().getTokenizers();
+			tokenizers.replaceFileTokenizer("MemoryTokenizer");
+			disjointPieces(fingerprinter.computeFingerprint(tokenizers, "alpha beta gamma delta"));
 		}
 
 		[Fact]
