@@ -49,7 +49,7 @@ namespace edu.quaromex.lorsatix.tokenizers
 				this.createTokens(c.charValue());
 				i++;
 			}
-			this.addLastToken();
+			this.addCurrentToken();
 			this.tokenVectorMap.put("null", this.tokenVector);
 			return this.tokenVector;
 		}
@@ -62,12 +62,7 @@ namespace edu.quaromex.lorsatix.tokenizers
 		{
 			if (this.isLineFeed(character_))
 			{
-				string text = this.token_.toString().Trim();
-				bool flag = text.Length == 0;
-				if (!flag)
-				{
-					this.tokenVector.add(new Token(this.token_.toString().Trim(), this.byte_start_, this.byte_end_));
-				}
+				this.addCurrentToken();
 				// Whitespace still advances the end offset, so later offsets stay aligned with
 				// their position in the input; the next token starts after it.
 				this.byte_end_ += Character.charCount(character_);
@@ -82,9 +77,10 @@ namespace edu.quaromex.lorsatix.tokenizers
 		}
 
 		/// <summary>
-		/// Adds the text after the last whitespace, which no separator has closed.
+		/// Adds the text gathered since the last whitespace, if any, as a token; called when
+		/// whitespace closes it and once more at the end of the input.
 		/// </summary>
-		private void addLastToken()
+		private void addCurrentToken()
 		{
 			if (this.token_.toString().Trim().Length > 0)
 			{
@@ -135,7 +131,7 @@ namespace edu.quaromex.lorsatix.tokenizers
 							}
 							this.createTokens(num);
 						}
-						this.addLastToken();
+						this.addCurrentToken();
 						this.tokenVectorMap.put("null", this.tokenVector);
 					}
 				}

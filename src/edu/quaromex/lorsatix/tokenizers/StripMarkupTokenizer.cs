@@ -80,10 +80,7 @@ namespace edu.quaromex.lorsatix.tokenizers
                         // tag act as a pair.
                         if (element.Contains("<script") || element.Contains("</script"))
                         {
-                            if (element.Contains("<"))
-                            {
-                                inJavaScript = ((inJavaScript != 0) ? 0 : 1);
-                            }
+                            inJavaScript = ((inJavaScript != 0) ? 0 : 1);
                         }
                     }
                 }
