@@ -71,7 +71,7 @@ namespace enums
       this.optionsValue = programOptions;
       // Keeps the instance reachable until the constructor has finished, so it is not collected
       // while it is still being set up.
-      System.GC.KeepAlive((object) this);
+      System.GC.KeepAlive(this);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -100,13 +100,13 @@ namespace enums
       // allValues and its value in __Enum. Java enum ordering, compareTo and switch tables depend
       // on that agreement, so a new entry needs a matching ordinal, a field, a property, an
       // allValues slot and an __Enum member.
-      CommandLineHelp.help = new CommandLineHelp(nameof (HELP), 0, "SDText", String.format("%s %n%s %n%s %n%s", (object[]) new string[4]
+      CommandLineHelp.help = new CommandLineHelp(nameof (HELP), 0, "SDText", String.format("%s %n%s %n%s %n%s", new string[4]
       {
         "Usage: java -jar sdtext.jar PROGRAM [OPTION]...",
         "Run PROGRAM with specified OPTION(s).",
         "Example: sdtext TokenizeFile -i document.txt -c tokenizers.xml",
         "Example: sdtext TokenizeFile --input document.txt --config tokenizers.xml"
-      }), String.format("%n%s%n %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s", (object[]) new string[18]
+      }), String.format("%n%s%n %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s %n%s", new string[18]
       {
         "OPTIONS:",
         "-i, --input                 filename to read for input",
@@ -131,23 +131,23 @@ namespace enums
       // space before the line break. The number of %s in the format must equal the array length. A
       // format with fewer %s drops the extra lines without error, and one with more %s throws
       // MissingFormatArgumentException.
-      CommandLineHelp.tokenizeFile = new CommandLineHelp(nameof (TOKENIZEFILE), 1, "TokenizeFile", "Tokenizes a text file and prints the resulting tokens to the the screen", String.format("%s %n%s %n%s", (object[]) new string[3]
+      CommandLineHelp.tokenizeFile = new CommandLineHelp(nameof (TOKENIZEFILE), 1, "TokenizeFile", "Tokenizes a text file and prints the resulting tokens to the the screen", String.format("%s %n%s %n%s", new string[3]
       {
         "-i, --input          filename of document to split into tokens",
         "-c, --config         optional: filename of tokenizer configuration file, default = doc/configuration_files/tokenizers_config.xml",
         "-q, --debug          optional: path to the directory to save log file; otherwise stored in the present working directory"
       }));
-      CommandLineHelp.arabicFileTokenizer = new CommandLineHelp(nameof (ARABICFILETOKENIZER), 2, "ArabicFileTokenizer", "Tokenizes an Arabic text file and prints the resulting tokens to the the screen", String.format("%s %n%s", (object[]) new string[2]
+      CommandLineHelp.arabicFileTokenizer = new CommandLineHelp(nameof (ARABICFILETOKENIZER), 2, "ArabicFileTokenizer", "Tokenizes an Arabic text file and prints the resulting tokens to the the screen", String.format("%s %n%s", new string[2]
       {
         "-i, --input          filename of Arabic language document to split into tokens",
         "-q, --debug          optional: path to the directory to save log file; otherwise stored in the present working directory"
       }));
-      CommandLineHelp.chineseFileTokenizer = new CommandLineHelp(nameof (CHINESEFILETOKENIZER), 3, "ChineseFileTokenizer", "Tokenizes a Chinese text file into single characters and using a probabilistic model to group characters and prints both sets of resulting tokens to the the screen", String.format("%s %n%s", (object[]) new string[2]
+      CommandLineHelp.chineseFileTokenizer = new CommandLineHelp(nameof (CHINESEFILETOKENIZER), 3, "ChineseFileTokenizer", "Tokenizes a Chinese text file into single characters and using a probabilistic model to group characters and prints both sets of resulting tokens to the the screen", String.format("%s %n%s", new string[2]
       {
         "-i, --input          filename of Chinese language document to split into tokens",
         "-q, --debug          optional: path to the directory to save log file; otherwise stored in the present working directory"
       }));
-      CommandLineHelp.createDictionary = new CommandLineHelp(nameof (CREATEDICTIONARY), 4, "CreateDictionary", "Creates a dictionary from the specified directory using the provided tokenizers", String.format("%s %n%s %n%s %n%s", (object[]) new string[4]
+      CommandLineHelp.createDictionary = new CommandLineHelp(nameof (CREATEDICTIONARY), 4, "CreateDictionary", "Creates a dictionary from the specified directory using the provided tokenizers", String.format("%s %n%s %n%s %n%s", new string[4]
       {
         "-p, --directory      directory to create the dictionary from",
         "-c, --config         optional: filename of the tokenizer configuration file, default = doc/configuration_files/tokenizers_config.xml",
@@ -156,7 +156,7 @@ namespace enums
       }));
       // The use text is the same as CreateDictionary's. This tool differs only by its options: the
       // IDF range flags and a required dictionary output file.
-      CommandLineHelp.createDictTrim = new CommandLineHelp(nameof (CREATEDICTTRIM), 5, "CreateDictTrim", "Creates a dictionary from the specified directory using the provided tokenizers", String.format("%s %n%s %n%s %n%s %n%s %n%s", (object[]) new string[6]
+      CommandLineHelp.createDictTrim = new CommandLineHelp(nameof (CREATEDICTTRIM), 5, "CreateDictTrim", "Creates a dictionary from the specified directory using the provided tokenizers", String.format("%s %n%s %n%s %n%s %n%s %n%s", new string[6]
       {
         "-p, --directory      directory to create the dictionary from",
         "-d, --dictionary     filename containing the dictionary that will be created",
@@ -165,12 +165,12 @@ namespace enums
         "-h, --max-idf        maximum normalized IDF (0.0 - 1.0) to consider in dictionary, default = 1.0",
         "-q, --debug          optional: path to the directory to save log file; otherwise stored in the present working directory"
       }));
-      CommandLineHelp.showDictionaryStatistics = new CommandLineHelp(nameof (SHOWDICTIONARYSTATISTICS), 6, "ShowDictionaryStatistics", "Prints statistics for a dictionary", String.format("%s %n%s", (object[]) new string[2]
+      CommandLineHelp.showDictionaryStatistics = new CommandLineHelp(nameof (SHOWDICTIONARYSTATISTICS), 6, "ShowDictionaryStatistics", "Prints statistics for a dictionary", String.format("%s %n%s", new string[2]
       {
         "-d, --dictionary     filename containing the dictionary to show",
         "-q, --debug          optional: path to the directory to save log file; otherwise stored in the present working directory"
       }));
-      CommandLineHelp.showDictionaryTokens = new CommandLineHelp(nameof (SHOWDICTIONARYTOKENS), 7, "ShowDictionaryTokens", "Prints dictionary tokens and their frequencies, IDFs, and normalized IDFs", String.format("%s %n%s", (object[]) new string[2]
+      CommandLineHelp.showDictionaryTokens = new CommandLineHelp(nameof (SHOWDICTIONARYTOKENS), 7, "ShowDictionaryTokens", "Prints dictionary tokens and their frequencies, IDFs, and normalized IDFs", String.format("%s %n%s", new string[2]
       {
         "-d, --dictionary     filename containing the dictionary to show",
         "-q, --debug          optional: path to the directory to save log file; otherwise stored in the present working directory"
@@ -178,7 +178,7 @@ namespace enums
       // The IDF bounds are normalized to the range 0.0 to 1.0, and the defaults of 0.0 and 1.0
       // keep every token. For example, -l 0.2 -h 0.8 keeps only tokens whose normalized IDF lies
       // in [0.2, 0.8], going by the option text.
-      CommandLineHelp.trimDictionary = new CommandLineHelp(nameof (TRIMDICTIONARY), 8, "TrimDictionary", "Trims a dictionary by removing any token that is outside a range of normalized IDFs", String.format("%s %n%s %n%s %n%s %n%s", (object[]) new string[5]
+      CommandLineHelp.trimDictionary = new CommandLineHelp(nameof (TRIMDICTIONARY), 8, "TrimDictionary", "Trims a dictionary by removing any token that is outside a range of normalized IDFs", String.format("%s %n%s %n%s %n%s %n%s", new string[5]
       {
         "-d, --dictionary     filename containing the dictionary to trim",
         "-l, --min-idf        minimum normalized IDF (0.0 - 1.0) to keep in trimmed dictionary, default = 0.0",
@@ -186,7 +186,7 @@ namespace enums
         "-o, --output         optional: filename to write the trimmed dictionary",
         "-q, --debug          optional: path to the directory to save log file; otherwise stored in the present working directory"
       }));
-      CommandLineHelp.bitVectorFingerprinter = new CommandLineHelp(nameof (BITVECTORFINGERPRINTER), 9, "BitVectorFingerprinter", "Creates a bit vector fingerprint representing the presence or absence of terms in a particular dictionary", String.format("%s %n%s %n%s %n%s %n%s", (object[]) new string[5]
+      CommandLineHelp.bitVectorFingerprinter = new CommandLineHelp(nameof (BITVECTORFINGERPRINTER), 9, "BitVectorFingerprinter", "Creates a bit vector fingerprint representing the presence or absence of terms in a particular dictionary", String.format("%s %n%s %n%s %n%s %n%s", new string[5]
       {
         "-i, --input          filename of the document to fingerprint",
         "-d, --dictionary     filename containing the dictionary to use",
@@ -194,14 +194,14 @@ namespace enums
         "-o, --output         optional: filename to write the XML output",
         "-q, --debug          optional: path to the directory to save log file; otherwise stored in the present working directory"
       }));
-      CommandLineHelp.scoreFingerprints = new CommandLineHelp(nameof (SCOREFINGERPRINTS), 10, "ScoreFingerprints", "Compares two XML fingerprints and provides a score for their degree of similarity", String.format("%s %n%s %n%s %n%s", (object[]) new string[4]
+      CommandLineHelp.scoreFingerprints = new CommandLineHelp(nameof (SCOREFINGERPRINTS), 10, "ScoreFingerprints", "Compares two XML fingerprints and provides a score for their degree of similarity", String.format("%s %n%s %n%s %n%s", new string[4]
       {
         "-m, --matcher              matcher name to score the fingerprints, default = CosineSimilarityFingerprintMatcher",
         "-t, --targetFingerprint    filename containing fingerprint",
         "-g, --sourceFingerprint    filename containing fingerprint",
         "-q, --debug                optional: path to the directory to save log file; otherwise stored in the present working directory"
       }));
-      CommandLineHelp.extractFingerprintDictionary = new CommandLineHelp(nameof (EXTRACTFINGERPRINTDICTIONARY), 11, "ExtractFingerprintDictionary", "Extracts a dictionary from a fingerprint digest and writes it to a new dictionary file", String.format("%s %n%s %n%s", (object[]) new string[3]
+      CommandLineHelp.extractFingerprintDictionary = new CommandLineHelp(nameof (EXTRACTFINGERPRINTDICTIONARY), 11, "ExtractFingerprintDictionary", "Extracts a dictionary from a fingerprint digest and writes it to a new dictionary file", String.format("%s %n%s %n%s", new string[3]
       {
         "-f, --fingerprint    filename containing the fingerprint and its dictionary to extract",
         "-o, --output         optional: filename to write the extracted dictionary, default = standard output",
@@ -209,7 +209,7 @@ namespace enums
       }));
       // This format ends with a trailing space after the last %s, so the last line of this options
       // block ends with one extra space.
-      CommandLineHelp.compareFingerprint = new CommandLineHelp(nameof (COMPAREFINGERPRINT), 12, "CompareFingerprint", "Outputs a list of files and their scores, comparing a given fingerprint to a directory of files", String.format("%s %n%s %n%s %n%s %n%s %n%s %n%s ", (object[]) new string[7]
+      CommandLineHelp.compareFingerprint = new CommandLineHelp(nameof (COMPAREFINGERPRINT), 12, "CompareFingerprint", "Outputs a list of files and their scores, comparing a given fingerprint to a directory of files", String.format("%s %n%s %n%s %n%s %n%s %n%s %n%s ", new string[7]
       {
         "-p, --directory         directory path to compare",
         "-f, --fingerprint       filename containing fingerprint",
@@ -221,7 +221,7 @@ namespace enums
       }));
       // Seven option lines match the seven %s in the format. Here the dictionary line is not
       // marked optional, unlike the same option under CompareFingerprint.
-      CommandLineHelp.compareDirectory = new CommandLineHelp(nameof (COMPAREDIRECTORY), 13, "CompareDirectory", "Outputs a list of files and their scores using n^2 comparison", String.format("%s %n%s %n%s %n%s %n%s %n%s %n%s", (object[]) new string[7]
+      CommandLineHelp.compareDirectory = new CommandLineHelp(nameof (COMPAREDIRECTORY), 13, "CompareDirectory", "Outputs a list of files and their scores using n^2 comparison", String.format("%s %n%s %n%s %n%s %n%s %n%s %n%s", new string[7]
       {
         "-p, --directory         directory path to compare",
         "-d, --dictionary        filename containing the dictionary to use; only needed if the fingerprint file does not contain a full dictionary or a link to a dictionary in the file system",
@@ -231,7 +231,7 @@ namespace enums
         "-f  --fingerprint       optional: filename containing fingerprint, default = BitVectorFingerprinter",
         "-q, --debug             optional: path to the directory to save log file; otherwise stored in the present working directory"
       }));
-      CommandLineHelp.experiment = new CommandLineHelp(nameof (EXPERIMENT), 14, "Experiment", "Outputs results from multiple runs with different experiment settings", String.format("%s %n%s %n%s %n%s", (object[]) new string[4]
+      CommandLineHelp.experiment = new CommandLineHelp(nameof (EXPERIMENT), 14, "Experiment", "Outputs results from multiple runs with different experiment settings", String.format("%s %n%s %n%s %n%s", new string[4]
       {
         "-c, --config         filename of the experiment configuration file",
         "-o, --output         optional: filename to write output",
@@ -241,14 +241,14 @@ namespace enums
       // From this entry on, the constant name is passed as a literal and not through nameof, so it
       // will not follow a rename of the matching property. The literal must stay the same as the
       // property and __Enum member names.
-      CommandLineHelp.sdhashFingerprinter = new CommandLineHelp("SDHASHFINGERPRINTER", 15, "SdhashFingerprinter", "Creates a SDHash fingerprint representing the presence or absence of terms in a particular dictionary", String.format("%s %n%s %n%s %n%s", (object[]) new string[4]
+      CommandLineHelp.sdhashFingerprinter = new CommandLineHelp("SDHASHFINGERPRINTER", 15, "SdhashFingerprinter", "Creates a SDHash fingerprint representing the presence or absence of terms in a particular dictionary", String.format("%s %n%s %n%s %n%s", new string[4]
       {
         "-d, --dictionary     filename containing the dictionary to use",
         "-s, --min-score         optional: minimum score (0-100) needed to output a file, default = 0",
         "-c, --config         optional: Tokenizer Configuration file, default = doc/configuration_files/tokenizers_config.xml",
         "-q, --debug          optional: the level of debug output that should be recorded"
       }));
-      CommandLineHelp.fingerprintsToText = new CommandLineHelp("FINGERPRINTSTOTEXT", 16, "FingerprintsToText", "Creates a fingerprint from text and compares it to a list of fingerprints", String.format("%s %n%s %n%s %n%s %n%s", (object[]) new string[5]
+      CommandLineHelp.fingerprintsToText = new CommandLineHelp("FINGERPRINTSTOTEXT", 16, "FingerprintsToText", "Creates a fingerprint from text and compares it to a list of fingerprints", String.format("%s %n%s %n%s %n%s %n%s", new string[5]
       {
         "-f, --fingerprint    filename containing the dictionary to use",
         "-i, --input          Input file to run the fingerprinter on",
@@ -256,7 +256,7 @@ namespace enums
         "-m, --matcher        optional: matcher name to score the N2 fingerprints, default = CosineSimilarityFingerprintMatcher ",
         "-q, --debug          optional: the level of debug output that should be recorded"
       }));
-      CommandLineHelp.compareFingToDir = new CommandLineHelp("COMPAREFINGTODIR", 17, "CompareFingToDirectory", "Creates a fingerprint from text and compares it to a list of fingerprints", String.format("%s %n%s %n%s %n%s %n%s", (object[]) new string[5]
+      CommandLineHelp.compareFingToDir = new CommandLineHelp("COMPAREFINGTODIR", 17, "CompareFingToDirectory", "Creates a fingerprint from text and compares it to a list of fingerprints", String.format("%s %n%s %n%s %n%s %n%s", new string[5]
       {
         "-f, --fingerprint    filename containing the dictionary to use",
         "-p, --directory         directory path to compare",
@@ -265,18 +265,18 @@ namespace enums
         "-q, --debug          optional: the level of debug output that should be recorded"
       }));
       // This entry and the two that follow list no debug option, unlike the earlier tools.
-      CommandLineHelp.testDictionary = new CommandLineHelp("TESTDICTIONARY", 18, "TestDictionary", "Compares two dictionaries to determine if tokens, IDF range is the same", String.format("%s %n%s", (object[]) new string[2]
+      CommandLineHelp.testDictionary = new CommandLineHelp("TESTDICTIONARY", 18, "TestDictionary", "Compares two dictionaries to determine if tokens, IDF range is the same", String.format("%s %n%s", new string[2]
       {
         "-d, --dictionary    filename containing the dictionary to use",
         "-p, --dictionary2   filename containing the dictionary to use"
       }));
-      CommandLineHelp.testFingerprint = new CommandLineHelp("TESTFINGERPRINT", 19, "TestFingerprint", "Compares two Fingerprints to determine if they are the same", String.format("%s %n%s", (object[]) new string[2]
+      CommandLineHelp.testFingerprint = new CommandLineHelp("TESTFINGERPRINT", 19, "TestFingerprint", "Compares two Fingerprints to determine if they are the same", String.format("%s %n%s", new string[2]
       {
         "-f, --fingerprint   filename containing the fingerprint to test",
         "-d, --dictionary    [optional] filename containing the dictionary to use"
       }));
       // The -b option is spelled --boolean here, while the general help table lists it as --bool.
-      CommandLineHelp.experimentN2 = new CommandLineHelp("EXPERIMENTN2", 20, "ExperimentN2", "Outputs results from multiple runs with different experiment settings and optionally stores them in a database", String.format("%s %n%s %n%s %n%s", (object[]) new string[4]
+      CommandLineHelp.experimentN2 = new CommandLineHelp("EXPERIMENTN2", 20, "ExperimentN2", "Outputs results from multiple runs with different experiment settings and optionally stores them in a database", String.format("%s %n%s %n%s %n%s", new string[4]
       {
         "-p, --directory      directory path to compare",
         "-m, --matcher        optional: matcher name to score the N2 fingerprints, default = CosineSimilarityFingerprintMatcher ",

@@ -44,7 +44,7 @@ namespace sdtext
 					break;
 				}
 				string fileName = (string)fileNames.next();
-				fpr.add(new Fingerprinter(fileName, (string)null));
+				fpr.add(new Fingerprinter(fileName, null));
 			}
 			// With no files there is no base dictionary to read, so the empty case goes to the
 			// exception handler before get(0).
@@ -97,7 +97,7 @@ namespace sdtext
 			ArrayList cmprList = new ArrayList();
 			((List)cmprList).addAll(cmpr.compareFingerprintDirectory());
 			// Highest score first; the list is printed in that order and then returned.
-			Collections.sort((List)cmprList, new HightoLowScore());
+			Collections.sort(cmprList, new HightoLowScore());
 			global::java.util.Iterator pairs = cmprList.iterator();
 			while (true)
 			{
@@ -160,7 +160,7 @@ namespace sdtext
 
 			bool java.util.Comparator.equals(object obj)
 			{
-				return global::java.lang.Object.instancehelper_equals((object) this, obj);
+				return global::java.lang.Object.instancehelper_equals(this, obj);
 			}
 
 			[global::System.Security.SecurityCritical]

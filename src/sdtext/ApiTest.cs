@@ -154,7 +154,7 @@ namespace sdtext
 					}
 					// Negative scores, and anything not greater than zero, become 0; the double is
 					// then cut to an int, so 72.9 becomes 72.
-					minScore.value = (double) ((!(minScore.value > 0.0f)) ? 0.0f : minScore.value);
+					minScore.value = (!(minScore.value > 0.0f)) ? 0.0f : minScore.value;
 					string documentContent = readDoc(input.value);
 					Vector fprVec = readFileList(fingerprint.value);
 					java.lang.System.@out.println(api.cmpFingerprintsToText(ByteCodeHelper.d2i(minScore.value), matcher.value, documentContent, fprVec));
@@ -168,7 +168,7 @@ namespace sdtext
 					{
 						matcher.value = "CosineSimilarityFingerprintMatcher";
 					}
-					minScore.value = (double) ((!(minScore.value > 0.0f)) ? 0.0f : minScore.value);
+					minScore.value = (!(minScore.value > 0.0f)) ? 0.0f : minScore.value;
 					api.cmpFingerprintToDirectory(Integer.valueOf(ByteCodeHelper.d2i(minScore.value)), matcher.value, fingerprint.value, directory.value);
 					break;
 				case "CREATEDICTTRIM":
@@ -178,8 +178,8 @@ namespace sdtext
 					}
 					// Values not greater than zero are taken as unset: minIDF becomes 0.0 and maxIDF
 					// 1.0, as the help gives them.
-					minIDF.value = (double) ((!(minIDF.value > 0.0f)) ? 0.0f : minIDF.value);
-					maxIDF.value = (double) ((!(maxIDF.value > 0.0f)) ? 1.0f : maxIDF.value);
+					minIDF.value = (!(minIDF.value > 0.0f)) ? 0.0f : minIDF.value;
+					maxIDF.value = (!(maxIDF.value > 0.0f)) ? 1.0f : maxIDF.value;
 					api.createDictAndTrim(java.lang.Double.valueOf(minIDF.value), java.lang.Double.valueOf(maxIDF.value), config.value == null ? DEFAULT_CONFIG : config.value, directory.value, dictionary.value);
 					break;
 				case "BITVECTORFINGERPRINTER":
@@ -284,7 +284,7 @@ namespace sdtext
 					{
 						CLIOptions.printError(global::enums.CommandLineHelp.TRIMDICTIONARY);
 					}
-					maxIDF.value = (double) ((!(maxIDF.value > 0.0f)) ? 1.0f : maxIDF.value);
+					maxIDF.value = (!(maxIDF.value > 0.0f)) ? 1.0f : maxIDF.value;
 					Dictionary trimDictionary = new Dictionary(dictionary.value);
 					trimDictionary.trimByIDF(minIDF.value, maxIDF.value);
 					trimDictionary.saveDictionaryXML(output.value == null ? dictionary.value : output.value);
@@ -366,7 +366,7 @@ namespace sdtext
 					ArrayList n2Fingerprints = new ArrayList();
 					foreach (java.io.File fingerprintFile in new java.io.File(directory.value).listFiles())
 					{
-						n2Fingerprints.addAll(new Fingerprinter(fingerprintFile.getPath(), (string)null).getBase64Fingerprints());
+						n2Fingerprints.addAll(new Fingerprinter(fingerprintFile.getPath(), null).getBase64Fingerprints());
 					}
 					BulkMatcher n2Matcher = new BulkMatcher(matcher.value, Collections.synchronizedSortedMap(new TreeMap()), Runtime.getRuntime().availableProcessors());
 					if (booleanValue.value)

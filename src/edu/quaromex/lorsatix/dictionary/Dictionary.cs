@@ -162,7 +162,7 @@ namespace edu.quaromex.lorsatix.dictionary {
                 while (iter.hasNext()) {
                     global::org.jdom.Element tokenizerElement = ((global::org.jdom.Element)iter.next());
                     string name = tokenizerElement.getAttributeValue("name");
-                    if (((object)(tokenizerElement.getAttribute("parameter")) != null)) {
+                    if ((tokenizerElement.getAttribute("parameter") != null)) {
                         name = name + " " + tokenizerElement.getAttributeValue("parameter");
                     }
                     tokenizerVec.add(global::java.lang.String.instancehelper_trim(name));
@@ -211,7 +211,7 @@ namespace edu.quaromex.lorsatix.dictionary {
                 this.tokenizers = new global::edu.quaromex.lorsatix.tokenizers.TokenizerList(tokenizerVec);
             }
             else if (((this.tokenizers.getNames().size() != tokenizerVec.size()) 
-                        || (tokenizerVec.containsAll(((global::java.util.Collection)(this.tokenizers.getNames()))) == false))) {
+                        || (tokenizerVec.containsAll(this.tokenizers.getNames()) == false))) {
                 logger.info("Dictionary cannot reset tokenizers in a dictionary");
                 global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(new global::java.lang.Exception("Dictionary: Cannot reset tokenizers in a dictionary"));
             }
@@ -233,8 +233,8 @@ namespace edu.quaromex.lorsatix.dictionary {
                 }
                 // Each entry stores its own IDF as a side effect of computeIDF, which receives the
                 // final document total.
-                double idf = ((double)(((DictionaryEntry)mapEntry.getValue()).computeIDF(this.totalDocuments)));
-                this.maxIDFfound = ((double)((((double)(idf) > this.maxIDFfound) ? idf : this.maxIDFfound)));
+                double idf = ((DictionaryEntry)mapEntry.getValue()).computeIDF(this.totalDocuments);
+                this.maxIDFfound = ((idf > this.maxIDFfound) ? idf : this.maxIDFfound);
             }
         }
         
@@ -244,7 +244,7 @@ namespace edu.quaromex.lorsatix.dictionary {
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [global::IKVM.Attributes.LineNumberTable(557)]
         public virtual double getNormalizedIDF(DictionaryEntry entry) {
-            return ((double)((entry.getIDF() / this.maxIDFfound)));
+            return entry.getIDF() / this.maxIDFfound;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -278,7 +278,7 @@ namespace edu.quaromex.lorsatix.dictionary {
                     // A parameter is joined to the name with a single space. The save methods
                     // split on whitespace, putting the first part back as name and the second as
                     // parameter, so this round-trips when each part has no whitespace.
-                    if (((object)(tokenizerElement.getAttribute("parameter")) != null)) {
+                    if ((tokenizerElement.getAttribute("parameter") != null)) {
                         name = name + " " + tokenizerElement.getAttributeValue("parameter");
                     }
                     tokenizerVec.add(global::java.lang.String.instancehelper_trim(name));
@@ -485,7 +485,7 @@ namespace edu.quaromex.lorsatix.dictionary {
             global::System.Console.Out.WriteLine("Trimming the dictionary");
             // The range check reports through ExceptionHandler. If that handler returns, trimming
             // goes on with the given bounds.
-            if (((double)(min) >= (double)(max))) {
+            if ((min >= max)) {
                 edu.quaromex.lorsatix.utility.Global.debug("IDF Range Max {" + global::java.lang.String.valueOf(max) + "}" + "cannot be greater than min{" + global::java.lang.String.valueOf(min) + "}", "");
                 edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(new global::java.lang.Exception("IDF Range cannot be greater than min"));
             }
@@ -493,8 +493,8 @@ namespace edu.quaromex.lorsatix.dictionary {
                 global::System.Console.Error.WriteLine("Dictionary trimming an already trimmed dictionary might be a bad idea");
             }
             this.trimmed = true;
-            this.trimmed_min = ((double)(min));
-            this.trimmed_max = ((double)(max));
+            this.trimmed_min = min;
+            this.trimmed_max = max;
             // This local variable shadows the field. Kept entries are renumbered from 0 in HashMap
             // iteration order, and the field nextPosition then follows the last of them.
             int nextPosition = 0;
@@ -502,9 +502,9 @@ namespace edu.quaromex.lorsatix.dictionary {
             global::java.util.Iterator mapEntryIter = this.dictionary.entrySet().iterator();
             while (mapEntryIter.hasNext()) {
                 global::java.util.Map.Entry mapEntry = ((global::java.util.Map.Entry)mapEntryIter.next());
-                double normalizedIDF = ((double)(getNormalizedIDF(((edu.quaromex.lorsatix.dictionary.DictionaryEntry)mapEntry.getValue()))));
-                if ((((double)(normalizedIDF) < (double)(min)) == false) 
-                            && (((double)(normalizedIDF) > (double)(max)) == false)) {
+                double normalizedIDF = getNormalizedIDF(((edu.quaromex.lorsatix.dictionary.DictionaryEntry)mapEntry.getValue()));
+                if (((normalizedIDF < min) == false) 
+                            && ((normalizedIDF > max) == false)) {
                     edu.quaromex.lorsatix.dictionary.DictionaryEntry de = ((edu.quaromex.lorsatix.dictionary.DictionaryEntry)mapEntry.getValue());
                     // setPosition changes the shared entry object in place. Any map handed out
                     // earlier through getFullDictionary or clone sees the new positions too.
@@ -758,7 +758,7 @@ namespace edu.quaromex.lorsatix.dictionary {
         [global::IKVM.Attributes.Signature("()Ljava/util/List<Ledu/quaromex/lorsatix/utility/Token;>;")]
         [global::IKVM.Attributes.LineNumberTable(627)]
         public virtual global::java.util.List getTokens() {
-            return global::java.util.Collections.synchronizedList(new global::java.util.Vector(((global::java.util.Collection)(this.dictionary.keySet()))));
+            return global::java.util.Collections.synchronizedList(new global::java.util.Vector(this.dictionary.keySet()));
         }
         
         public virtual int getTotalDocuments() {
@@ -802,7 +802,7 @@ namespace edu.quaromex.lorsatix.dictionary {
             this.createFullDictionary(fileLister);
             // Trimming runs only when the range is narrower than the full normalized span [0, 1].
             // Passing min 0 and max 1 skips it, so the trimmed flag stays false.
-            if ((((double)(min_idf) > 0) || ((double)(max_idf) < 1))) {
+            if (((min_idf > 0) || (max_idf < 1))) {
                 this.trimByIDF(min_idf, max_idf);
             }
             this.saveDictionaryXML(output_file);

@@ -258,7 +258,7 @@ namespace edu.quaromex.lorsatix.experiment
 
 				}
 				
-				if((object)sampleParameters == null || sampleParameters.size() == 0)
+				if(sampleParameters == null || sampleParameters.size() == 0)
 				{
 					logger.severe("No sample settings provided");
 					edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(new java.lang.Exception("Experiment: No sample settings provided"));
@@ -311,13 +311,13 @@ namespace edu.quaromex.lorsatix.experiment
 					}
 				}
 				
-				if((object)dictionaryParameters == null || dictionaryParameters.size() == 0) 
+				if(dictionaryParameters == null || dictionaryParameters.size() == 0) 
 				{
 					logger.severe("No dictionary settings provided");
 					edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(new java.lang.Exception("Experiment: No dictionary settings provided"));
 				}
 
-				if((object)dictionaryNode.getChild("IDF") != null) 
+				if(dictionaryNode.getChild("IDF") != null) 
 				{
 					java.util.List idfList = dictionaryNode.getChildren("IDF");
 					foreach(org.jdom.Element idfValue in idfList)
@@ -352,7 +352,7 @@ namespace edu.quaromex.lorsatix.experiment
 					fingerprinters.add(fingerprinterValue.getAttributeValue("name"));
 				}
 				logger.info((new java.lang.StringBuilder()).append("[Fingerprinters] ").append(fingerprinters).toString());
-				if((object)fingerprinters == null || fingerprinters.size() == 0) 
+				if(fingerprinters == null || fingerprinters.size() == 0) 
 				{
 					logger.severe("No Fingerprinter provided");
 					edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(new java.lang.Exception("Experiment: No fingerprinter provided"));
@@ -373,7 +373,7 @@ namespace edu.quaromex.lorsatix.experiment
 						matcherVector.add(new edu.quaromex.lorsatix.utility.Pair(matcherValue.getAttributeValue("name"), java.lang.Integer.valueOf(0)));
 					}
 				}
-				if((object)matcherVector == null || matcherVector.isEmpty()) 
+				if(matcherVector == null || matcherVector.isEmpty()) 
 				{
 					logger.severe("No matcher provided");
 					edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(new java.lang.Exception("Experiment: No matcher provided"));

@@ -77,10 +77,10 @@ namespace edu.quaromex.lorsatix.experiment
 			experimentID = base_parameters.getExperimentID().intValue();
 			matcherName = base_parameters.getMatcherName();
 			dataset = base_parameters.getDataset();
-			sampleSize = (double)base_parameters.getSampleParameter();
+			sampleSize = base_parameters.getSampleParameter();
 			idfRange = base_parameters.getIDFRange();
 			minScore = base_parameters.getMinScore();
-			dictionarySampleSize = (double)base_parameters.getDictionarySampleParameter();
+			dictionarySampleSize = base_parameters.getDictionarySampleParameter();
 			fingerprinterName = base_parameters.getFingerprinterName();
 			fingerprinter = null;
 			fileSource = base_parameters.getFileSource();
@@ -178,7 +178,7 @@ namespace edu.quaromex.lorsatix.experiment
 						{
 							value = fingerprintMatcher.getScore(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)nofp.get(0)).getFingerprint(), ((edu.quaromex.lorsatix.fingerprinter.Fingerprint)fp.get(0)).getFingerprint());
 							java.lang.StringBuffer val42 = new java.lang.StringBuffer();
-							val42.append("[mangled]").append(" ").append(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)nofp.get(0)).getFileName()).append("|").append("[unmangled]").append(" ").append(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)fp.get(0)).getFileName()).append("|").append(value).append(" ").append((object)fingerprintMatcher);
+							val42.append("[mangled]").append(" ").append(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)nofp.get(0)).getFileName()).append("|").append("[unmangled]").append(" ").append(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)fp.get(0)).getFileName()).append("|").append(value).append(" ").append(fingerprintMatcher);
 							logger.log(java.util.logging.Level.SEVERE, val42.toString());
 						}
 						arrayList2.add(java.lang.Integer.valueOf(value));

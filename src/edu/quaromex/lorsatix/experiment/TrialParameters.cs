@@ -258,7 +258,7 @@ namespace edu.quaromex.lorsatix.experiment
             }
             if (fingerprint != null)
             {
-                retval.Append((java.lang.String.format("%s%n", "Fingerprint: " + ((System.String)Base64.encode(fingerprint)))));
+                retval.Append((java.lang.String.format("%s%n", "Fingerprint: " + Base64.encode(fingerprint))));
             }
             return retval.ToString();
         }

@@ -106,7 +106,7 @@ namespace edu.quaromex.lorsatix.fingerprinter
 			{
 				// The signed byte widens to an int with its sign bits set, but only the low eight
 				// bits are tested, so bytes above 127 yield the same bits as unsigned ones.
-				int _byte = (int)((sbyte)array3[i]);
+				int _byte = (sbyte)array3[i];
 				// Bits are numbered least significant first within each byte, eight per byte: bit
 				// 2 of byte 1 gives position 10.
 				for (int j = 1; j != 256; j <<= 1)

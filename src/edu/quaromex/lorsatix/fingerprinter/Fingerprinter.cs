@@ -162,7 +162,7 @@ namespace edu.quaromex.lorsatix.fingerprinter {
                     bloomFilterSize = element2.getAttributeValue("size");
                     var stream = new ByteArrayInputStream(Base64.decode(element2.getText()));
                     try {
-                        base64BloomFilter = (LongFastBloomFilter) LongFastBloomFilter.serializer().deserialize(stream);
+                        base64BloomFilter = LongFastBloomFilter.serializer().deserialize(stream);
                     }
                     catch (RuntimeException) {
                         java.lang.System.@out.println(

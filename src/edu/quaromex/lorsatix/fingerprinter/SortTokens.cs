@@ -45,7 +45,7 @@ namespace edu.quaromex.lorsatix.fingerprinter
 		{
 			// An id missing from tokenMap yields null, and comparing null text throws, so every id
 			// being sorted must have an entry.
-			return String.instancehelper_compareTo((string)this.tokenMap.@get((object)a), (string)this.tokenMap.@get((object)b));
+			return String.instancehelper_compareTo((string)this.tokenMap.@get(a), (string)this.tokenMap.@get(b));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -61,7 +61,7 @@ namespace edu.quaromex.lorsatix.fingerprinter
 		[HideFromJava]
 		bool Comparator.equals(object a)
 		{
-			return Object.instancehelper_equals((object)this, a);
+			return Object.instancehelper_equals(this, a);
 		}
 	}
 }

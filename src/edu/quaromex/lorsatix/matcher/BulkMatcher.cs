@@ -74,7 +74,7 @@ namespace edu.quaromex.lorsatix.matcher
 				{
 					worker.updateOutput();
 				}
-				comparisons.add((object)worker);
+				comparisons.add(worker);
 			}
 			return comparisons;
 		}
@@ -96,8 +96,8 @@ namespace edu.quaromex.lorsatix.matcher
 			ArrayList comparisons = new ArrayList();
 			// fing is put before the caller's list, which is left as it is.
 			ArrayList withReference = new ArrayList();
-			withReference.add((object)fing);
-			withReference.addAll((Collection)fingerprints);
+			withReference.add(fing);
+			withReference.addAll(fingerprints);
 			// A worker starting at 0 pairs element 0 with every element, so fing is scored against
 			// the whole list, itself included.
 			BulkMatcherWorker worker = new BulkMatcherWorker(Integer.valueOf(0), this.matcherName, withReference);
@@ -105,7 +105,7 @@ namespace edu.quaromex.lorsatix.matcher
 			{
 				worker.updateOutput();
 			}
-			comparisons.add((object)worker);
+			comparisons.add(worker);
 			return comparisons;
 		}
 
@@ -146,12 +146,12 @@ namespace edu.quaromex.lorsatix.matcher
 			this.matchingQueue = new LinkedBlockingQueue();
 			// Capacity 100 is only an initial size; the list grows to 101 entries below.
 			ArrayList arrayList = new ArrayList(100);
-			this.internalResults = Collections.synchronizedList((List)arrayList);
+			this.internalResults = Collections.synchronizedList(arrayList);
 			// Runs 101 times, filling indexes 0 to 100, one bucket per score from 0 to 100
 			// inclusive.
 			for (int i = 0; i <= 100; i++)
 			{
-				this.internalResults.add(i, (object)Collections.synchronizedList((List)new ArrayList()));
+				this.internalResults.add(i, Collections.synchronizedList(new ArrayList()));
 			}
 			this.finishedThreads = new AtomicInteger(0);
 			BulkMatcher.logger.info("BulkMatcher  constructor Matcher: " + this.matcherName + " min score: " + this.minScore + " maxThread: " + this.maxThread);
@@ -181,13 +181,13 @@ namespace edu.quaromex.lorsatix.matcher
 			// done.
 			ExecutorService executorService = Executors.newFixedThreadPool(this.maxThread);
 			ArrayList arrayList = new ArrayList();
-			((List)arrayList).addAll((Collection)this.initComparisons(fingerprint));
+			((List)arrayList).addAll(this.initComparisons(fingerprint));
 			List list;
 			try
 			{
 				// invokeAll blocks until every worker has finished, so the loop below never waits
 				// on an unfinished task.
-				list = executorService.invokeAll((Collection)arrayList);
+				list = executorService.invokeAll(arrayList);
 				Iterator iterator = list.iterator();
 				while (iterator.hasNext())
 				{
@@ -202,13 +202,13 @@ namespace edu.quaromex.lorsatix.matcher
 			{
 				InterruptedException exceptionValue = ByteCodeHelper.MapException<InterruptedException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
 				java.lang.Exception e = exceptionValue;
-				Throwable.instancehelper_printStackTrace((java.lang.Exception)e);
+				Throwable.instancehelper_printStackTrace(e);
 			}
 			catch (ExecutionException ex2)
 			{
 				ExecutionException exceptionValue2 = ByteCodeHelper.MapException<ExecutionException>(ex2, ByteCodeHelper.MapFlags.NoRemapping);
 				java.lang.Exception e = exceptionValue2;
-				Throwable.instancehelper_printStackTrace((java.lang.Exception)e);
+				Throwable.instancehelper_printStackTrace(e);
 			}
 			executorService.shutdown();
 			return this.newResults;
@@ -236,11 +236,11 @@ namespace edu.quaromex.lorsatix.matcher
 		{
 			ExecutorService executorService = Executors.newFixedThreadPool(this.maxThread);
 			ArrayList arrayList = new ArrayList();
-			((List)arrayList).addAll((Collection)this.initComparisons(fing, fingerprint));
+			((List)arrayList).addAll(this.initComparisons(fing, fingerprint));
 			List list;
 			try
 			{
-				list = executorService.invokeAll((Collection)arrayList);
+				list = executorService.invokeAll(arrayList);
 				Iterator iterator = list.iterator();
 				while (iterator.hasNext())
 				{
@@ -253,13 +253,13 @@ namespace edu.quaromex.lorsatix.matcher
 			{
 				InterruptedException exceptionValue = ByteCodeHelper.MapException<InterruptedException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
 				java.lang.Exception e = exceptionValue;
-				Throwable.instancehelper_printStackTrace((java.lang.Exception)e);
+				Throwable.instancehelper_printStackTrace(e);
 			}
 			catch (ExecutionException ex2)
 			{
 				ExecutionException exceptionValue2 = ByteCodeHelper.MapException<ExecutionException>(ex2, ByteCodeHelper.MapFlags.NoRemapping);
 				java.lang.Exception e = exceptionValue2;
-				Throwable.instancehelper_printStackTrace((java.lang.Exception)e);
+				Throwable.instancehelper_printStackTrace(e);
 			}
 			executorService.shutdown();
 			return this.newResults;
@@ -312,7 +312,7 @@ namespace edu.quaromex.lorsatix.matcher
 				int score = fingerprintMatcher.getScore(fing.getFingerprint(), fingerprint2.getFingerprint());
 				// Only the directory file's name is kept, not a "a|b" pair key, so results are
 				// keyed by the compared file alone.
-				arrayList.add((object)new Pair(fingerprint2.getFileName(), Integer.valueOf(score)));
+				arrayList.add(new Pair(fingerprint2.getFileName(), Integer.valueOf(score)));
 			}
 			return arrayList;
 		}

@@ -96,7 +96,7 @@ namespace edu.quaromex.lorsatix.matcher
 				int score;
 				// Matchers whose toString equals this name, ignoring case, compare sdhash values
 				// instead of fingerprints.
-				if (String.instancehelper_equalsIgnoreCase(Object.instancehelper_toString((object)this.matcher), "sdhashfingerprintmatcher"))
+				if (String.instancehelper_equalsIgnoreCase(Object.instancehelper_toString(this.matcher), "sdhashfingerprintmatcher"))
 				{
 					score = this.matcher.getScore(fingerprint.getSdhash(), fingerprint2.getSdhash());
 				}
@@ -111,7 +111,7 @@ namespace edu.quaromex.lorsatix.matcher
 				}
 				// Keys are "first|second" file names; since pairs are only formed forward, "a|b"
 				// appears but not "b|a".
-				arrayList.add((object)new Pair(new StringBuilder().append(fingerprint.getFileName()).append("|").append(fingerprint2.getFileName()).toString(), Integer.valueOf(score)));
+				arrayList.add(new Pair(new StringBuilder().append(fingerprint.getFileName()).append("|").append(fingerprint2.getFileName()).toString(), Integer.valueOf(score)));
 			}
 			return arrayList;
 		}

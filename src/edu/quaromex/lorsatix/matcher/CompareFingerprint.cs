@@ -175,7 +175,7 @@ namespace edu.quaromex.lorsatix.matcher
             java.lang.System.err.println("Matching " + java.lang.System.currentTimeMillis());
             // The directory must be fingerprinted before matching, since BulkMatcher compares
             // against this list.
-            arrayList.addAll((Collection)bulkFingerprinter.computeAllFingerprints("BitVectorFingerprinter", this.dictionary, this.fileLister));
+            arrayList.addAll(bulkFingerprinter.computeAllFingerprints("BitVectorFingerprinter", this.dictionary, this.fileLister));
             java.lang.System.@out.println("FileLister:Size " + this.fileLister.getFileListerArray().Length);
             java.lang.System.@out.println("Results Size: " + arrayList.size());
             BulkMatcher bulkMatcher = new BulkMatcher(simpleName, this.scores, this.maxThread);
@@ -188,7 +188,7 @@ namespace edu.quaromex.lorsatix.matcher
                 java.lang.System.@out.println("file: " + (string)pair.getA() + " score: " + pair.getB());
             }
             // The pairs are kept in resultSet, which saveScores writes.
-            this.resultSet = new ArrayList((Collection)bulkMatcher.compareAllFingerprints((Fingerprint)this.fingerprint.getBase64Fingerprints().get(0), arrayList));
+            this.resultSet = new ArrayList(bulkMatcher.compareAllFingerprints((Fingerprint)this.fingerprint.getBase64Fingerprints().get(0), arrayList));
             return this.resultSet;
         }
 

@@ -40,10 +40,10 @@ namespace edu.quaromex.lorsatix.matcher
                 // Modifies the first bit set in place; after this its degree is the shared bit
                 // count.
                 antlrBitSet.andInPlace(antlrBitSet2);
-                double num3 = (double)antlrBitSet.degree();
+                double num3 = antlrBitSet.degree();
                 // The product is formed in int before conversion, so very large bit counts could
                 // overflow.
-                double num4 = Math.sqrt((double)(num * num2));
+                double num4 = Math.sqrt(num * num2);
                 // Truncation means a score reaches 100 only when the sets are identical up to
                 // rounding.
                 result = (int)(num3 / num4 * 100.0);

@@ -68,8 +68,8 @@ namespace edu.quaromex.lorsatix.tokenizers
 								break;
 							}
 
-							((Writer)outputStreamWriter).write(text);
-							((Writer)outputStreamWriter).write("\n");
+							outputStreamWriter.write(text);
+							outputStreamWriter.write("\n");
 						}
 
 						inputStream.close();
@@ -95,12 +95,12 @@ namespace edu.quaromex.lorsatix.tokenizers
 								break;
 							}
 
-							((Writer)outputStreamWriter).write(text);
-							((Writer)outputStreamWriter).write("\n");
+							outputStreamWriter.write(text);
+							outputStreamWriter.write("\n");
 						}
 					}
 
-					((Writer)outputStreamWriter).close();
+					outputStreamWriter.close();
 					bufferedReader.close();
 					lock (tokenVectorMap)
 					{

@@ -24,13 +24,13 @@ namespace edu.quaromex.lorsatix.tokenizers
         private void proportion(double a)
         {
             int listSize;
-            if ((double)a < 1F)
+            if (a < 1F)
             {
-                listSize = ByteCodeHelper.d2i(((double)tokenList.size() * (double)a) + 1F);
+                listSize = ByteCodeHelper.d2i((tokenList.size() * a) + 1F);
             }
             else
             {
-                listSize = ByteCodeHelper.d2i(((double)tokenList.size() / (double)a) + 1F);
+                listSize = ByteCodeHelper.d2i((tokenList.size() / a) + 1F);
             }
             
             for (

@@ -33,10 +33,10 @@ namespace edu.quaromex.lorsatix.tokenizers
         /// </summary>
         public override List tokenize(List tokens)
         {
-            List tok = Collections.synchronizedList(((List)(new Vector())));
+            List tok = Collections.synchronizedList(new Vector());
             List localList = tok;
             // The lock is held on the result list while the list is filled.
-            Monitor.Enter((object)(localList));
+            Monitor.Enter(localList);
             try
             {
                 int inJavaScript = 0;
@@ -88,7 +88,7 @@ namespace edu.quaromex.lorsatix.tokenizers
             }
             finally
             {
-                Monitor.Exit((object)(localList));
+                Monitor.Exit(localList);
             }
         }
         

@@ -88,8 +88,8 @@ namespace edu.quaromex.lorsatix.utility
             }
             catch (global::java.lang.InterruptedException ex)
             {
-                logger.error("takeFile", (object)new global::java.lang.StringBuilder().append("thread_id = ").append(global::java.lang.Thread.currentThread().getId()).toString());
-                logger.error("takeFile", (object)global::java.util.Arrays.toString(global::java.lang.Thread.currentThread().getStackTrace()));
+                logger.error("takeFile", new global::java.lang.StringBuilder().append("thread_id = ").append(global::java.lang.Thread.currentThread().getId()).toString());
+                logger.error("takeFile", global::java.util.Arrays.toString(global::java.lang.Thread.currentThread().getStackTrace()));
                 global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(ex);
             }
             return null;
@@ -116,16 +116,16 @@ namespace edu.quaromex.lorsatix.utility
                     }
                 }
                 // A negative size is only reported; execution continues past this check.
-                if ((double)dictionarySize < 0.0 || (double)sampleSize < 0.0)
+                if (dictionarySize < 0.0 || sampleSize < 0.0)
                 {
                     global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(new global::java.lang.Exception(new global::java.lang.StringBuilder().append("FileLister: Negative size parameter(s): dictionarySize = ").append(dictionarySize).append("  sampleSize = ").append(sampleSize).toString()));
                 }
                 // Rounds half up by adding 0.5 before truncating. For example, 0.05 with 200 files
                 // gives 0.05*10*200+0.5 = 100.5, which becomes 100.
-                int dictionaryCount = (int)(((double)dictionarySize < 1.0) ? (dictionarySize * 10.0 * (double)this.fileList.size() + 0.5) : dictionarySize);
-                int sampleCount = (int)(((double)sampleSize < 1.0) ? (sampleSize * 10.0 * (double)this.fileList.size() + 0.5) : sampleSize);
-                logger.info("dictionaryCount= {}", (object)global::java.lang.Integer.valueOf(dictionaryCount));
-                logger.info("sampleCount= {}", (object)global::java.lang.Integer.valueOf(sampleCount));
+                int dictionaryCount = (int)((dictionarySize < 1.0) ? (dictionarySize * 10.0 * this.fileList.size() + 0.5) : dictionarySize);
+                int sampleCount = (int)((sampleSize < 1.0) ? (sampleSize * 10.0 * this.fileList.size() + 0.5) : sampleSize);
+                logger.info("dictionaryCount= {}", global::java.lang.Integer.valueOf(dictionaryCount));
+                logger.info("sampleCount= {}", global::java.lang.Integer.valueOf(sampleCount));
                 // The requested total must not exceed the number of files. This branch only
                 // reports the problem and does not return.
                 if (dictionaryCount > this.fileList.size() - sampleCount || sampleCount > this.fileList.size() - dictionaryCount)
@@ -140,7 +140,7 @@ namespace edu.quaromex.lorsatix.utility
                     })));
                     logger.error("[SEVERE] Dictionary count > fileListSize - dictionaryCount");
                 }
-                logger.info("[fileList size] {}", (object)global::java.lang.Integer.valueOf(this.fileList.size()));
+                logger.info("[fileList size] {}", global::java.lang.Integer.valueOf(this.fileList.size()));
                 // Shuffles fileList itself, so later iteration and getFileListerList see the new
                 // random order.
                 global::java.util.Collections.shuffle(this.fileList);
@@ -151,8 +151,8 @@ namespace edu.quaromex.lorsatix.utility
                 // them, so the two sets never overlap.
                 outputDictionaryList.addAll(this.fileList.subList(0, dictionaryCount));
                 outputSampleList.addAll(this.fileList.subList(dictionaryCount, dictionaryCount + sampleCount));
-                logger.info("[outputDictionaryList size] {}", (object)global::java.lang.Integer.valueOf(outputDictionaryList.size()));
-                logger.info("[outputSampleList size] {} ", (object)global::java.lang.Integer.valueOf(outputSampleList.size()));
+                logger.info("[outputDictionaryList size] {}", global::java.lang.Integer.valueOf(outputDictionaryList.size()));
+                logger.info("[outputSampleList size] {} ", global::java.lang.Integer.valueOf(outputSampleList.size()));
                 global::java.lang.System.@out.println("FileLister: createSublists: completed");
                 return new global::edu.quaromex.lorsatix.utility.Pair(outputDictionaryList, outputSampleList);
             }
@@ -224,8 +224,8 @@ namespace edu.quaromex.lorsatix.utility
                 }
                 catch (global::java.lang.InterruptedException ex)
                 {
-                    logger.error("putFile", (object)"thread_id = {}", (object)global::java.lang.Long.valueOf(global::java.lang.Thread.currentThread().getId()));
-                    logger.error("putFile {}", (object)global::java.util.Arrays.toString(global::java.lang.Thread.currentThread().getStackTrace()));
+                    logger.error("putFile", "thread_id = {}", global::java.lang.Long.valueOf(global::java.lang.Thread.currentThread().getId()));
+                    logger.error("putFile {}", global::java.util.Arrays.toString(global::java.lang.Thread.currentThread().getStackTrace()));
                     global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(ex);
                 }
             }
@@ -369,7 +369,7 @@ namespace edu.quaromex.lorsatix.utility
                 global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(innerE);
                 logger.info("[AddDirectory Method] Interrupted Exception");
             }
-            logger.info(" [addDirectory Method] Added a directory ", (object)"exit");
+            logger.info(" [addDirectory Method] Added a directory ", "exit");
         }
 
         [global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Private | global::IKVM.Attributes.Modifiers.Final)]
