@@ -286,12 +286,10 @@ namespace edu.quaromex.lorsatix.dictionary {
                 setTokenizers(tokenizerVec);
             }
             catch (global::org.jdom.JDOMException e) {
-                global::java.lang.Exception t = e;
-                global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(t);
+                global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(e);
             }
             catch (global::java.io.IOException e) {
-                global::java.lang.Exception t = e;
-                global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(t);
+                global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(e);
             }
         }
         

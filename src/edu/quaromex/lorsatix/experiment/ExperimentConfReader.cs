@@ -150,9 +150,8 @@ namespace edu.quaromex.lorsatix.experiment
 				numberOfTrials =attval != null && java.lang.Integer.valueOf(attval).intValue() >= 3? java.lang.Integer.valueOf(attval).intValue():3;
 				logger.log(java.util.logging.Level.INFO,(new java.lang.StringBuilder()).append("Number of trials ").append(numberOfTrials).toString());
 
-				string variable = rootNode.getAttributeValue("description");
-				this.description = variable;
-				if(variable == null)
+				this.description = rootNode.getAttributeValue("description");
+				if(this.description == null)
 				{
 					java.lang.System.err.println("Experiment: WARNING: Null description");
 					logger.info("Warning Null Description");

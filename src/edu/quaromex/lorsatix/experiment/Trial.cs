@@ -300,8 +300,7 @@ namespace edu.quaromex.lorsatix.experiment
 				{
 					logger.info("base_params null [ERROR]");
 					java.lang.System.err.println("Trial " + name + "Thread called with null parameters");
-					string msg = "Trial Thread called with null parameters";
-					throw new java.lang.RuntimeException(msg);
+					throw new java.lang.RuntimeException("Trial Thread called with null parameters");
 				}
 				edu.quaromex.lorsatix.utility.Pair list_file_list = fileSource.getSublists(dictionarySampleSize, sampleSize);
 

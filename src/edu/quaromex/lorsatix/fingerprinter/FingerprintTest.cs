@@ -54,23 +54,21 @@ namespace edu.quaromex.lorsatix.fingerprinter
 
 		public virtual java.util.List dictionaryTerms(string str, Dictionary dict)
 		{
-			java.util.List array = new java.util.ArrayList();
+			java.util.List terms = new java.util.ArrayList();
 			java.util.Map dictionaryAndPosition = dict.getDictionaryAndPosition();
 			string[] values = java.lang.String.instancehelper_split(str, ",");
-			string[] array2 = values;
-			int num = array2.Length;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < values.Length; i++)
 			{
-				string text = array2[i];
+				string position = values[i];
 				// Each comma-separated piece must be an integer, or parseInt throws; positions
 				// absent from the dictionary are skipped.
-				java.lang.Integer key = java.lang.Integer.valueOf(java.lang.Integer.parseInt(text));
+				java.lang.Integer key = java.lang.Integer.valueOf(java.lang.Integer.parseInt(position));
 				if (dictionaryAndPosition.containsKey(key))
 				{
-					array.add(((Token)dictionaryAndPosition.get(key)).toString());
+					terms.add(((Token)dictionaryAndPosition.get(key)).toString());
 				}
 			}
-			return array;
+			return terms;
 		}
 
 		private void printIntersections(java.util.List newTokens, java.util.List oldTokens)
@@ -100,19 +98,17 @@ namespace edu.quaromex.lorsatix.fingerprinter
 		public virtual void findBitPositions()
 		{
 			int bitCount = 0;
-			byte[] array3 = this.fingerprint_.getFingerprint();
-			int num = array3.Length;
-			for (int i = 0; i < num; i++)
+			byte[] bytes = this.fingerprint_.getFingerprint();
+			for (int i = 0; i < bytes.Length; i++)
 			{
 				// The signed byte widens to an int with its sign bits set, but only the low eight
 				// bits are tested, so bytes above 127 yield the same bits as unsigned ones.
-				int _byte = (sbyte)array3[i];
+				int _byte = (sbyte)bytes[i];
 				// Bits are numbered least significant first within each byte, eight per byte: bit
 				// 2 of byte 1 gives position 10.
 				for (int j = 1; j != 256; j <<= 1)
 				{
-					int num2 = ((_byte & j) != 0) ? 1 : 0;
-					if (num2 != 0)
+					if ((_byte & j) != 0)
 					{
 						this.fingerprintBitLocations_.add(java.lang.Integer.valueOf(bitCount));
 					}
@@ -131,11 +127,11 @@ namespace edu.quaromex.lorsatix.fingerprinter
 			// Maps each dictionary position to its token text, so a set bit can be looked up by
 			// its position.
 			java.util.Iterator iterator = this.dictionary_.getFullDictionary().entrySet().iterator();
-			java.util.Map.Entry obj;
+			java.util.Map.Entry entry;
 			while (iterator.hasNext())
 			{
-				obj = (java.util.Map.Entry)iterator.next();
-				this.tokenPosition.put(java.lang.Integer.valueOf(((DictionaryEntry)obj.getValue()).getPosition()), ((Token)obj.getKey()).toString());
+				entry = (java.util.Map.Entry)iterator.next();
+				this.tokenPosition.put(java.lang.Integer.valueOf(((DictionaryEntry)entry.getValue()).getPosition()), ((Token)entry.getKey()).toString());
 			}
 
 			// Reads positions only after findBitPositions has filled the list; called earlier,
@@ -151,8 +147,8 @@ namespace edu.quaromex.lorsatix.fingerprinter
 			iterator = this.sorted_results.entrySet().iterator();
 			while (iterator.hasNext())
 			{
-				obj = (java.util.Map.Entry)iterator.next();
-				java.lang.System.@out.println(new java.lang.StringBuilder().append(obj.getKey()).append(":").append((string)obj.getValue()).toString());
+				entry = (java.util.Map.Entry)iterator.next();
+				java.lang.System.@out.println(new java.lang.StringBuilder().append(entry.getKey()).append(":").append((string)entry.getValue()).toString());
 			}
 
 			java.lang.System.@out.println();

@@ -145,8 +145,7 @@ namespace edu.quaromex.lorsatix.matcher
 			this.maxThread = maxThread;
 			this.matchingQueue = new LinkedBlockingQueue();
 			// Capacity 100 is only an initial size; the list grows to 101 entries below.
-			ArrayList arrayList = new ArrayList(100);
-			this.internalResults = Collections.synchronizedList(arrayList);
+			this.internalResults = Collections.synchronizedList(new ArrayList(100));
 			// Runs 101 times, filling indexes 0 to 100, one bucket per score from 0 to 100
 			// inclusive.
 			for (int i = 0; i <= 100; i++)
@@ -200,15 +199,11 @@ namespace edu.quaromex.lorsatix.matcher
 			}
 			catch (InterruptedException ex)
 			{
-				InterruptedException exceptionValue = ByteCodeHelper.MapException<InterruptedException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
-				java.lang.Exception e = exceptionValue;
-				Throwable.instancehelper_printStackTrace(e);
+				Throwable.instancehelper_printStackTrace(ex);
 			}
 			catch (ExecutionException ex2)
 			{
-				ExecutionException exceptionValue2 = ByteCodeHelper.MapException<ExecutionException>(ex2, ByteCodeHelper.MapFlags.NoRemapping);
-				java.lang.Exception e = exceptionValue2;
-				Throwable.instancehelper_printStackTrace(e);
+				Throwable.instancehelper_printStackTrace(ex2);
 			}
 			executorService.shutdown();
 			return this.newResults;
@@ -251,15 +246,11 @@ namespace edu.quaromex.lorsatix.matcher
 			}
 			catch (InterruptedException ex)
 			{
-				InterruptedException exceptionValue = ByteCodeHelper.MapException<InterruptedException>(ex, ByteCodeHelper.MapFlags.NoRemapping);
-				java.lang.Exception e = exceptionValue;
-				Throwable.instancehelper_printStackTrace(e);
+				Throwable.instancehelper_printStackTrace(ex);
 			}
 			catch (ExecutionException ex2)
 			{
-				ExecutionException exceptionValue2 = ByteCodeHelper.MapException<ExecutionException>(ex2, ByteCodeHelper.MapFlags.NoRemapping);
-				java.lang.Exception e = exceptionValue2;
-				Throwable.instancehelper_printStackTrace(e);
+				Throwable.instancehelper_printStackTrace(ex2);
 			}
 			executorService.shutdown();
 			return this.newResults;

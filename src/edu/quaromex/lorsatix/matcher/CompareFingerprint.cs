@@ -60,34 +60,30 @@ namespace edu.quaromex.lorsatix.matcher
                     while (enumerator.hasNext())
                     {
                         string text = (string)enumerator.next();
-                        object[] args;
                         // Padding keeps every score three characters wide, e.g. 42 becomes "042"
                         // and 100 stays "100".
                         if (i < 100 && i >= 10)
                         {
-                            args = new object[]
+                            stringBuilder.append(String.format("%s%n", new object[]
                             {
                                 text + "|0" + i.ToString()
-                            };
-                            stringBuilder.append(String.format("%s%n", args));
+                            }));
                         }
                         else
                         {
                             if (i < 10)
                             {
-                                args = new object[]
+                                stringBuilder.append(String.format("%s%n", new object[]
                                 {
                                     text + "|00" + i.ToString()
-                                };
-                                stringBuilder.append(String.format("%s%n", args));
+                                }));
                             }
                             else
                             {
-                                args = new object[]
+                                stringBuilder.append(String.format("%s%n", new object[]
                                 {
                                     text + "|" + i.ToString()
-                                };
-                                stringBuilder.append(String.format("%s%n", args));
+                                }));
                             }
                         }
                     }

@@ -29,9 +29,8 @@ namespace edu.quaromex.lorsatix.matcher
             int num = antlrBitSet.degree();
             int num2 = antlrBitSet2.degree();
             // An empty fingerprint scores 0, avoiding division by zero.
-            bool flag = num == 0 || num2 == 0;
             int result;
-            if (flag)
+            if (num == 0 || num2 == 0)
             {
                 result = 0;
             }

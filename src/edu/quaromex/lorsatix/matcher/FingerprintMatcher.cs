@@ -85,8 +85,7 @@ namespace edu.quaromex.lorsatix.matcher
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 62, 111 })]
 		public virtual bool match(global::java.util.List fingerprintList)
 		{
-			string text = "ERROR CALLING WRONG MATCH IN GAP";
-			global::java.lang.System.@out.println(text);
+			global::java.lang.System.@out.println("ERROR CALLING WRONG MATCH IN GAP");
 			// A list size is never negative, so this overload always returns false after printing
 			// its message.
 			return fingerprintList.size() < 0;

@@ -35,19 +35,16 @@ namespace edu.quaromex.lorsatix.matcher
 				// The attribute is trimmed before it is recorded, so surrounding whitespace does
 				// not cause a false mismatch between the two files.
 				setFingerprinter(global::java.lang.String.instancehelper_trim(rootElement.getAttributeValue("fingerprinter")));
-				string childTextTrim = rootElement.getChildTextTrim("base64Fingerprint");
 				// Null if the file has no base64Fingerprint child.
-				return childTextTrim;
+				return rootElement.getChildTextTrim("base64Fingerprint");
 			}
 			catch (global::org.jdom.JDOMException ex)
 			{
-				global::java.lang.Exception ex2 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::org.jdom.JDOMException>(ex, global::IKVM.Runtime.ByteCodeHelper.MapFlags.NoRemapping);
-				global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(ex2);
+				global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(ex);
 			}
-			catch (global::java.io.IOException ex5)
+			catch (global::java.io.IOException ex2)
 			{
-				global::java.lang.Exception ex6 = global::IKVM.Runtime.ByteCodeHelper.MapException<global::java.io.IOException>(ex5, global::IKVM.Runtime.ByteCodeHelper.MapFlags.NoRemapping);
-				global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(ex6);
+				global::edu.quaromex.lorsatix.utility.ExceptionHandler.handleException(ex2);
 			}
 			// Reached only after a parse or IO failure has been handed to ExceptionHandler; the
 			// caller then stores null for that fingerprint.

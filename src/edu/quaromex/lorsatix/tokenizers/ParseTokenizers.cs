@@ -40,13 +40,11 @@ namespace edu.quaromex.lorsatix.tokenizers
 
 		public virtual List readString()
 		{
-			char[] cArray = this.fileName_.ToCharArray();
-			int num = cArray.Length;
+			char[] characters = this.fileName_.ToCharArray();
 			int i = 0;
-			while (i < num)
+			while (i < characters.Length)
 			{
-				Character c = Character.valueOf(cArray[i]);
-				this.createTokens(c.charValue());
+				this.createTokens(characters[i]);
 				i++;
 			}
 			this.addCurrentToken();

@@ -30,10 +30,8 @@ namespace edu.quaromex.lorsatix.tokenizers
 				while (enumerator.hasNext())
 				{
 					Token token = (Token)enumerator.next();
-					Pattern pattern = RemoveNumericTokensTokenizer.isDigitPattern;
 					CharSequence charSequence = CharSequence.Cast(token.name());
-					bool flag = !pattern.matcher(charSequence).matches();
-					if (flag)
+					if (!RemoveNumericTokensTokenizer.isDigitPattern.matcher(charSequence).matches())
 					{
 						list.add(token);
 					}

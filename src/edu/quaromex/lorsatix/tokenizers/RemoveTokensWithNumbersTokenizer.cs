@@ -30,10 +30,8 @@ namespace edu.quaromex.lorsatix.tokenizers
 				while (enumerator.hasNext())
 				{
 					Token token = (Token)enumerator.next();
-					Pattern pattern = RemoveTokensWithNumbersTokenizer.containsDigitPattern;
 					CharSequence charSequence = CharSequence.Cast(token.name());
-					bool flag = !pattern.matcher(charSequence).matches();
-					if (flag)
+					if (!RemoveTokensWithNumbersTokenizer.containsDigitPattern.matcher(charSequence).matches())
 					{
 						list.add(token);
 					}

@@ -34,9 +34,8 @@ namespace edu.quaromex.lorsatix.tokenizers
         public override List tokenize(List tokens)
         {
             List tok = Collections.synchronizedList(new Vector());
-            List localList = tok;
             // The lock is held on the result list while the list is filled.
-            Monitor.Enter(localList);
+            Monitor.Enter(tok);
             try
             {
                 int inJavaScript = 0;
@@ -88,7 +87,7 @@ namespace edu.quaromex.lorsatix.tokenizers
             }
             finally
             {
-                Monitor.Exit(localList);
+                Monitor.Exit(tok);
             }
         }
         

@@ -27,8 +27,7 @@ namespace edu.quaromex.lorsatix.tokenizers
 					// one ASCII punctuation character. Runs of punctuation and a leading mark
 					// yield empty strings, which the length check below drops; trailing empties
 					// are removed by split itself.
-					System.String[] tempArr = java.lang.String.instancehelper_split(token.name(), "\\p{Punct}", 0);
-					System.String[] split_string = tempArr;
+					System.String[] split_string = java.lang.String.instancehelper_split(token.name(), "\\p{Punct}", 0);
 					int split_string_length = split_string.Length;
 					int split_string_index = 0;
 					while (split_string_index < split_string_length)
