@@ -290,7 +290,7 @@ namespace sdtext.Tests
 				result.setMatcherScore(score);
 				trials.add(result);
 			}
-			Assert.Equal(1.96 / Math.Sqrt(2), experiment.stdDeviation(trials, 3), 6);
+			Assert.Equal(1.96 / Math.Sqrt(2), experiment.marginOfError(trials, 3), 6);
 		}
 
 		[Fact]

@@ -102,7 +102,7 @@ namespace sdtext
 				"-h, --max-idf %f {[0,1]} #maximum normalized IDF (0.0 - 1.0) to consider in dictionary, default = 1.0 ";
 		}
 
-		public virtual string getMinScore()
+		public virtual string getMinScoreSpec()
 		{
 			// Scores are compared as int after truncation, so the fraction of a value like 50.5 is
 			// dropped.

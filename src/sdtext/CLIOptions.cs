@@ -40,7 +40,7 @@ namespace sdtext
 			parser.addOption(getMatcherSpec(), matcher);
 			parser.addOption(getMinIdfSpec(), minIDF);
 			parser.addOption(getMaxIdfSpec(), maxIDF);
-			parser.addOption(getMinScore(), minScore);
+			parser.addOption(getMinScoreSpec(), minScore);
 			parser.addOption("-t,--targetFingerprint %s #the target fingerprint for scoreFingerprints", targetFingerprint);
 			parser.addOption("-g,--sourceFingerprint %s #the source fingerprint for scoreFingerprints, or the graph file for Experiment", sourceFingerprint);
 			parser.addOption("-b,--bool,--boolean %v #boolean value", booleanValue);

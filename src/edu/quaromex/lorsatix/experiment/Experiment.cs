@@ -343,9 +343,9 @@ namespace edu.quaromex.lorsatix.experiment
 
 				// Obtain the average and store it
 				int average = total / trialList.size();
-				double standardDivation = stdDeviation(trialList, average);
+				double margin = marginOfError(trialList, average);
 
-				averages.put(trialPairs.getKey(), new Pair(java.lang.Integer.valueOf(average), java.lang.Double.valueOf(standardDivation)));
+				averages.put(trialPairs.getKey(), new Pair(java.lang.Integer.valueOf(average), java.lang.Double.valueOf(margin)));
 			}
 			return averages;
 		}
@@ -359,7 +359,7 @@ namespace edu.quaromex.lorsatix.experiment
 		/*
 		 * http://stattrek.com/estimation/margin-of-error.aspx?Tutorial=AP
 		 */
-		public virtual double stdDeviation(ArrayList totalAverages, double average)
+		public virtual double marginOfError(ArrayList totalAverages, double average)
 		{
 			double dVariance = 0f;
 
@@ -466,8 +466,8 @@ namespace edu.quaromex.lorsatix.experiment
 				 */
 				for (Iterator processIterator = processed.entrySet().iterator(); processIterator.hasNext();)
 				{
-					Map.Entry proccessSet = (Map.Entry)processIterator.next();
-					saveAggregate((string)entry.getKey(), proccessSet.getKey() + ":" + proccessSet.getValue() + " ");
+					Map.Entry processedEntry = (Map.Entry)processIterator.next();
+					saveAggregate((string)entry.getKey(), processedEntry.getKey() + ":" + processedEntry.getValue() + " ");
 				}
 			}
 		}

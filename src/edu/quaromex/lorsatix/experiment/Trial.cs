@@ -117,10 +117,10 @@ namespace edu.quaromex.lorsatix.experiment
 
 		private void computeFingerprints(edu.quaromex.lorsatix.dictionary.Dictionary dictionary, java.util.List fileSample)
 		{
-			java.util.ArrayList arrayList = new java.util.ArrayList();
+			java.util.ArrayList savedFingerprints = new java.util.ArrayList();
 			edu.quaromex.lorsatix.matcher.FingerprintMatcher fingerprintMatcher = (edu.quaromex.lorsatix.matcher.FingerprintMatcher)edu.quaromex.lorsatix.utility.ObjectBuilder.buildObject(matcherName);
 			fingerprintMatcher.setMinimumScore(minScore);
-			java.util.ArrayList arrayList2 = new java.util.ArrayList();
+			java.util.ArrayList scores = new java.util.ArrayList();
 			java.util.Iterator iterator = fileSample.iterator();
 			while (iterator.hasNext())
 			{
@@ -165,8 +165,8 @@ namespace edu.quaromex.lorsatix.experiment
 					{
 						// Saved fingerprints alternate unaltered then altered, two entries per
 						// scored file.
-						arrayList.add(nofp.get(0));
-						arrayList.add(fp.get(0));
+						savedFingerprints.add(nofp.get(0));
+						savedFingerprints.add(fp.get(0));
 						int value;
 						// The sdhash matcher is picked by a substring of its name and gets its
 						// arguments altered-first, while other matchers get unaltered-first.
@@ -177,11 +177,11 @@ namespace edu.quaromex.lorsatix.experiment
 						else
 						{
 							value = fingerprintMatcher.getScore(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)nofp.get(0)).getFingerprint(), ((edu.quaromex.lorsatix.fingerprinter.Fingerprint)fp.get(0)).getFingerprint());
-							java.lang.StringBuffer val42 = new java.lang.StringBuffer();
-							val42.append("[mangled]").append(" ").append(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)nofp.get(0)).getFileName()).append("|").append("[unmangled]").append(" ").append(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)fp.get(0)).getFileName()).append("|").append(value).append(" ").append(fingerprintMatcher);
-							logger.log(java.util.logging.Level.SEVERE, val42.toString());
+							java.lang.StringBuffer message = new java.lang.StringBuffer();
+							message.append("[mangled]").append(" ").append(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)nofp.get(0)).getFileName()).append("|").append("[unmangled]").append(" ").append(((edu.quaromex.lorsatix.fingerprinter.Fingerprint)fp.get(0)).getFileName()).append("|").append(value).append(" ").append(fingerprintMatcher);
+							logger.log(java.util.logging.Level.SEVERE, message.toString());
 						}
-						arrayList2.add(java.lang.Integer.valueOf(value));
+						scores.add(java.lang.Integer.valueOf(value));
 					}
 					catch (java.lang.IndexOutOfBoundsException)
 					{
@@ -201,21 +201,21 @@ namespace edu.quaromex.lorsatix.experiment
 			// The dictionary and the fingerprint list are written as fingDirectory/<name>.ser;
 			// fileName is the mangler name.
 			serialize(fingDirectory + "_dict", dictionary);
-			serialize(fileName, arrayList);
-			int num = 0;
-			java.util.Iterator iterator2 = arrayList2.iterator();
-			while (iterator2.hasNext())
+			serialize(fileName, savedFingerprints);
+			int scoreTotal = 0;
+			java.util.Iterator scoreIterator = scores.iterator();
+			while (scoreIterator.hasNext())
 			{
-				java.lang.Integer val46 = (java.lang.Integer)iterator2.next();
-				num += val46.intValue();
-				results.setAggregateScores(val46);
+				java.lang.Integer score = (java.lang.Integer)scoreIterator.next();
+				scoreTotal += score.intValue();
+				results.setAggregateScores(score);
 			}
 
 			// Integer average, truncated toward zero: scores 3, 4 and 4 give 11 / 3 = 3. With no
 			// scores the matcher score is not set, which avoids dividing by zero.
-			if (arrayList2.size() > 0)
+			if (scores.size() > 0)
 			{
-				results.setMatcherScore(num / arrayList2.size());
+				results.setMatcherScore(scoreTotal / scores.size());
 			}
 		}
 

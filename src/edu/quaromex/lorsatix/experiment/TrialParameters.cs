@@ -183,21 +183,21 @@ namespace edu.quaromex.lorsatix.experiment
         /// seed, so a copy starts with no computed state. Lists and the file source are shared by
         /// reference, not cloned.
         /// </summary>
-        protected internal TrialParameters(TrialParameters _params)
+        protected internal TrialParameters(TrialParameters parameters)
         {
-            this.dataset = _params.getDataset();
-            this.fileSource = _params.getFileSource();
-            this.tokenizerNames = _params.getTokenizerNames();
-            this.dictionarySampleParameter = _params.getDictionarySampleParameter();
-            this.sampleParameter = _params.getSampleParameter();
+            this.dataset = parameters.getDataset();
+            this.fileSource = parameters.getFileSource();
+            this.tokenizerNames = parameters.getTokenizerNames();
+            this.dictionarySampleParameter = parameters.getDictionarySampleParameter();
+            this.sampleParameter = parameters.getSampleParameter();
             this.dictionary = null;
-            this.fingerprinterName = _params.getFingerprinterName();
-            this.matcherName = _params.getMatcherName();
-            this.mangler = _params.getMangler();
-            this.splitter = _params.getSplitter();
-            this.idfRange = _params.getIDFRange();
-            this.minScore = _params.getMinScore();
-            this.experimentID = _params.getExperimentID().intValue();
+            this.fingerprinterName = parameters.getFingerprinterName();
+            this.matcherName = parameters.getMatcherName();
+            this.mangler = parameters.getMangler();
+            this.splitter = parameters.getSplitter();
+            this.idfRange = parameters.getIDFRange();
+            this.minScore = parameters.getMinScore();
+            this.experimentID = parameters.getExperimentID().intValue();
         }
 
         /// <summary>

@@ -148,10 +148,10 @@ namespace edu.quaromex.lorsatix.fingerprinter
                 }
 
                 int count = 0;
-                Iterator loop = fingerprinterWorkers.iterator();
-                while (loop.hasNext())
+                Iterator workers = fingerprinterWorkers.iterator();
+                while (workers.hasNext())
                 {
-                    BulkFingerprinterWorker worker = (BulkFingerprinterWorker)loop.next();
+                    BulkFingerprinterWorker worker = (BulkFingerprinterWorker)workers.next();
                     // A worker counts as done only when it is WAITING. Once all of them are
                     // waiting at the same sample, the queue is treated as drained.
                     if (worker.getState() == java.lang.Thread.State.valueOf("WAITING"))

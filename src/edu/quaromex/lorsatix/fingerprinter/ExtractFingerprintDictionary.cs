@@ -38,30 +38,30 @@ namespace edu.quaromex.lorsatix.fingerprinter
 			try
 			{
 				File file = new File(input_file);
-				SAXBuilder sAXBuilder = new SAXBuilder();
+				SAXBuilder saxBuilder = new SAXBuilder();
 				// External general and parameter entities are switched off before build, so the
 				// parser does not pull in files or URLs named inside the XML.
-				sAXBuilder.setFeature("http://xml.org/sax/features/external-general-entities", false);
-				sAXBuilder.setFeature("http://xml.org/sax/features/external-parameter-entities", false);
-				Document document = sAXBuilder.build(file);
+				saxBuilder.setFeature("http://xml.org/sax/features/external-general-entities", false);
+				saxBuilder.setFeature("http://xml.org/sax/features/external-parameter-entities", false);
+				Document document = saxBuilder.build(file);
 				Element rootElement = document.getRootElement();
 				// With a null or empty dictionary_file, the output path is taken from the
 				// dictionary element's name attribute, relative to the working directory;
 				// otherwise the given path is made absolute.
-				string text = (dictionary_file == null || dictionary_file.Length < 1) ? rootElement.getChild("dictionary").getAttributeValue("name") : new File(dictionary_file).getAbsolutePath();
+				string outputFile = (dictionary_file == null || dictionary_file.Length < 1) ? rootElement.getChild("dictionary").getAttributeValue("name") : new File(dictionary_file).getAbsolutePath();
 				// The dictionary element is cloned because a JDOM element still attached to its
 				// parent cannot become the root of a second document.
-				Document document2 = new Document((Element)rootElement.getChild("dictionary").clone());
-				FileOutputStream fileOutputStream = new FileOutputStream(text);
+				Document dictionaryDocument = new Document((Element)rootElement.getChild("dictionary").clone());
+				FileOutputStream fileOutputStream = new FileOutputStream(outputFile);
 				// The stream is closed whether or not the output succeeds.
 				try
 				{
 					Format prettyFormat = Format.getPrettyFormat();
 					prettyFormat.setEncoding("UTF-8");
-					XMLOutputter xMLOutputter = new XMLOutputter(prettyFormat);
-					xMLOutputter.output(document2, fileOutputStream);
-					java.lang.System.@out.println("Dictionary in " + file.getAbsolutePath() + " written to " + text);
-					java.lang.System.@out.println("ExtractFingerprintDictionary - extractDictionaryXML - Writing dictionary to " + text);
+					XMLOutputter xmlOutputter = new XMLOutputter(prettyFormat);
+					xmlOutputter.output(dictionaryDocument, fileOutputStream);
+					java.lang.System.@out.println("Dictionary in " + file.getAbsolutePath() + " written to " + outputFile);
+					java.lang.System.@out.println("ExtractFingerprintDictionary - extractDictionaryXML - Writing dictionary to " + outputFile);
 				}
 				finally
 				{
@@ -89,14 +89,14 @@ namespace edu.quaromex.lorsatix.fingerprinter
 			try
 			{
 				File file = new File(input_file);
-				SAXBuilder sAXBuilder = new SAXBuilder();
-				sAXBuilder.setFeature("http://xml.org/sax/features/external-general-entities", false);
-				sAXBuilder.setFeature("http://xml.org/sax/features/external-parameter-entities", false);
-				Document document = sAXBuilder.build(file);
+				SAXBuilder saxBuilder = new SAXBuilder();
+				saxBuilder.setFeature("http://xml.org/sax/features/external-general-entities", false);
+				saxBuilder.setFeature("http://xml.org/sax/features/external-parameter-entities", false);
+				Document document = saxBuilder.build(file);
 				Format prettyFormat = Format.getPrettyFormat();
 				prettyFormat.setEncoding("UTF-8");
-				XMLOutputter xMLOutputter = new XMLOutputter(prettyFormat);
-				xMLOutputter.output(new Document((Element)document.getRootElement().getChild("dictionary").clone()), java.lang.System.@out);
+				XMLOutputter xmlOutputter = new XMLOutputter(prettyFormat);
+				xmlOutputter.output(new Document((Element)document.getRootElement().getChild("dictionary").clone()), java.lang.System.@out);
 				ExtractFingerprintDictionary.logger.log(Level.INFO, "Writing Dictionary to Console");
 			}
 			catch (JDOMException ex)

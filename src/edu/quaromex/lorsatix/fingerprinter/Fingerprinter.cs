@@ -140,27 +140,27 @@ namespace edu.quaromex.lorsatix.fingerprinter {
                 creator = rootElement.getAttributeValue("creator");
                 var enumerator = rootElement.getChildren("base64Fingerprint").iterator();
                 while (enumerator.hasNext()) {
-                    var element3 = (Element) enumerator.next();
-                    base64Fingerprints.add(new Fingerprint(fingerprintFilename, element3.getText(),
-                        Integer.parseInt(element3.getAttributeValue("start_byte")),
-                        Integer.parseInt(element3.getAttributeValue("end_byte"))));
+                    var fingerprintElement = (Element) enumerator.next();
+                    base64Fingerprints.add(new Fingerprint(fingerprintFilename, fingerprintElement.getText(),
+                        Integer.parseInt(fingerprintElement.getAttributeValue("start_byte")),
+                        Integer.parseInt(fingerprintElement.getAttributeValue("end_byte"))));
                 }
 
-                Element element2;
+                Element child;
                 showDataSource = !rootElement.getChildren("dataSource").isEmpty();
                 if (showDataSource) {
-                    element2 = rootElement.getChild("dataSource");
-                    targetFile = element2.getAttributeValue("filename");
-                    volume = element2.getAttributeValue("volume");
-                    diskImage = element2.getAttributeValue("diskImageID");
-                    byteRun = element2.getAttributeValue("byteRun");
+                    child = rootElement.getChild("dataSource");
+                    targetFile = child.getAttributeValue("filename");
+                    volume = child.getAttributeValue("volume");
+                    diskImage = child.getAttributeValue("diskImageID");
+                    byteRun = child.getAttributeValue("byteRun");
                 }
 
                 showBloomFilter = !rootElement.getChildren("base64BloomFilter").isEmpty();
                 if (showBloomFilter) {
-                    element2 = rootElement.getChild("base64BloomFilter");
-                    bloomFilterSize = element2.getAttributeValue("size");
-                    var stream = new ByteArrayInputStream(Base64.decode(element2.getText()));
+                    child = rootElement.getChild("base64BloomFilter");
+                    bloomFilterSize = child.getAttributeValue("size");
+                    var stream = new ByteArrayInputStream(Base64.decode(child.getText()));
                     try {
                         base64BloomFilter = LongFastBloomFilter.serializer().deserialize(stream);
                     }
@@ -172,46 +172,46 @@ namespace edu.quaromex.lorsatix.fingerprinter {
 
                 showDigest = !rootElement.getChildren("digest").isEmpty();
                 if (showDigest) {
-                    element2 = rootElement.getChild("digest");
-                    if (!element2.getChildren("unknownTokens").isEmpty()) {
+                    child = rootElement.getChild("digest");
+                    if (!child.getChildren("unknownTokens").isEmpty()) {
                         unknownTokens = new Vector();
-                        var enumerator3 = element2.getChild("unknownTokens").getChildren().iterator();
-                        while (enumerator3.hasNext()) {
-                            var element5 = (Element) enumerator3.next();
-                            unknownTokens.add(element5.getAttributeValue("name"));
+                        var unknownTokenElements = child.getChild("unknownTokens").getChildren().iterator();
+                        while (unknownTokenElements.hasNext()) {
+                            var unknownToken = (Element) unknownTokenElements.next();
+                            unknownTokens.add(unknownToken.getAttributeValue("name"));
                         }
                     }
                 }
 
-                element2 = rootElement.getChild("dictionary");
-                showDictionary = !element2.getChildren().isEmpty();
-                var attributeValue = element2.getAttributeValue("name");
-                var file3 = new File(attributeValue);
+                child = rootElement.getChild("dictionary");
+                showDictionary = !child.getChildren().isEmpty();
+                var dictionaryName = child.getAttributeValue("name");
+                var dictionaryFile = new File(dictionaryName);
                 if (dictionaryFilename != null) {
                     dictionary = new Dictionary(dictionaryFilename);
                     dictionary.setCreatingProgram(generateCreatingProgram());
                 }
-                else if (showDictionary && !file3.exists()) {
-                    var document3 = new Document((Element) element2.clone());
+                else if (showDictionary && !dictionaryFile.exists()) {
+                    var dictionaryDocument = new Document((Element) child.clone());
                     var prettyFormat = Format.getPrettyFormat();
                     prettyFormat.setEncoding("UTF-8");
                     var xmlOutputter = new XMLOutputter(prettyFormat);
-                    fileOutputStream = new FileOutputStream(attributeValue);
-                    xmlOutputter.output(document3, fileOutputStream);
+                    fileOutputStream = new FileOutputStream(dictionaryName);
+                    xmlOutputter.output(dictionaryDocument, fileOutputStream);
                     fileOutputStream.close();
-                    dictionary = new Dictionary(attributeValue);
+                    dictionary = new Dictionary(dictionaryName);
                     var list = new TokenizerList();
-                    var enumerator2 = element2.getChildren("tokenizer").iterator();
-                    while (enumerator2.hasNext()) {
-                        var element5 = (Element) enumerator2.next();
-                        list.addTokenizer(element5.getTextTrim());
+                    var tokenizerElements = child.getChildren("tokenizer").iterator();
+                    while (tokenizerElements.hasNext()) {
+                        var tokenizerElement = (Element) tokenizerElements.next();
+                        list.addTokenizer(tokenizerElement.getTextTrim());
                     }
 
                     dictionary.setTokenizers(list);
                     dictionary.setCreatingProgram(generateCreatingProgram());
                 }
                 else {
-                    dictionary = new Dictionary(attributeValue);
+                    dictionary = new Dictionary(dictionaryName);
                     dictionary.setCreatingProgram(generateCreatingProgram());
                 }
             }

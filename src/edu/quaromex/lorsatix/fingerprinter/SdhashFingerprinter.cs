@@ -61,38 +61,38 @@ namespace edu.quaromex.lorsatix.fingerprinter
 
         public override java.util.List computeFingerprint(string fileName)
         {
-            java.util.ArrayList arrayList = new java.util.ArrayList();
+            java.util.ArrayList fingerprints = new java.util.ArrayList();
             TokenizerList tokenizer = dictionary.getTokenizers();
-            java.lang.StringBuilder stringBuilder1 = new java.lang.StringBuilder();
-            java.util.Iterator iterator1 = tokenizer.tokenizeFile(fileName).entrySet().iterator();
-            while (iterator1.hasNext())
+            java.lang.StringBuilder pieceText = new java.lang.StringBuilder();
+            java.util.Iterator pieces = tokenizer.tokenizeFile(fileName).entrySet().iterator();
+            while (pieces.hasNext())
             {
-                java.util.Map.Entry entry = (java.util.Map.Entry) iterator1.next();
+                java.util.Map.Entry entry = (java.util.Map.Entry) pieces.next();
                 // Tokenizers that produced no tokens are skipped, so no empty file is hashed and
                 // no fingerprint is recorded for them.
                 if (((java.util.List) entry.getValue()).size() > 0)
                 {
                     // Each piece's digest covers that piece's tokens alone.
-                    stringBuilder1.setLength(0);
-                    java.util.Iterator iterator2 = ((java.util.List) entry.getValue()).iterator();
-                    while (iterator2.hasNext())
+                    pieceText.setLength(0);
+                    java.util.Iterator tokens = ((java.util.List) entry.getValue()).iterator();
+                    while (tokens.hasNext())
                     {
-                        Token token = (Token) iterator2.next();
+                        Token token = (Token) tokens.next();
                         // Tokens are written separated by single spaces, with a trailing space
                         // after the last one.
-                        stringBuilder1.append(token).append(' ');
+                        pieceText.append(token).append(' ');
                     }
                     try
                     {
                         // The temporary file name joins a prefix, the thread name and a random
                         // number, so concurrent fingerprinters on different threads are unlikely
                         // to pick the same name.
-                        java.io.File file1 = java.io.File.createTempFile(new java.lang.StringBuilder().append("sdhashFpr").append(this.threadName).append(this.randomGenerator()).toString(), null);
-                        java.io.BufferedWriter bufferedWriter1 = new java.io.BufferedWriter(new java.io.FileWriter(file1));
+                        java.io.File pieceFile = java.io.File.createTempFile(new java.lang.StringBuilder().append("sdhashFpr").append(this.threadName).append(this.randomGenerator()).toString(), null);
+                        java.io.BufferedWriter bufferedWriter = new java.io.BufferedWriter(new java.io.FileWriter(pieceFile));
                         System.Exception writeException = null;
                         try
                         {
-                            bufferedWriter1.write(stringBuilder1.toString());
+                            bufferedWriter.write(pieceText.toString());
                         }
                         catch (System.Exception writeError)
                         {
@@ -103,13 +103,13 @@ namespace edu.quaromex.lorsatix.fingerprinter
                         }
                         finally
                         {
-                            closeResource(bufferedWriter1, writeException);
+                            closeResource(bufferedWriter, writeException);
                         }
 
                         // The digest tool is looked up on the PATH as "sdhash" and gets the
                         // temporary file's canonical path; stderr is merged into stdout, so any
                         // error text the tool prints is stored in the fingerprint as its output.
-                        java.io.InputStream inputStream = new java.lang.ProcessBuilder(new string[] { "sdhash", file1.getCanonicalPath() }).redirectErrorStream(true).start().getInputStream();
+                        java.io.InputStream inputStream = new java.lang.ProcessBuilder(new string[] { "sdhash", pieceFile.getCanonicalPath() }).redirectErrorStream(true).start().getInputStream();
                         System.Exception streamException = null;
                         try
                         {
@@ -119,18 +119,18 @@ namespace edu.quaromex.lorsatix.fingerprinter
                             System.Exception readException = null;
                             try
                             {
-                                java.lang.StringBuilder stringBuilder2 = new java.lang.StringBuilder();
-                                string str;
-                                while ((str = bufferedReader.readLine()) != null)
+                                java.lang.StringBuilder digest = new java.lang.StringBuilder();
+                                string line;
+                                while ((line = bufferedReader.readLine()) != null)
                                 {
-                                    stringBuilder2.append(str).append("\n");
+                                    digest.append(line).append("\n");
                                 }
-                                java.util.List list = (java.util.List) entry.getValue();
+                                java.util.List pieceTokens = (java.util.List) entry.getValue();
                                 // The byte range runs from the first token's start byte to the
                                 // last token's end byte; the size check above guarantees at least
                                 // one token, so get(0) and get(size - 1) are valid.
-                                arrayList.add(new Fingerprint(fileName, stringBuilder2.toString(), list, ((Token) list.get(0)).start_byte(), ((Token) list.get(list.size() - 1)).end_byte()));
-                                file1.delete();
+                                fingerprints.add(new Fingerprint(fileName, digest.toString(), pieceTokens, ((Token) pieceTokens.get(0)).start_byte(), ((Token) pieceTokens.get(pieceTokens.size() - 1)).end_byte()));
+                                pieceFile.delete();
                             }
                             catch (System.Exception readError)
                             {
@@ -161,7 +161,7 @@ namespace edu.quaromex.lorsatix.fingerprinter
             }
             // Holds one fingerprint per tokenizer that produced tokens and whose hashing
             // succeeded; it is empty if none did.
-            return arrayList;
+            return fingerprints;
         }
 
         /// <summary>

@@ -34,9 +34,9 @@ namespace edu.quaromex.lorsatix.fingerprinter
 			104,
 			103
 		})]
-		internal SortTokens(Map a)
+		internal SortTokens(Map tokenMap)
 		{
-			this.tokenMap = a;
+			this.tokenMap = tokenMap;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -174,20 +174,20 @@ namespace edu.quaromex.lorsatix.matcher
 			98,
 			167
 		})]
-		public virtual List compareAllFingerprints(List fingerprint)
+		public virtual List compareAllFingerprints(List fingerprints)
 		{
 			// A pool of maxThread threads is created per call and shut down once its workers are
 			// done.
 			ExecutorService executorService = Executors.newFixedThreadPool(this.maxThread);
-			ArrayList arrayList = new ArrayList();
-			((List)arrayList).addAll(this.initComparisons(fingerprint));
-			List list;
+			ArrayList workers = new ArrayList();
+			((List)workers).addAll(this.initComparisons(fingerprints));
+			List futures;
 			try
 			{
 				// invokeAll blocks until every worker has finished, so the loop below never waits
 				// on an unfinished task.
-				list = executorService.invokeAll(arrayList);
-				Iterator iterator = list.iterator();
+				futures = executorService.invokeAll(workers);
+				Iterator iterator = futures.iterator();
 				while (iterator.hasNext())
 				{
 					Future future = (Future)iterator.next();
@@ -227,16 +227,16 @@ namespace edu.quaromex.lorsatix.matcher
 			98,
 			167
 		})]
-		public virtual List compareAllFingerprints(Fingerprint fing, List fingerprint)
+		public virtual List compareAllFingerprints(Fingerprint fing, List fingerprints)
 		{
 			ExecutorService executorService = Executors.newFixedThreadPool(this.maxThread);
-			ArrayList arrayList = new ArrayList();
-			((List)arrayList).addAll(this.initComparisons(fing, fingerprint));
-			List list;
+			ArrayList workers = new ArrayList();
+			((List)workers).addAll(this.initComparisons(fing, fingerprints));
+			List futures;
 			try
 			{
-				list = executorService.invokeAll(arrayList);
-				Iterator iterator = list.iterator();
+				futures = executorService.invokeAll(workers);
+				Iterator iterator = futures.iterator();
 				while (iterator.hasNext())
 				{
 					Future future = (Future)iterator.next();
@@ -290,22 +290,22 @@ namespace edu.quaromex.lorsatix.matcher
 			153,
 			130
 		})]
-		public virtual ArrayList cmpFingToDirectory(Fingerprint fing, List fingerprint)
+		public virtual ArrayList cmpFingToDirectory(Fingerprint fing, List fingerprints)
 		{
-			java.lang.System.@out.println("FingerprintSize: " + fingerprint.size());
+			java.lang.System.@out.println("FingerprintSize: " + fingerprints.size());
 			// Runs on the calling thread with one matcher, unlike the pooled comparisons.
 			FingerprintMatcher fingerprintMatcher = (FingerprintMatcher)ObjectBuilder.buildObject(this.matcherName);
-			ArrayList arrayList = new ArrayList();
-			Iterator iterator = fingerprint.iterator();
+			ArrayList scores = new ArrayList();
+			Iterator iterator = fingerprints.iterator();
 			while (iterator.hasNext())
 			{
-				Fingerprint fingerprint2 = (Fingerprint)iterator.next();
-				int score = fingerprintMatcher.getScore(fing.getFingerprint(), fingerprint2.getFingerprint());
+				Fingerprint other = (Fingerprint)iterator.next();
+				int score = fingerprintMatcher.getScore(fing.getFingerprint(), other.getFingerprint());
 				// Only the directory file's name is kept, not a "a|b" pair key, so results are
 				// keyed by the compared file alone.
-				arrayList.add(new Pair(fingerprint2.getFileName(), Integer.valueOf(score)));
+				scores.add(new Pair(other.getFileName(), Integer.valueOf(score)));
 			}
-			return arrayList;
+			return scores;
 		}
 
 		/// <summary>

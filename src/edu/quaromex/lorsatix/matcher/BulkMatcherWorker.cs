@@ -86,34 +86,34 @@ namespace edu.quaromex.lorsatix.matcher
 		})]
 		public virtual List call()
 		{
-			ArrayList arrayList = new ArrayList();
+			ArrayList scores = new ArrayList();
 			for (int i = this.start; i < this.fingerprints.size(); i++)
 			{
 				// The anchor stays at index start for every step; only the second fingerprint
 				// advances with i.
-				Fingerprint fingerprint = (Fingerprint)this.fingerprints.get(this.start);
-				Fingerprint fingerprint2 = (Fingerprint)this.fingerprints.get(i);
+				Fingerprint anchor = (Fingerprint)this.fingerprints.get(this.start);
+				Fingerprint other = (Fingerprint)this.fingerprints.get(i);
 				int score;
 				// Matchers whose toString equals this name, ignoring case, compare sdhash values
 				// instead of fingerprints.
 				if (String.instancehelper_equalsIgnoreCase(Object.instancehelper_toString(this.matcher), "sdhashfingerprintmatcher"))
 				{
-					score = this.matcher.getScore(fingerprint.getSdhash(), fingerprint2.getSdhash());
+					score = this.matcher.getScore(anchor.getSdhash(), other.getSdhash());
 				}
 				else
 				{
-					score = this.matcher.getScore(fingerprint.getFingerprint(), fingerprint2.getFingerprint());
+					score = this.matcher.getScore(anchor.getFingerprint(), other.getFingerprint());
 				}
 				// Printed only when updateOutput asked for it.
 				if (this.update)
 				{
-					java.lang.System.@out.println(new StringBuilder().append("[] ").append(fingerprint.getFileName()).append("|").append(fingerprint2.getFileName()).append("|").append(score).toString());
+					java.lang.System.@out.println(new StringBuilder().append("[] ").append(anchor.getFileName()).append("|").append(other.getFileName()).append("|").append(score).toString());
 				}
 				// Keys are "first|second" file names; since pairs are only formed forward, "a|b"
 				// appears but not "b|a".
-				arrayList.add(new Pair(new StringBuilder().append(fingerprint.getFileName()).append("|").append(fingerprint2.getFileName()).toString(), Integer.valueOf(score)));
+				scores.add(new Pair(new StringBuilder().append(anchor.getFileName()).append("|").append(other.getFileName()).toString(), Integer.valueOf(score)));
 			}
-			return arrayList;
+			return scores;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

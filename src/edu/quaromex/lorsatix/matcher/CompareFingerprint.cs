@@ -49,7 +49,7 @@ namespace edu.quaromex.lorsatix.matcher
         private string getScores()
         {
             StringBuilder stringBuilder = new StringBuilder();
-            bool flag = false;
+            bool anyScores = false;
             // Only scores present as keys are visited, so unused scores between 100 and the
             // minimum cost a lookup but add no output.
             for (int i = 100; i >= this.minimum_score; i--)
@@ -59,14 +59,14 @@ namespace edu.quaromex.lorsatix.matcher
                     Iterator enumerator = ((List)this.scores.get(Integer.valueOf(i))).iterator();
                     while (enumerator.hasNext())
                     {
-                        string text = (string)enumerator.next();
+                        string fileName = (string)enumerator.next();
                         // Padding keeps every score three characters wide, e.g. 42 becomes "042"
                         // and 100 stays "100".
                         if (i < 100 && i >= 10)
                         {
                             stringBuilder.append(String.format("%s%n", new object[]
                             {
-                                text + "|0" + i.ToString()
+                                fileName + "|0" + i.ToString()
                             }));
                         }
                         else
@@ -75,26 +75,26 @@ namespace edu.quaromex.lorsatix.matcher
                             {
                                 stringBuilder.append(String.format("%s%n", new object[]
                                 {
-                                    text + "|00" + i.ToString()
+                                    fileName + "|00" + i.ToString()
                                 }));
                             }
                             else
                             {
                                 stringBuilder.append(String.format("%s%n", new object[]
                                 {
-                                    text + "|" + i.ToString()
+                                    fileName + "|" + i.ToString()
                                 }));
                             }
                         }
                     }
                     // Set once any bucket at or above the minimum exists, so the fallback message
                     // appears only when nothing qualified.
-                    flag = true;
+                    anyScores = true;
                 }
             }
             // With no qualifying scores the output is this single message without a trailing line
             // separator.
-            if (!flag)
+            if (!anyScores)
             {
                 stringBuilder.append(String.format("%s", new object[]
                 {
@@ -159,32 +159,32 @@ namespace edu.quaromex.lorsatix.matcher
         public virtual List compareFingerprintDirectory()
         {
             logger.info("Starting");
-            ArrayList arrayList = new ArrayList();
+            ArrayList directoryFingerprints = new ArrayList();
             BulkFingerprinter bulkFingerprinter = new BulkFingerprinter(this.dictionary, "BitVectorFingerprinter");
             logger.info("Directory {}", this.fileLister.getDirectory());
             logger.info("Calling BulkFingerprinter");
             logger.info("Fingerprinting");
             java.lang.System.err.println("Fingerprinting: " + java.lang.System.currentTimeMillis());
-            string simpleName = this.matcher.getClass().getSimpleName();
+            string matcherName = this.matcher.getClass().getSimpleName();
             logger.info("Calling BulkMatcher");
             logger.info("Matching");
             java.lang.System.err.println("Matching " + java.lang.System.currentTimeMillis());
             // The directory must be fingerprinted before matching, since BulkMatcher compares
             // against this list.
-            arrayList.addAll(bulkFingerprinter.computeAllFingerprints("BitVectorFingerprinter", this.dictionary, this.fileLister));
+            directoryFingerprints.addAll(bulkFingerprinter.computeAllFingerprints("BitVectorFingerprinter", this.dictionary, this.fileLister));
             java.lang.System.@out.println("FileLister:Size " + this.fileLister.getFileListerArray().Length);
-            java.lang.System.@out.println("Results Size: " + arrayList.size());
-            BulkMatcher bulkMatcher = new BulkMatcher(simpleName, this.scores, this.maxThread);
+            java.lang.System.@out.println("Results Size: " + directoryFingerprints.size());
+            BulkMatcher bulkMatcher = new BulkMatcher(matcherName, this.scores, this.maxThread);
             // This pass only prints each file's score; the returned list comes from the separate
             // compareAllFingerprints call below, so matching runs twice.
-            Iterator enumerator = bulkMatcher.cmpFingToDirectory((Fingerprint)this.fingerprint.getBase64Fingerprints().get(0), arrayList).iterator();
+            Iterator enumerator = bulkMatcher.cmpFingToDirectory((Fingerprint)this.fingerprint.getBase64Fingerprints().get(0), directoryFingerprints).iterator();
             while (enumerator.hasNext())
             {
                 Pair pair = (Pair)enumerator.next();
                 java.lang.System.@out.println("file: " + (string)pair.getA() + " score: " + pair.getB());
             }
             // The pairs are kept in resultSet, which saveScores writes.
-            this.resultSet = new ArrayList(bulkMatcher.compareAllFingerprints((Fingerprint)this.fingerprint.getBase64Fingerprints().get(0), arrayList));
+            this.resultSet = new ArrayList(bulkMatcher.compareAllFingerprints((Fingerprint)this.fingerprint.getBase64Fingerprints().get(0), directoryFingerprints));
             return this.resultSet;
         }
 

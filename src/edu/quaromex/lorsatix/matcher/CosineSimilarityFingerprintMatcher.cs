@@ -24,13 +24,13 @@ namespace edu.quaromex.lorsatix.matcher
                 // Null input is reported but execution continues into the bit-set constructors.
                 ExceptionHandler.handleException(new Exception("Null fingerprints given for matching"));
             }
-            AntlrBitSet antlrBitSet = new AntlrBitSet(fp1);
-            AntlrBitSet antlrBitSet2 = new AntlrBitSet(fp2);
-            int num = antlrBitSet.degree();
-            int num2 = antlrBitSet2.degree();
+            AntlrBitSet first = new AntlrBitSet(fp1);
+            AntlrBitSet second = new AntlrBitSet(fp2);
+            int firstDegree = first.degree();
+            int secondDegree = second.degree();
             // An empty fingerprint scores 0, avoiding division by zero.
             int result;
-            if (num == 0 || num2 == 0)
+            if (firstDegree == 0 || secondDegree == 0)
             {
                 result = 0;
             }
@@ -38,14 +38,14 @@ namespace edu.quaromex.lorsatix.matcher
             {
                 // Modifies the first bit set in place; after this its degree is the shared bit
                 // count.
-                antlrBitSet.andInPlace(antlrBitSet2);
-                double num3 = antlrBitSet.degree();
+                first.andInPlace(second);
+                double sharedDegree = first.degree();
                 // The product is formed in int before conversion, so very large bit counts could
                 // overflow.
-                double num4 = Math.sqrt(num * num2);
+                double norm = Math.sqrt(firstDegree * secondDegree);
                 // Truncation means a score reaches 100 only when the sets are identical up to
                 // rounding.
-                result = (int)(num3 / num4 * 100.0);
+                result = (int)(sharedDegree / norm * 100.0);
             }
             return result;
         }

@@ -24,13 +24,13 @@ namespace edu.quaromex.lorsatix.matcher
 		{
 			0, 103, 102, 136, 103, 150, 127, 21, 98, 135
 		})]
-		private string getFingerprint(string text)
+		private string getFingerprint(string fileName)
 		{
 			try
 			{
-				global::java.io.File file = new global::java.io.File(text);
-				global::org.jdom.input.SAXBuilder sAXBuilder = new global::org.jdom.input.SAXBuilder();
-				global::org.jdom.Document document = sAXBuilder.build(file);
+				global::java.io.File file = new global::java.io.File(fileName);
+				global::org.jdom.input.SAXBuilder saxBuilder = new global::org.jdom.input.SAXBuilder();
+				global::org.jdom.Document document = saxBuilder.build(file);
 				global::org.jdom.Element rootElement = document.getRootElement();
 				// The attribute is trimmed before it is recorded, so surrounding whitespace does
 				// not cause a false mismatch between the two files.
@@ -99,16 +99,16 @@ namespace edu.quaromex.lorsatix.matcher
 		})]
 		public virtual void printMatch()
 		{
-			string text = global::java.lang.Object.instancehelper_getClass(matcher).getSimpleName();
+			string matcherName = global::java.lang.Object.instancehelper_getClass(matcher).getSimpleName();
 			// Selection is by simple class name, so only these two exact names give a true or
 			// false match; any other matcher, including a renamed subclass, prints a score.
-			if (global::java.lang.String.instancehelper_equals(text, "HashFingerprintMatcher") || global::java.lang.String.instancehelper_equals(text, "ExactFingerprintMatcher"))
+			if (global::java.lang.String.instancehelper_equals(matcherName, "HashFingerprintMatcher") || global::java.lang.String.instancehelper_equals(matcherName, "ExactFingerprintMatcher"))
 			{
-				global::java.lang.System.@out.println((object)new global::java.lang.StringBuilder().append(text).append(" match = ").append(matcher.match(fingerprint1, fingerprint2))
+				global::java.lang.System.@out.println((object)new global::java.lang.StringBuilder().append(matcherName).append(" match = ").append(matcher.match(fingerprint1, fingerprint2))
 					.toString());
 				return;
 			}
-			global::java.lang.System.@out.println((object)new global::java.lang.StringBuilder().append(text).append(" score = ").append(matcher.getScoreXML(fingerprint1, fingerprint2))
+			global::java.lang.System.@out.println((object)new global::java.lang.StringBuilder().append(matcherName).append(" score = ").append(matcher.getScoreXML(fingerprint1, fingerprint2))
 				.toString());
 		}
 

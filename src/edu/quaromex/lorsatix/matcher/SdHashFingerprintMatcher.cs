@@ -30,10 +30,10 @@ namespace edu.quaromex.lorsatix.matcher
 		{
             // Prefix is thread name plus a number in [0, 0.5); createTempFile still adds its own
             // unique part.
-            string text = new StringBuilder().append(this.threadName).append(this.randomGenerator()).toString();
-            Integer integer = Integer.valueOf(0);
+            string prefix = new StringBuilder().append(this.threadName).append(this.randomGenerator()).toString();
+            Integer score = Integer.valueOf(0);
             try {
-                File file = File.createTempFile(text, ".sdbf");
+                File file = File.createTempFile(prefix, ".sdbf");
                 // Both fingerprints go into one file so a single "-c" run compares them with each
                 // other.
                 BufferedWriter bufferedWriter = new BufferedWriter(new OutputStreamWriter(new FileOutputStream(file), "UTF-8"));
@@ -43,16 +43,16 @@ namespace edu.quaromex.lorsatix.matcher
                 } finally {
                     bufferedWriter.close();
                 }
-                string text2 = java.lang.String.valueOf(this.getMinimumScore());
+                string threshold = java.lang.String.valueOf(this.getMinimumScore());
                 // stderr is merged into stdout, so tool errors land in the text parsed below.
-                InputStream inputStream = new ProcessBuilder(new string[] { "sdhash", "-c", file.getCanonicalPath(), "-t", text2 }).redirectErrorStream(true).start().getInputStream();
+                InputStream inputStream = new ProcessBuilder(new string[] { "sdhash", "-c", file.getCanonicalPath(), "-t", threshold }).redirectErrorStream(true).start().getInputStream();
                 try {
                     BufferedReader bufferedReader = new BufferedReader(new InputStreamReader(inputStream, "UTF-8"));
                     try {
                         StringBuilder stringBuilder = new StringBuilder();
-                        string text3;
-                        while ((text3 = bufferedReader.readLine()) != null) {
-                            stringBuilder.append(text3).append("\n");
+                        string line;
+                        while ((line = bufferedReader.readLine()) != null) {
+                            stringBuilder.append(line).append("\n");
                         }
                         // The temp file is deleted only on this path; an exception earlier leaves
                         // it on disk.
@@ -63,16 +63,16 @@ namespace edu.quaromex.lorsatix.matcher
                             return 0;
                         }
                         // The score is taken after the last '|', e.g. "a|b|042" gives "042".
-                        string text4 = java.lang.String.instancehelper_trim(stringBuilder.substring(stringBuilder.lastIndexOf("|") + 1, stringBuilder.length()));
-                        if (text4 == "100") {
-                            integer = Integer.valueOf(100);
+                        string scoreText = java.lang.String.instancehelper_trim(stringBuilder.substring(stringBuilder.lastIndexOf("|") + 1, stringBuilder.length()));
+                        if (scoreText == "100") {
+                            score = Integer.valueOf(100);
                         } else {
                             try {
                                 // The first character is dropped before parsing, so "042" gives
                                 // 42; a parse failure is logged and the score stays 0.
-                                integer = Integer.valueOf(Integer.parseInt(text4.Substring(1)));
+                                score = Integer.valueOf(Integer.parseInt(scoreText.Substring(1)));
                             } catch (NumberFormatException) {
-                                Global.debug("ERROR", text4);
+                                Global.debug("ERROR", scoreText);
                             }
                         }
                     } finally {
@@ -85,7 +85,7 @@ namespace edu.quaromex.lorsatix.matcher
                 // I/O failures are printed and the method returns 0.
                 ex.printStackTrace();
             }
-            return integer.intValue();
+            return score.intValue();
 		}
 
 		private string randomGenerator()

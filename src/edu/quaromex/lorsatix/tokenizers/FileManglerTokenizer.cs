@@ -25,8 +25,8 @@ namespace edu.quaromex.lorsatix.tokenizers
             Iterator iterator = map.entrySet().iterator();
             while (iterator.hasNext())
             {
-                Map.Entry dictionaryEntry = (Map.Entry)iterator.next();
-                dictionaryEntry.setValue(Float.valueOf(0.0f));
+                Map.Entry setting = (Map.Entry)iterator.next();
+                setting.setValue(Float.valueOf(0.0f));
             }
         }
 
@@ -185,7 +185,7 @@ namespace edu.quaromex.lorsatix.tokenizers
         /// The number of sentences to keep is the counted total scaled by the remaining share. For
         /// example, 10 sentences at 30 percent gives (int)(10 * 0.7) = 7.
         /// </summary>
-        public virtual void summaryReduce(Vector newtokenVector)
+        public virtual void summaryReduce(Vector newTokenVector)
         {
                 Float pct = (Float)map.get("summaryReduce");
 
@@ -203,7 +203,7 @@ namespace edu.quaromex.lorsatix.tokenizers
                     {
                         // Summary words carry -1 offsets because they no longer map back to byte
                         // positions in the source text.
-                        newtokenVector.add(new Token(String.instancehelper_trim(word), -1, -1));
+                        newTokenVector.add(new Token(String.instancehelper_trim(word), -1, -1));
                     }
                 }
         }
@@ -238,11 +238,11 @@ namespace edu.quaromex.lorsatix.tokenizers
         {
             Float pct = (Float)map.get("changeToPunc");
 
-            Vector idxRef = new Vector();
-            changePuncHelper(idxRef, 33, 47);
-            changePuncHelper(idxRef, 58, 64);
-            changePuncHelper(idxRef, 91, 96);
-            changePuncHelper(idxRef, 123, 126);
+            Vector punctuation = new Vector();
+            changePuncHelper(punctuation, 33, 47);
+            changePuncHelper(punctuation, 58, 64);
+            changePuncHelper(punctuation, 91, 96);
+            changePuncHelper(punctuation, 123, 126);
 
             // This count is also truncated, and each chosen token is removed from the list before
             // its altered copy is queued.
@@ -255,7 +255,7 @@ namespace edu.quaromex.lorsatix.tokenizers
                 StringBuilder stringBuilder = new StringBuilder(token.name());
                 // One random character is overwritten with a random entry from the ASCII
                 // punctuation ranges collected above.
-                stringBuilder.setCharAt(this.random.nextInt(stringBuilder.length()), ((Character)idxRef.get(this.random.nextInt(idxRef.size()))).charValue());
+                stringBuilder.setCharAt(this.random.nextInt(stringBuilder.length()), ((Character)punctuation.get(this.random.nextInt(punctuation.size()))).charValue());
 
                 newTokenVector.add(new Token(stringBuilder.toString(), token.start_byte(), token.end_byte()));
             }
@@ -312,7 +312,7 @@ namespace edu.quaromex.lorsatix.tokenizers
             }
         }
 
-        public virtual void deleteChar(Vector newVectorToken)
+        public virtual void deleteChar(Vector newTokenVector)
         {
             Float pct = (Float)map.get("deleteChar");
 
@@ -326,7 +326,7 @@ namespace edu.quaromex.lorsatix.tokenizers
                     // A token reduced to one character comes back with an empty name. Tokens that
                     // are already empty are dropped rather than re-queued.
                     stringBuilder.deleteCharAt(this.random.nextInt(token.name().Length));
-                    newVectorToken.add(new Token(stringBuilder.toString(), token.start_byte(), token.end_byte()));
+                    newTokenVector.add(new Token(stringBuilder.toString(), token.start_byte(), token.end_byte()));
                 }
             }
         }

@@ -46,13 +46,13 @@ namespace edu.quaromex.lorsatix.tokenizers
 				{
 					// The executable is chosen by whether the lower-cased OS name contains "win";
 					// both paths are built from the "libPath" property.
-					string oSName = String.instancehelper_toLowerCase(System.getProperty("os.name"));
+					string osName = String.instancehelper_toLowerCase(System.getProperty("os.name"));
 					file = File.createTempFile("outsideInOutput", null);
 					string libPath = edu.quaromex.lorsatix.utility.Global.getProperty("libPath");
-					string lD_LIBRARY_PATH = edu.quaromex.lorsatix.utility.Global.getProperty("LD_LIBRARY_PATH");
+					string ldLibraryPath = edu.quaromex.lorsatix.utility.Global.getProperty("LD_LIBRARY_PATH");
 					OutputStreamWriter outputStreamWriter = new OutputStreamWriter(new FileOutputStream(file), "UTF-8");
 					BufferedReader bufferedReader;
-					if (String.instancehelper_contains(oSName, "win"))
+					if (String.instancehelper_contains(osName, "win"))
 					{
 						InputStream inputStream = new ProcessBuilder(new string[]
 						{
@@ -84,7 +84,7 @@ namespace edu.quaromex.lorsatix.tokenizers
 						Map environment = processBuilder.environment();
 						// The library path is passed only to the non-Windows extractor's
 						// environment so it can find its shared libraries.
-						environment.put("LD_LIBRARY_PATH", lD_LIBRARY_PATH);
+						environment.put("LD_LIBRARY_PATH", ldLibraryPath);
 						Process process = processBuilder.start();
 						bufferedReader = new BufferedReader(new InputStreamReader(process.getInputStream(), "UTF-8"));
 						while (true)

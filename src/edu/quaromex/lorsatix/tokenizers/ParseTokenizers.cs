@@ -58,7 +58,7 @@ namespace edu.quaromex.lorsatix.tokenizers
 		/// </summary>
 		public virtual void createTokens(int character_)
 		{
-			if (this.isLineFeed(character_))
+			if (this.isWhitespace(character_))
 			{
 				this.addCurrentToken();
 				// Whitespace still advances the end offset, so later offsets stay aligned with
@@ -86,9 +86,9 @@ namespace edu.quaromex.lorsatix.tokenizers
 			}
 		}
 
-		internal virtual bool isLineFeed(int a)
+		internal virtual bool isWhitespace(int character)
 		{
-			return 10 == a || 13 == a || 12 == a || Character.isWhitespace(a);
+			return 10 == character || 13 == character || 12 == character || Character.isWhitespace(character);
 		}
 
 		public virtual void splitLines()
@@ -122,12 +122,12 @@ namespace edu.quaromex.lorsatix.tokenizers
 						this.tokenVectorMap.clear();
 						for (;;)
 						{
-							int num = bufferedReader.read();
-							if (num == -1)
+							int character = bufferedReader.read();
+							if (character == -1)
 							{
 								break;
 							}
-							this.createTokens(num);
+							this.createTokens(character);
 						}
 						this.addCurrentToken();
 						this.tokenVectorMap.put("null", this.tokenVector);

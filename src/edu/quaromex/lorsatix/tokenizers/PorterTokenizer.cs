@@ -28,11 +28,11 @@ namespace edu.quaromex.lorsatix.tokenizers
 				{
 					Token token = (Token)enumerator.next();
 					string text = token.name().ToLowerInvariant();
-					int num = 0;
-					while (num < text.Length)
+					int i = 0;
+					while (i < text.Length)
 					{
-						stemmer.add(text[num]);
-						num++;
+						stemmer.add(text[i]);
+						i++;
 					}
 					stemmer.stem();
 					list.add(new Token(stemmer.ToString(), token.start_byte(), token.end_byte()));

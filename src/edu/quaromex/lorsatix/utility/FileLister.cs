@@ -310,25 +310,25 @@ namespace edu.quaromex.lorsatix.utility
         // loading is finished and the queue is empty.
         public virtual bool moreFiles()
         {
-            int num = 0;
+            int done = 0;
             bool result = false;
-            while (num == 0)
+            while (done == 0)
             {
                 try
                 {
                     if (this.fileQueue.peek() != null)
                     {
-                        num = 1;
+                        done = 1;
                         result = true;
                     }
                     // Queue contents are checked again here because another thread may have taken
                     // the head since the first peek.
                     if (this.loaded && this.fileQueue.peek() == null)
                     {
-                        num = 1;
+                        done = 1;
                         result = false;
                     }
-                    if (num == 0)
+                    if (done == 0)
                     {
                         global::java.lang.Thread.sleep(100L);
                     }
