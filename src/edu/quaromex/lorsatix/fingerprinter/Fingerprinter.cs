@@ -358,7 +358,7 @@ namespace edu.quaromex.lorsatix.fingerprinter {
 
         public virtual LongFastBloomFilter addBloomFilter(List tokenList) {
             long size = tokenList.size();
-            var longFastBloomFilter = LongFastBloomFilter.getFilter(size, 1E-05);
+            var longFastBloomFilter = LongFastBloomFilter.getFilter(size, Global.FALSEPOSPROB);
             var iterator = tokenList.iterator();
             while (iterator.hasNext()) {
                 var token = (Token) iterator.next();

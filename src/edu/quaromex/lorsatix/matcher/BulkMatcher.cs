@@ -145,10 +145,10 @@ namespace edu.quaromex.lorsatix.matcher
 			this.maxThread = maxThread;
 			this.matchingQueue = new LinkedBlockingQueue();
 			// Capacity 100 is only an initial size; the list grows to 101 entries below.
-			this.internalResults = Collections.synchronizedList(new ArrayList(100));
+			this.internalResults = Collections.synchronizedList(new ArrayList(Global.MAX_SCORE));
 			// Runs 101 times, filling indexes 0 to 100, one bucket per score from 0 to 100
 			// inclusive.
-			for (int i = 0; i <= 100; i++)
+			for (int i = 0; i <= Global.MAX_SCORE; i++)
 			{
 				this.internalResults.add(i, Collections.synchronizedList(new ArrayList()));
 			}

@@ -52,7 +52,7 @@ namespace edu.quaromex.lorsatix.matcher
             bool anyScores = false;
             // Only scores present as keys are visited, so unused scores between 100 and the
             // minimum cost a lookup but add no output.
-            for (int i = 100; i >= this.minimum_score; i--)
+            for (int i = Global.MAX_SCORE; i >= this.minimum_score; i--)
             {
                 if (this.scores.containsKey(Integer.valueOf(i)))
                 {
@@ -122,7 +122,7 @@ namespace edu.quaromex.lorsatix.matcher
             this.fileLister.loadQueue();
             // Any minimum outside 0..100 falls back to 0, keeping every score; e.g. 150 or -5 both
             // become 0.
-            this.minimumScoreField = ((minimumScore < 0 || minimumScore > 100) ? 0 : minimumScore);
+            this.minimumScoreField = ((minimumScore < Global.MIN_SCORE || minimumScore > Global.MAX_SCORE) ? Global.MIN_SCORE : minimumScore);
             // A fingerprint file path containing "nSquared" skips fingerprinting, leaving
             // fingerprint and fing null; compareFingerprintDirectory dereferences fingerprint and
             // would then fail, so that method needs the other branch.

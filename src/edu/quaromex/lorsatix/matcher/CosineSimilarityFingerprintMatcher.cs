@@ -45,7 +45,7 @@ namespace edu.quaromex.lorsatix.matcher
                 double norm = Math.sqrt(firstDegree * secondDegree);
                 // Truncation means a score reaches 100 only when the sets are identical up to
                 // rounding.
-                result = (int)(sharedDegree / norm * 100.0);
+                result = (int)(sharedDegree / norm * Global.MAX_SCORE);
             }
             return result;
         }

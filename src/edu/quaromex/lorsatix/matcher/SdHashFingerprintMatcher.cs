@@ -65,7 +65,7 @@ namespace edu.quaromex.lorsatix.matcher
                         // The score is taken after the last '|', e.g. "a|b|042" gives "042".
                         string scoreText = java.lang.String.instancehelper_trim(stringBuilder.substring(stringBuilder.lastIndexOf("|") + 1, stringBuilder.length()));
                         if (scoreText == "100") {
-                            score = Integer.valueOf(100);
+                            score = Integer.valueOf(Global.MAX_SCORE);
                         } else {
                             try {
                                 // The first character is dropped before parsing, so "042" gives
