@@ -13,9 +13,6 @@ namespace edu.quaromex.lorsatix.tokenizers
 	public class MaximumLengthTokenizer : Tokenizer
 	{
 		private const long serialVersionUID = -1057327977380694005L;
-		//
-		// This is the private field maxTokenLength of type Int32.
-		//
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
 		private int maxTokenLength;
 

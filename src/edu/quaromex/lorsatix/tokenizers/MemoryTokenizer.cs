@@ -13,20 +13,11 @@ namespace edu.quaromex.lorsatix.tokenizers
 	[global::System.Serializable]
 	public class MemoryTokenizer : Tokenizer
 	{
-		//
-		// This is the private field tokenizers_ of type List.
-		//
 		[Signature("Ljava/util/List<Ljava/lang/String;>;")]
 		private List tokenizers_;
 
-		//
-		// This is the private field splitter_ of type String.
-		//
 		private string splitter_;
 
-		//
-		// This is the internal field parsedTokens_ of type ParseTokenizers.
-		//
 		internal ParseTokenizers parsedTokens_;
 
 		[LineNumberTable(new byte[]

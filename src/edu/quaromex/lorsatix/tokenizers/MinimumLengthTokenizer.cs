@@ -13,9 +13,6 @@ namespace edu.quaromex.lorsatix.tokenizers
 	public class MinimumLengthTokenizer : Tokenizer
 	{
 		private const long serialVersionUID = 8952335510230947262L;
-		//
-		// This is the private field minTokenLength of type Int32.
-		//
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
 		private int minTokenLength;
 
