@@ -35,7 +35,7 @@ namespace sdtext
 		/// </summary>
 		public virtual global::java.util.Map cmpFingerprintsToText(int threshold, string match, string documentContent, Vector fingerprintFileNames)
 		{
-			Vector fpr = new Vector();
+			Vector storedFingerprinters = new Vector();
 			global::java.util.Iterator fileNames = fingerprintFileNames.iterator();
 			while (true)
 			{
@@ -44,33 +44,33 @@ namespace sdtext
 					break;
 				}
 				string fileName = (string)fileNames.next();
-				fpr.add(new Fingerprinter(fileName, null));
+				storedFingerprinters.add(new Fingerprinter(fileName, null));
 			}
 			// With no files there is no base dictionary to read, so the empty case goes to the
 			// exception handler before get(0).
-			if (fpr.isEmpty())
+			if (storedFingerprinters.isEmpty())
 			{
 				ExceptionHandler.handleException(new java.lang.NullPointerException());
 			}
-			Dictionary baseDict = ((Fingerprinter)fpr.get(0)).getDictionary();
-			TokenizerList tknzrs = baseDict.getTokenizers();
-			Fingerprinter fp = (Fingerprinter)ObjectBuilder.buildObject(((Fingerprinter)fpr.get(0)).getFingerprintName());
-			FingerprintMatcher fm = (FingerprintMatcher)ObjectBuilder.buildObject(match);
+			Dictionary baseDict = ((Fingerprinter)storedFingerprinters.get(0)).getDictionary();
+			TokenizerList tokenizers = baseDict.getTokenizers();
+			Fingerprinter textFingerprinter = (Fingerprinter)ObjectBuilder.buildObject(((Fingerprinter)storedFingerprinters.get(0)).getFingerprintName());
+			FingerprintMatcher matcher = (FingerprintMatcher)ObjectBuilder.buildObject(match);
 			// The text arrives as a string, not a file, so the file tokenizer is swapped for the
 			// in-memory one before computing.
-			tknzrs.replaceFileTokenizer("MemoryTokenizer");
-			ArrayList fprs = new ArrayList();
+			tokenizers.replaceFileTokenizer("MemoryTokenizer");
+			ArrayList textFingerprints = new ArrayList();
 			try
 			{
-				fp.setDictionary(baseDict);
-				((List)fprs).addAll(fp.computeFingerprint(tknzrs, documentContent));
+				textFingerprinter.setDictionary(baseDict);
+				((List)textFingerprints).addAll(textFingerprinter.computeFingerprint(tokenizers, documentContent));
 			}
 			catch (IOException e)
 			{
 				ExceptionHandler.handleException(e);
 			}
 
-			global::java.util.Iterator fingerprinters = fpr.iterator();
+			global::java.util.Iterator fingerprinters = storedFingerprinters.iterator();
 			while (true)
 			{
 				if (!fingerprinters.hasNext())
@@ -79,10 +79,10 @@ namespace sdtext
 				}
 				Fingerprinter fingerprinter = (Fingerprinter)fingerprinters.next();
 				// Only element 0 of each fingerprint list is compared.
-				int t = fm.getScore(((Fingerprint)((List)fprs).get(0)).getFingerprint(), ((Fingerprint)fingerprinter.getBase64Fingerprints().get(0)).getFingerprint());
-				if (t > threshold)
+				int score = matcher.getScore(((Fingerprint)((List)textFingerprints).get(0)).getFingerprint(), ((Fingerprint)fingerprinter.getBase64Fingerprints().get(0)).getFingerprint());
+				if (score > threshold)
 				{
-					scores.put(fingerprinter.getFileName(), Integer.valueOf(t));
+					scores.put(fingerprinter.getFileName(), Integer.valueOf(score));
 				}
 			}
 			// The same map is returned each time and is never cleared, so earlier results stay in
@@ -93,22 +93,22 @@ namespace sdtext
 		public virtual global::java.util.List cmpFingerprintToDirectory(Integer threshold, string match, string fingerprintFile, string directory)
 		{
 			// The threshold is unboxed here, so a null Integer fails at this call.
-			CompareFingerprint cmpr = new CompareFingerprint(match, fingerprintFile, directory, threshold.intValue(), null);
-			ArrayList cmprList = new ArrayList();
-			((List)cmprList).addAll(cmpr.compareFingerprintDirectory());
+			CompareFingerprint comparison = new CompareFingerprint(match, fingerprintFile, directory, threshold.intValue(), null);
+			ArrayList scoreList = new ArrayList();
+			((List)scoreList).addAll(comparison.compareFingerprintDirectory());
 			// Highest score first; the list is printed in that order and then returned.
-			Collections.sort(cmprList, new HightoLowScore());
-			global::java.util.Iterator pairs = cmprList.iterator();
+			Collections.sort(scoreList, new HightoLowScore());
+			global::java.util.Iterator pairs = scoreList.iterator();
 			while (true)
 			{
 				if (!pairs.hasNext())
 				{
 					break;
 				}
-				Pair pr = (Pair)pairs.next();
-				java.lang.System.@out.println(string.Concat("fileName: ", (string)pr.getA(), " score: ", pr.getB()));
+				Pair pair = (Pair)pairs.next();
+				java.lang.System.@out.println(string.Concat("fileName: ", (string)pair.getA(), " score: ", pair.getB()));
 			}
-			return cmprList;
+			return scoreList;
 		}
 
 		/// <summary>

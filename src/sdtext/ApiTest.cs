@@ -136,12 +136,11 @@ namespace sdtext
 			// Parses the command line first, because programName_ and the option holders are only
 			// set after that.
 			runProgram();
-			string programName = programName_;
 			if (matcher.value == null)
 			{
 				matcher.value = DEFAULT_MATCHER;
 			}
-			switch (programName)
+			switch (programName_)
 			{
 				case "FINGERPRINTSTOTEXT":
 					if (input.value == null || fingerprint.value == null)

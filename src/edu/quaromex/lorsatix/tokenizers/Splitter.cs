@@ -18,19 +18,19 @@ namespace edu.quaromex.lorsatix.tokenizers
         
         /// <summary>
         /// Chunk size comes from the fraction or divisor, plus 1, then truncated. Example with 10
-        /// tokens: a=0.25 gives 3 (chunks 3,3,3,1); a=3 gives 4 (chunks 4,4,2). Keys look like
+        /// tokens: ratio=0.25 gives 3 (chunks 3,3,3,1); ratio=3 gives 4 (chunks 4,4,2). Keys look like
         /// "proportion-3.0_1".
         /// </summary>
-        private void proportion(double a)
+        private void proportion(double ratio)
         {
             int listSize;
-            if (a < 1F)
+            if (ratio < 1F)
             {
-                listSize = ByteCodeHelper.d2i((tokenList.size() * a) + 1F);
+                listSize = ByteCodeHelper.d2i((tokenList.size() * ratio) + 1F);
             }
             else
             {
-                listSize = ByteCodeHelper.d2i((tokenList.size() / a) + 1F);
+                listSize = ByteCodeHelper.d2i((tokenList.size() / ratio) + 1F);
             }
             
             for (
@@ -50,7 +50,7 @@ namespace edu.quaromex.lorsatix.tokenizers
                 }
                 // The key is the 1-based chunk number for this start index. Each value is a
                 // subList view over tokenList, not a copy.
-                tokenVectorMap.put(((new java.lang.StringBuilder()).append("proportion-").append(a).append("_").append(((i / listSize) + 1)).toString()), tokenList.subList(i, toIndex));
+                tokenVectorMap.put(((new java.lang.StringBuilder()).append("proportion-").append(ratio).append("_").append(((i / listSize) + 1)).toString()), tokenList.subList(i, toIndex));
             }
         }
         
@@ -59,9 +59,9 @@ namespace edu.quaromex.lorsatix.tokenizers
         /// Fixed-size chunks. The size is clamped to the list length, and the keys use the clamped
         /// size. An empty list adds no entries.
         /// </summary>
-        private void @fixed(int a)
+        private void @fixed(int size)
         {
-            int listSize = a;
+            int listSize = size;
             if (listSize >= tokenList.size())
             {
                 listSize = tokenList.size();
@@ -90,9 +90,9 @@ namespace edu.quaromex.lorsatix.tokenizers
         /// Every w-token window, but a window whose string form was already seen is skipped. w is
         /// clamped to size-1. Example: 4 tokens with w=2 gives windows starting at 0, 1 and 2.
         /// </summary>
-        private void w_shingleUnique(int a)
+        private void w_shingleUnique(int width)
         {
-            int w = a;
+            int w = width;
             if ((w >= tokenList.size()))
             {
                 w = (tokenList.size() - 1);
@@ -127,27 +127,27 @@ namespace edu.quaromex.lorsatix.tokenizers
         
         
         /// <summary>
-        /// Every window of a tokens, one per start position: size-a+1 entries, numbered from 1.
+        /// Every window of width tokens, one per start position: size-width+1 entries, numbered from 1.
         /// </summary>
-        private void w_shingle(int a)
+        private void w_shingle(int width)
         {
             int shingleCount = 1;
             for (
             int i = 0;
-            i <= (tokenList.size() - a);
+            i <= (tokenList.size() - width);
             i = (i + 1))
             {
                 int toIndex;
-                if (((i + a) > tokenList.size()))
+                if (((i + width) > tokenList.size()))
                 {
                     toIndex = tokenList.size();
                 }
                 else
                 {
-                    toIndex = (i + a);
+                    toIndex = (i + width);
                 }
                 tokenVectorMap.put(((new java.lang.StringBuilder()).append("w_shingle-")
-                                .append(a).append("_").append(shingleCount).toString()), tokenList.subList(i, toIndex));
+                                .append(width).append("_").append(shingleCount).toString()), tokenList.subList(i, toIndex));
                 shingleCount = (shingleCount + 1);
             }
         }
