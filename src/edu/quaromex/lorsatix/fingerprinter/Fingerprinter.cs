@@ -200,14 +200,14 @@ namespace edu.quaromex.lorsatix.fingerprinter {
                     xmlOutputter.output(dictionaryDocument, fileOutputStream);
                     fileOutputStream.close();
                     dictionary = new Dictionary(dictionaryName);
-                    var list = new TokenizerList();
+                    var tokenizerList = new TokenizerList();
                     var tokenizerElements = child.getChildren("tokenizer").iterator();
                     while (tokenizerElements.hasNext()) {
                         var tokenizerElement = (Element) tokenizerElements.next();
-                        list.addTokenizer(tokenizerElement.getTextTrim());
+                        tokenizerList.addTokenizer(tokenizerElement.getTextTrim());
                     }
 
-                    dictionary.setTokenizers(list);
+                    dictionary.setTokenizers(tokenizerList);
                     dictionary.setCreatingProgram(generateCreatingProgram());
                 }
                 else {

@@ -62,13 +62,13 @@ namespace edu.quaromex.lorsatix.tokenizers
 						bufferedReader = new BufferedReader(new InputStreamReader(inputStream, "UTF-8"));
 						while (true)
 						{
-							string text = bufferedReader.readLine();
-							if (text == null)
+							string line = bufferedReader.readLine();
+							if (line == null)
 							{
 								break;
 							}
 
-							outputStreamWriter.write(text);
+							outputStreamWriter.write(line);
 							outputStreamWriter.write("\n");
 						}
 
@@ -89,13 +89,13 @@ namespace edu.quaromex.lorsatix.tokenizers
 						bufferedReader = new BufferedReader(new InputStreamReader(process.getInputStream(), "UTF-8"));
 						while (true)
 						{
-							string text = bufferedReader.readLine();
-							if (text == null)
+							string line = bufferedReader.readLine();
+							if (line == null)
 							{
 								break;
 							}
 
-							outputStreamWriter.write(text);
+							outputStreamWriter.write(line);
 							outputStreamWriter.write("\n");
 						}
 					}
